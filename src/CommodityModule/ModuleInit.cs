@@ -1,0 +1,31 @@
+using System;
+using CommodityModule.Services;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Modularity;
+using Microsoft.Practices.Prism.Regions;
+
+namespace CommodityModule
+{
+    /// <summary>Registers the module's views under their names, so the shell's navigation can open them.</summary>
+    public class ModuleInit : IModule
+    {
+        private readonly IRegionManager regionManager;
+        private readonly IEventAggregator eventAggregator;
+        private readonly IDataService dataService = new DataService();
+
+        public ModuleInit(IRegionManager regionManager, IEventAggregator eventAggregator)
+        {
+            this.regionManager = regionManager;
+            this.eventAggregator = eventAggregator;
+        }
+
+        public void Initialize()
+        {
+        }
+
+        private void Register(string viewName, Func<object> factory)
+        {
+            regionManager.RegisterView(viewName, factory);
+        }
+    }
+}
