@@ -163,12 +163,18 @@ namespace DevExpress.Xpf.Grid
         internal GridControl Owner;
         DataGridColumn column;
 
-        public string FieldName { get; set; }
-        public object Header { get; set; }
-        public double Width { get; set; } = double.NaN;
-        public bool ReadOnly { get; set; }
-        public bool? AllowEditing { get; set; }
-        public bool? AllowResizing { get; set; }
+        string fieldName;
+        object header;
+        double width = double.NaN;
+        bool readOnly;
+        bool? allowEditing, allowResizing;
+
+        public string FieldName { get { return fieldName; } set { fieldName = value; Rebuild(); } }
+        public object Header { get { return header; } set { header = value; Rebuild(); } }
+        public double Width { get { return width; } set { width = value; Rebuild(); } }
+        public bool ReadOnly { get { return readOnly; } set { readOnly = value; Rebuild(); } }
+        public bool? AllowEditing { get { return allowEditing; } set { allowEditing = value; Rebuild(); } }
+        public bool? AllowResizing { get { return allowResizing; } set { allowResizing = value; Rebuild(); } }
         public bool? AllowColumnFiltering { get; set; }
 
         public static readonly DependencyProperty EditSettingsProperty = DependencyProperty.Register("EditSettings", typeof(BaseEditSettings), typeof(GridColumn),
@@ -200,8 +206,8 @@ namespace DevExpress.Xpf.Grid
 
         void Rebuild()
         {
-            if (column == null || Owner == null) return;
-            int index = Owner.Grid.Columns.IndexOf(column);
+            if (column == null) return;
+            int index = Owner == null ? -1 : Owner.Grid.Columns.IndexOf(column);
             column = Build();
             if (index >= 0) Owner.Grid.Columns[index] = column;
         }
@@ -269,6 +275,7 @@ namespace DevExpress.Xpf.Grid
         };
         TableView view;
         object currentRow;
+        readonly System.Collections.Generic.List<GridColumn> attached = new System.Collections.Generic.List<GridColumn>();
         bool autoPopulate;
 
         public GridControl()
@@ -299,15 +306,21 @@ namespace DevExpress.Xpf.Grid
 
         void OnColumnsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            if (e.OldItems != null)
-                foreach (GridColumn c in e.OldItems) { Grid.Columns.Remove(c.DataGridColumn); RemoveLogicalChild(c); c.Owner = null; }
-            if (e.Action == NotifyCollectionChangedAction.Reset)
+            foreach (GridColumn c in attached.Where(c => !Columns.Contains(c)).ToList())
             {
-                Grid.Columns.Clear();
-                foreach (GridColumn c in Columns) { c.Owner = this; Grid.Columns.Add(c.DataGridColumn); }
+                Grid.Columns.Remove(c.DataGridColumn); RemoveLogicalChild(c); c.Owner = null; attached.Remove(c);
             }
-            if (e.NewItems != null)
-                foreach (GridColumn c in e.NewItems) { c.Owner = this; AddLogicalChild(c); Grid.Columns.Add(c.DataGridColumn); }
+            foreach (GridColumn c in Columns.Where(c => !attached.Contains(c)).ToList())
+            {
+                c.Owner = this; AddLogicalChild(c); attached.Add(c);
+            }
+            for (int i = 0; i < Columns.Count; i++)
+            {
+                var col = Columns[i].DataGridColumn;
+                int at = Grid.Columns.IndexOf(col);
+                if (at < 0) Grid.Columns.Insert(Math.Min(i, Grid.Columns.Count), col);
+                else if (at != i) Grid.Columns.Move(at, i);
+            }
             Grid.AutoGenerateColumns = autoPopulate && Columns.Count == 0;
         }
 
@@ -516,6 +529,7 @@ namespace DevExpress.Xpf.Grid
 
         public bool AllowEditing { get { return allowEditing; } set { allowEditing = value; ApplySettings(); } }
         public bool ShowIndicator { get { return showIndicator; } set { showIndicator = value; ApplySettings(); } }
+        /// <summary>Cell: cells can be focused and edited; Row and None: rows only.</summary>
         public GridViewNavigationStyle NavigationStyle { get { return navigationStyle; } set { navigationStyle = value; ApplySettings(); } }
         /// <summary>Bottom: an empty row at the end adds a new row.</summary>
         public NewItemRowPosition NewItemRowPosition { get { return newItemRowPosition; } set { newItemRowPosition = value; ApplySettings(); } }
@@ -528,9 +542,8 @@ namespace DevExpress.Xpf.Grid
         {
             var g = Grid;
             if (g == null) return;
-            g.IsReadOnly = !allowEditing;
             g.HeadersVisibility = showIndicator ? DataGridHeadersVisibility.All : DataGridHeadersVisibility.Column;
-            g.SelectionUnit = navigationStyle == GridViewNavigationStyle.Cell ? DataGridSelectionUnit.CellOrRowHeader : DataGridSelectionUnit.FullRow;
+            g.IsReadOnly = !allowEditing || navigationStyle != GridViewNavigationStyle.Cell;
             g.CanUserAddRows = newItemRowPosition != NewItemRowPosition.None && allowEditing;
         }
 
