@@ -89,7 +89,7 @@ namespace DevExpress.Xpf.Editors
                 catch (FormatException) { value = Text; }
                 catch (OverflowException) { value = Text; }
             }
-            EditValue = value;
+            SetCurrentValue(EditValueProperty, value);
             syncing = false;
         }
     }
@@ -105,7 +105,7 @@ namespace DevExpress.Xpf.Editors
             {
                 if (syncing) return;
                 syncing = true;
-                EditValue = SelectedDate;
+                SetCurrentValue(EditValueProperty, SelectedDate);
                 syncing = false;
             };
         }
@@ -231,7 +231,7 @@ namespace DevExpress.Xpf.Editors
             if (!syncing)
             {
                 syncing = true;
-                EditValue = string.IsNullOrEmpty(SelectedValuePath) ? SelectedItem : SelectedValue;
+                SetCurrentValue(EditValueProperty, string.IsNullOrEmpty(SelectedValuePath) ? SelectedItem : SelectedValue);
                 syncing = false;
             }
             SelectedIndexChanged?.Invoke(this, new RoutedEventArgs(e.RoutedEvent, this));
@@ -273,7 +273,7 @@ namespace DevExpress.Xpf.Editors
         {
             if (syncing) return;
             syncing = true;
-            EditValue = IsChecked;
+            SetCurrentValue(EditValueProperty, IsChecked);
             syncing = false;
         }
 
@@ -297,7 +297,7 @@ namespace DevExpress.Xpf.Editors
             {
                 if (syncing) return;
                 syncing = true;
-                EditValue = box.Password;
+                SetCurrentValue(EditValueProperty, box.Password);
                 syncing = false;
             };
         }

@@ -292,7 +292,7 @@ namespace DevExpress.Xpf.Grid
                 object old = SelectedItem;
                 if (!ReferenceEquals(old, Grid.SelectedItem))
                 {
-                    SelectedItem = Grid.SelectedItem;
+                    SetCurrentValue(SelectedItemProperty, Grid.SelectedItem);
                     SelectedItemChanged?.Invoke(this, new SelectedItemChangedEventArgs(this, old, Grid.SelectedItem));
                 }
             };
@@ -624,7 +624,7 @@ namespace DevExpress.Xpf.Grid
         internal void OnFocusedRowMoved(object oldRow, object newRow)
         {
             syncing = true;
-            FocusedRowHandle = owner.RowHandleOf(newRow);
+            SetCurrentValue(FocusedRowHandleProperty, owner.RowHandleOf(newRow));
             syncing = false;
             FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(owner, oldRow, newRow == CollectionView.NewItemPlaceholder ? null : newRow));
         }
