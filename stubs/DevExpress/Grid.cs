@@ -178,7 +178,14 @@ namespace DevExpress.Xpf.Grid
         public bool? AllowColumnFiltering { get; set; }
 
         public static readonly DependencyProperty EditSettingsProperty = DependencyProperty.Register("EditSettings", typeof(BaseEditSettings), typeof(GridColumn),
-            new PropertyMetadata(null, (d, e) => ((GridColumn)d).Rebuild()));
+            new PropertyMetadata(null, (d, e) =>
+            {
+                var column = (GridColumn)d;
+                if (e.OldValue != null) ((BaseEditSettings)e.OldValue).Changed -= column.OnEditSettingsChanged;
+                if (e.NewValue != null) ((BaseEditSettings)e.NewValue).Changed += column.OnEditSettingsChanged;
+                column.Rebuild();
+            }));
+        void OnEditSettingsChanged(object sender, EventArgs e) { Rebuild(); }
         /// <summary>How the cells show their values (DisplayFormat).</summary>
         public BaseEditSettings EditSettings { get { return (BaseEditSettings)GetValue(EditSettingsProperty); } set { SetValue(EditSettingsProperty, value); } }
 
@@ -215,8 +222,15 @@ namespace DevExpress.Xpf.Grid
         DataGridColumn Build()
         {
             var binding = new Binding(FieldName ?? "") { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.LostFocus, ValidatesOnDataErrors = true };
-            binding.Converter = new DisplayTextConverter(this);
-            var col = new DataGridTextColumn { Binding = binding, Header = Header ?? FieldName, SortMemberPath = FieldName };
+            DataGridColumn col;
+            var lookup = EditSettings as ComboBoxEditSettings;
+            if (lookup != null)
+                col = new DataGridComboBoxColumn { SelectedValueBinding = binding, ItemsSource = lookup.ItemsSource as IEnumerable, DisplayMemberPath = lookup.DisplayMember, SelectedValuePath = lookup.ValueMember, Header = Header ?? FieldName, SortMemberPath = FieldName };
+            else
+            {
+                binding.Converter = new DisplayTextConverter(this);
+                col = new DataGridTextColumn { Binding = binding, Header = Header ?? FieldName, SortMemberPath = FieldName };
+            }
             col.IsReadOnly = ReadOnly || AllowEditing == false;
             if (AllowResizing == false) col.CanUserResize = false;
             if (!double.IsNaN(Width)) col.Width = new DataGridLength(Width);
@@ -523,11 +537,14 @@ namespace DevExpress.Xpf.Grid
         }
 
         #region Settings
-        bool allowEditing = true, showIndicator = true;
+        bool showIndicator = true;
+        bool allowEditing { get { return AllowEditing; } }
         GridViewNavigationStyle navigationStyle = GridViewNavigationStyle.Cell;
         NewItemRowPosition newItemRowPosition;
 
-        public bool AllowEditing { get { return allowEditing; } set { allowEditing = value; ApplySettings(); } }
+        public static readonly DependencyProperty AllowEditingProperty = DependencyProperty.Register("AllowEditing", typeof(bool), typeof(TableView),
+            new PropertyMetadata(true, (d, e) => ((TableView)d).ApplySettings()));
+        public bool AllowEditing { get { return (bool)GetValue(AllowEditingProperty); } set { SetValue(AllowEditingProperty, value); } }
         public bool ShowIndicator { get { return showIndicator; } set { showIndicator = value; ApplySettings(); } }
         /// <summary>Cell: cells can be focused and edited; Row and None: rows only.</summary>
         public GridViewNavigationStyle NavigationStyle { get { return navigationStyle; } set { navigationStyle = value; ApplySettings(); } }
