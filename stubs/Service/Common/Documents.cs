@@ -106,7 +106,7 @@ namespace Common.SmartePDSService
             if (setting == null)
                 return Answer.Fail<returndbmlReportRow>("Report " + ReportName + " is not known.");
             var answer = new returndbmlReportRow { ReportTitle = setting.ReportTitle, KeyName = setting.KeyName, objdbmlReportRow = new ObservableCollection<dbmlReportRow>() };
-            foreach (Type type in typeof(Store).Assembly.GetTypes().Where(t => t.Namespace == typeof(Store).Namespace && t.Name.StartsWith("dbml") && t != typeof(dbmlReportRow)).OrderBy(t => t.Name))
+            foreach (Type type in ContractTypes().Where(t => t.Namespace == typeof(Store).Namespace && t.Name.StartsWith("dbml") && t != typeof(dbmlReportRow)).OrderBy(t => t.Name))
             {
                 PropertyInfo key = type.GetProperty(setting.KeyName);
                 if (key == null) continue;
@@ -128,6 +128,12 @@ namespace Common.SmartePDSService
                 }
             }
             return answer;
+        }
+
+        private static Type[] ContractTypes()
+        {
+            try { return typeof(Store).Assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException ex) { return ex.Types.Where(t => t != null).ToArray(); }
         }
 
         private static bool IsList(Type type)
