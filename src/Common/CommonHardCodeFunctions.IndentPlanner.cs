@@ -2,12 +2,6 @@ namespace Common
 {
     public static partial class CommonHardCodeFunctions
     {
-        /// <summary>The unit in which the indent planner's requirement rows are planned (Quintal).</summary>
-        public static int GetUOMId()
-        {
-            return 1;
-        }
-
         /// <summary>A summary row's colour when the indent fits (available space or allocation left over).</summary>
         public static string GetZZColorGreaterThan()
         {

@@ -18,6 +18,11 @@ namespace Common.ServiceAgent.CommodityWCFAgent
             return Call(() => PDSService.GetGodownStockAsOnDate(asOnDate));
         }
 
+        public decimal AvailableCapacityOfGodownGetByGodownId(int godownId, DateTime asOnDate)
+        {
+            return Call(() => PDSService.AvailableCapacityOfGodownGetByGodownId(godownId, asOnDate));
+        }
+
         public returndbmlIndentPlanner IndentPlannerInsert(returndbmlIndentPlanner document)
         {
             return Call(() => PDSService.IndentPlannerInsert(Copy(document)));
@@ -43,12 +48,10 @@ namespace Common.ServiceAgent.CommodityWCFAgent
             Raise(callback, () => IndentPlannerGetByIndentPlannerId(indentPlannerId), (r, e) => new IndentPlannerGetByIndentPlannerIdCompletedEventArgs(r, e));
         }
 
-        /// <summary>The indent planner search view's rows of a business process, newest first (OData feed).</summary>
+        /// <summary>The indent planner search view's rows of a business process (OData feed).</summary>
         public DataServiceQuery<edmxIndentPlannerView> DSIndentPlannerViewGetByBPId(int bpId)
         {
-            return (DataServiceQuery<edmxIndentPlannerView>)Query<edmxIndentPlannerView>()
-                .Where(p => p.BPId == bpId)
-                .OrderByDescending(p => p.IndentPlannerId);
+            return (DataServiceQuery<edmxIndentPlannerView>)Query<edmxIndentPlannerView>().Where(p => p.BPId == bpId);
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the service's godown planning figures that the indent planner reads: the month's requirement per
-// godown, commodity, scheme and category, the godowns' stock as on a date and their available capacity.
+// godown, commodity, scheme and category, the godowns' stock as on a date and their free space as on a date.
 // The database computes these from its transactions; here they come from the stand-in's own seeded tables:
 // dbmlGodownRequirement rows per plan month, and dbmlGodownStock rows as a stock register (closing balance of a
 // godown's commodity on a date).
@@ -71,6 +71,14 @@ namespace Common.SmartePDSService
                 .GroupBy(s => s.GodownId)
                 .Select(g => new dbmlGodownStock { GodownId = g.Key, StockDate = asOnDate.Date, Balance = g.Sum(s => s.Balance ?? 0) });
             return new returndbmlGodownStock { objdbmlGodownStock = new ObservableCollection<dbmlGodownStock>(rows) };
+        }
+
+        /// <summary>The godown's free space as on the date: its available capacity less its stock (all commodities) on that date.</summary>
+        public static decimal AvailableCapacityOfGodownGetByGodownId(int godownId, DateTime asOnDate)
+        {
+            var godown = Store.Table<dbmlGodown>().FirstOrDefault(g => g.GodownId == godownId);
+            decimal capacity = godown == null ? 0 : godown.AvailableCapicity.GetValueOrDefault();
+            return capacity - StockAsOnDate(asOnDate).Where(s => s.GodownId == godownId).Sum(s => s.Balance ?? 0);
         }
 
         /// <summary>The register's latest balance of each godown's commodity on or before the date.</summary>

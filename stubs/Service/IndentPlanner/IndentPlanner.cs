@@ -101,6 +101,14 @@ namespace Common.SmartePDSService
         public ObservableCollection<dbmlIndentPlannerGodownSummary> objdbmlIndentPlannerGodownSummary { get; set; }
         public ObservableCollection<dbmlIndentPlannerCommoditySummary> objdbmlIndentPlannerCommoditySummary { get; set; }
         public dbmlPKTable objdbmlPKTable { get; set; }
+        /// <summary>The planner's current workflow rows (GetByIndentPlannerId); on Edit, the edit activity to record.</summary>
+        public ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView { get; set; }
+    }
+
+    public partial class dbmlWorkFlow
+    {
+        /// <summary>The step a new document of the business process starts on.</summary>
+        public bool? IsPrimary { get; set; }
     }
 
     public class IndentPlannerGetByIndentPlannerIdCompletedEventArgs : CompletedEventArgs<returndbmlIndentPlanner>
@@ -119,8 +127,15 @@ namespace Common.SmartePDSService
             header.DocumentNo = header.IndentPlannerId.ToString();
             Store.Save(header, r => r.IndentPlannerId);
             SaveIndentPlannerChildren(header.IndentPlannerId, document);
+            // The new planner opens on its business process's first step, held by its creator.
+            WorkFlowActivityStartDocument(header.BPId.GetValueOrDefault(), header.IndentPlannerId, document.objdbmlWorkFlowActivityView,
+                header.OfficeId, header.CreateId, OpenStatusId, AcceptActivityId);
             return new returndbmlIndentPlanner { objdbmlPKTable = new dbmlPKTable { PKTableId = header.IndentPlannerId } };
         }
+
+        // Document status "open" and activity "accept" (CommonHardCodeFunctions.GetOpenStatus, GetAcceptActivityId).
+        private const int OpenStatusId = 101;
+        private const int AcceptActivityId = 206;
 
         public static returndbmlIndentPlanner IndentPlannerEdit(returndbmlIndentPlanner document)
         {
@@ -129,14 +144,20 @@ namespace Common.SmartePDSService
                 return Answer.Fail<returndbmlIndentPlanner>("Indent planner not found.");
             Store.Save(header, r => r.IndentPlannerId);
             SaveIndentPlannerChildren(header.IndentPlannerId, document);
+            // The edit is recorded as the planner's new current workflow row.
+            if (document.objdbmlWorkFlowActivityView != null && document.objdbmlWorkFlowActivityView.Count > 0)
+                WorkFlowActivityInsert(document.objdbmlWorkFlowActivityView);
             return new returndbmlIndentPlanner { objdbmlPKTable = new dbmlPKTable { PKTableId = header.IndentPlannerId } };
         }
 
         public static returndbmlStatus IndentPlannerDelete(int indentPlannerId)
         {
-            if (Store.Table<dbmlIndentPlanner>().RemoveAll(r => r.IndentPlannerId == indentPlannerId) == 0)
+            var header = Store.Table<dbmlIndentPlanner>().FirstOrDefault(r => r.IndentPlannerId == indentPlannerId);
+            if (header == null)
                 return Answer.Fail<returndbmlStatus>("Indent planner not found.");
+            Store.Table<dbmlIndentPlanner>().Remove(header);
             RemoveIndentPlannerChildren(indentPlannerId);
+            Store.Table<dbmlWorkFlowActivityView>().RemoveAll(a => a.BusinessProcessId == header.BPId.GetValueOrDefault() && a.DocId == indentPlannerId);
             return new returndbmlStatus();
         }
 
@@ -154,6 +175,7 @@ namespace Common.SmartePDSService
                     Store.Table<dbmlIndentPlannerGodownSummary>().Where(r => r.IndentPlannerId == indentPlannerId).OrderBy(r => r.SrNo)),
                 objdbmlIndentPlannerCommoditySummary = new ObservableCollection<dbmlIndentPlannerCommoditySummary>(
                     Store.Table<dbmlIndentPlannerCommoditySummary>().Where(r => r.IndentPlannerId == indentPlannerId).OrderBy(r => r.SrNo)),
+                objdbmlWorkFlowActivityView = WorkFlowActivitiesOfDocument(header.BPId.GetValueOrDefault(), indentPlannerId),
             };
         }
 

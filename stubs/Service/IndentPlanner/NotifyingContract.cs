@@ -22,6 +22,8 @@ namespace Common.SmartePDSService
 
         protected void Set<T>(T value, [CallerMemberName] string name = null)
         {
+            if (values != null && values.ContainsKey(name) && Equals(values[name], value))
+                return;
             (values ?? (values = new Dictionary<string, object>()))[name] = value;
             var handler = PropertyChanged;
             if (handler != null) handler(this, new PropertyChangedEventArgs(name));
