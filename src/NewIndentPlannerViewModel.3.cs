@@ -16,7 +16,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Windows.Controls;
 using System.Reflection;
 
-using DevExpress.Xpf.RichEdit;
 using System.Linq.Expressions;
 
 using Microsoft.Win32;

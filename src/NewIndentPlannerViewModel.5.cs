@@ -6,16 +6,12 @@ using System.Windows.Input;
 using System.Collections.ObjectModel;
 using Common;
 using CommodityModule.Views;
-using CommodityModule.Models;
 using Microsoft.Practices.Prism.Commands;
 using System.Windows;
 using GalaSoft.MvvmLight.Messaging;
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Editors.Validation;
 using Common.SmartePDSService;
-using Common.AttachService;
 
-using CommodityModule.CommodityService;
 
 
 

@@ -11,20 +11,15 @@ using System.Windows.Input;
 
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
 
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
 
 using Common;
-using Common.CommandWpf;
 using Common.CustomControls;
-using Common.HelperClasses;
-using Common.ReportService;
 using Common.ServiceAgent;
 using Common.SmartePDSService;
 using GalaSoft.MvvmLight.Command;
-using DevExpress.Data.Filtering;
 
 #endregion USINGDIRECTIVES
 
@@ -348,6 +343,8 @@ namespace CommodityModule.ViewModels
                 cmdInitNewRow = new RelayCommand<InitNewRowEventArgs>(oncmdInitNewRow);
                 cmdGrdLoaded = new RelayCommand<object>(oncmdGrdLoaded);
                 cmdPreviewKeyDown = new RelayCommand<KeyEventArgs>(oncmdPreviewKeyDown);
+                // The view bound these commands before navigation created them: its bindings read them again.
+                RaisePropertyChanged(string.Empty);
 
                 Agent.CommodityGetAll(CommodityGetAllCompleted);
                 Agent.GodownGetAll(GodownGetAllCompleted);

@@ -111,6 +111,12 @@ namespace Common.SmartePDSService
         public bool? IsPrimary { get; set; }
     }
 
+    /// <summary>The answer of a property-list call by property (type) id, as the screens' completed handlers take it.</summary>
+    public class PropertiesGetByPropertyIdCompletedEventArgs : CompletedEventArgs<returndbmlProperties>
+    {
+        public PropertiesGetByPropertyIdCompletedEventArgs(returndbmlProperties result, Exception error) : base(result, error) { }
+    }
+
     public class IndentPlannerGetByIndentPlannerIdCompletedEventArgs : CompletedEventArgs<returndbmlIndentPlanner>
     {
         public IndentPlannerGetByIndentPlannerIdCompletedEventArgs(returndbmlIndentPlanner result, Exception error) : base(result, error) { }
