@@ -3,17 +3,15 @@
     using System.Windows.Controls;
     using System.Windows.Threading;
     using System.Windows.Input;
-    using Microsoft.Practices.Unity;
     using Common;
-    using Common.Utility;
     using Common.ServiceAgent.CommodityWCFAgent;
-    using Common.ServiceAgent.MessageWCFAgent;
     using Common.ServiceAgent.FPSWCFAgent;
     using CommodityModule.ViewModels;
     using DevExpress.Xpf.Grid.LookUp;
     using Common.SmartePDSService;
     using DevExpress.Xpf.Editors;
     using DevExpress.Xpf.Grid;
+    using GalaSoft.MvvmLight.Messaging;
 
     namespace CommodityModule.Views
     {
