@@ -110,6 +110,15 @@ namespace Microsoft.Practices.Prism.Regions
             var target = AsNavigationAware(view);
             if (target != null)
                 target.OnNavigatedTo(context);
+            // The view models create commands in OnNavigatedTo without change notification: the view reads its
+            // bindings again afterwards.
+            var element = view as FrameworkElement;
+            if (element != null && element.DataContext != null)
+            {
+                object dataContext = element.DataContext;
+                element.DataContext = null;
+                element.DataContext = dataContext;
+            }
         }
 
         private static INavigationAware AsNavigationAware(object view)
