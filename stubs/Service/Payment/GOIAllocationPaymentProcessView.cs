@@ -1,0 +1,72 @@
+// Stand-in for the service's GOI allocation lines open for payment: the monthly commodity allocations of the
+// Government of India, each with the quantity still due for payment (allocated less what stored payments pay).
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+
+namespace Common.SmartePDSService
+{
+    public partial class dbmlGOIAllocationPaymentProcessView
+    {
+        /// <summary>The allocation line's id (the GOI allocation's monthly commodity allocation).</summary>
+        public int GOIAllocationPaymentProcessViewId { get; set; }
+        public int? GOILinkCommodityLinkMonthyAllocationId { get; set; }
+        public int GOIAllocationId { get; set; }
+        public int? DocumentNo { get; set; }
+        public int? AllocationTypeId { get; set; }
+        public int? SchemeId { get; set; }
+        public int? CommodityId { get; set; }
+        public int? CategoryId { get; set; }
+        public DateTime? StartDate { get; set; }
+        public int? UOMId { get; set; }
+        public decimal? AllocationQty { get; set; }
+        public decimal? Rate { get; set; }
+        public decimal? PaymentDueQty { get; set; }
+        /// <summary>Ticked in the GOI pop-up: the line is to be paid.</summary>
+        public bool ZZSelect { get; set; }
+    }
+
+    public partial class returndbmlGOIAllocationPaymentProcessView : ReturnBase
+    {
+        public ObservableCollection<dbmlGOIAllocationPaymentProcessView> objGOIAllocationPaymentProcessView { get; set; }
+    }
+
+    public class GOIAllocationPaymentProcessViewGetByGOIAllocationIdWefDateCompletedEventArgs : CompletedEventArgs<returndbmlGOIAllocationPaymentProcessView>
+    {
+        public GOIAllocationPaymentProcessViewGetByGOIAllocationIdWefDateCompletedEventArgs(returndbmlGOIAllocationPaymentProcessView result, Exception error) : base(result, error) { }
+    }
+
+    public static partial class PDSService
+    {
+        /// <summary>
+        /// The allocation lines of an allocation type and scheme that start on or before the reference date, each with
+        /// the quantity still due: allocated less what every stored payment pays against the line. Lines fully paid are
+        /// left out, except those the given payment pays (so that editing it shows its own lines).
+        /// </summary>
+        public static returndbmlGOIAllocationPaymentProcessView GOIAllocationPaymentProcessViewGetByAllocationTypeIdRefDate(int allocationTypeId, int schemeId, DateTime refDate, int paymentProcessId)
+        {
+            var details = Store.Table<dbmlPaymentProcessDetail>();
+            var lines = Store.Table<dbmlGOIAllocationPaymentProcessView>()
+                .Where(l => l.AllocationTypeId == allocationTypeId && l.SchemeId == schemeId && l.StartDate <= refDate)
+                .OrderBy(l => l.StartDate).ThenBy(l => l.GOIAllocationId).ThenBy(l => l.GOIAllocationPaymentProcessViewId)
+                .Select(l => new dbmlGOIAllocationPaymentProcessView
+                {
+                    GOIAllocationPaymentProcessViewId = l.GOIAllocationPaymentProcessViewId,
+                    GOILinkCommodityLinkMonthyAllocationId = l.GOILinkCommodityLinkMonthyAllocationId,
+                    GOIAllocationId = l.GOIAllocationId,
+                    DocumentNo = l.DocumentNo,
+                    AllocationTypeId = l.AllocationTypeId,
+                    SchemeId = l.SchemeId,
+                    CommodityId = l.CommodityId,
+                    CategoryId = l.CategoryId,
+                    StartDate = l.StartDate,
+                    UOMId = l.UOMId,
+                    AllocationQty = l.AllocationQty,
+                    Rate = l.Rate,
+                    PaymentDueQty = (l.AllocationQty ?? 0) - details.Where(d => d.GoIAllocationDetailId == l.GOIAllocationPaymentProcessViewId).Sum(d => d.PaymentQty ?? 0)
+                })
+                .Where(l => l.PaymentDueQty > 0 || details.Any(d => d.PaymentProcessId == paymentProcessId && paymentProcessId > 0 && d.GoIAllocationDetailId == l.GOIAllocationPaymentProcessViewId));
+            return new returndbmlGOIAllocationPaymentProcessView { objGOIAllocationPaymentProcessView = new ObservableCollection<dbmlGOIAllocationPaymentProcessView>(lines) };
+        }
+    }
+}
