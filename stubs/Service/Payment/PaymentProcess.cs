@@ -7,54 +7,54 @@ using System.Linq;
 
 namespace Common.SmartePDSService
 {
-    public partial class dbmlPaymentProcess
+    public partial class dbmlPaymentProcess : NotifyingContract
     {
-        public int PaymentProcessId { get; set; }
-        public int BPId { get; set; }
-        public int DBId { get; set; }
-        public int OfficeId { get; set; }
-        public int DocumentNo { get; set; }
-        public DateTime? DocumentDate { get; set; }
-        public string FileNo { get; set; }
-        public int SchemeCategotyId { get; set; }
-        public int PaymentTypePropId { get; set; }
-        public int? PaymentModePropId { get; set; }
-        public int VendorRegistrationId { get; set; }
-        public int GOIAllocationTypeId { get; set; }
-        public string IFDNo { get; set; }
-        public DateTime? IFDDate { get; set; }
-        public int CreateId { get; set; }
-        public DateTime? CreateDate { get; set; }
-        public int UpdateId { get; set; }
-        public DateTime? UpdateDate { get; set; }
+        public int PaymentProcessId { get { return Get<int>(); } set { Set(value); } }
+        public int BPId { get { return Get<int>(); } set { Set(value); } }
+        public int DBId { get { return Get<int>(); } set { Set(value); } }
+        public int OfficeId { get { return Get<int>(); } set { Set(value); } }
+        public int DocumentNo { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? DocumentDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public string FileNo { get { return Get<string>(); } set { Set(value); } }
+        public int SchemeCategotyId { get { return Get<int>(); } set { Set(value); } }
+        public int PaymentTypePropId { get { return Get<int>(); } set { Set(value); } }
+        public int? PaymentModePropId { get { return Get<int?>(); } set { Set(value); } }
+        public int VendorRegistrationId { get { return Get<int>(); } set { Set(value); } }
+        public int GOIAllocationTypeId { get { return Get<int>(); } set { Set(value); } }
+        public string IFDNo { get { return Get<string>(); } set { Set(value); } }
+        public DateTime? IFDDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public int CreateId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? CreateDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public int UpdateId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? UpdateDate { get { return Get<DateTime?>(); } set { Set(value); } }
     }
 
-    public partial class dbmlPaymentProcessDetail
+    public partial class dbmlPaymentProcessDetail : NotifyingContract
     {
-        public int PaymentProcessDetailId { get; set; }
-        public int PaymentProcessId { get; set; }
-        public int? SrNo { get; set; }
-        public int? GroupId { get; set; }
-        public int GOIAllocationId { get; set; }
-        public int? GOIAllocationNo { get; set; }
+        public int PaymentProcessDetailId { get { return Get<int>(); } set { Set(value); } }
+        public int PaymentProcessId { get { return Get<int>(); } set { Set(value); } }
+        public int? SrNo { get { return Get<int?>(); } set { Set(value); } }
+        public int? GroupId { get { return Get<int?>(); } set { Set(value); } }
+        public int GOIAllocationId { get { return Get<int>(); } set { Set(value); } }
+        public int? GOIAllocationNo { get { return Get<int?>(); } set { Set(value); } }
         /// <summary>The GOI allocation line (monthly commodity allocation) this row pays.</summary>
-        public int GoIAllocationDetailId { get; set; }
+        public int GoIAllocationDetailId { get { return Get<int>(); } set { Set(value); } }
         /// <summary>The GOI pop-up's row id: the same allocation line as GoIAllocationDetailId, under the pop-up's name.</summary>
         public int GOIAllocationPaymentProcessViewId
         {
             get { return GoIAllocationDetailId; }
             set { GoIAllocationDetailId = value; }
         }
-        public int CommodityId { get; set; }
-        public int CategoryMCId { get; set; }
-        public DateTime? Month { get; set; }
-        public int? UOMId { get; set; }
-        public decimal? AllocatedQty { get; set; }
-        public decimal? PaymentQty { get; set; }
-        public decimal? Rate { get; set; }
-        public decimal PraposalAmount { get; set; }
-        public decimal PaymentAmount { get; set; }
-        public decimal AdjustmentAmount { get; set; }
+        public int CommodityId { get { return Get<int>(); } set { Set(value); } }
+        public int CategoryMCId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? Month { get { return Get<DateTime?>(); } set { Set(value); } }
+        public int? UOMId { get { return Get<int?>(); } set { Set(value); } }
+        public decimal? AllocatedQty { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? PaymentQty { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? Rate { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal PraposalAmount { get { return Get<decimal>(); } set { Set(value); } }
+        public decimal PaymentAmount { get { return Get<decimal>(); } set { Set(value); } }
+        public decimal AdjustmentAmount { get { return Get<decimal>(); } set { Set(value); } }
     }
 
     /// <summary>A payment order and its payment reference: one row per commodity group of the detail lines.</summary>
@@ -87,16 +87,16 @@ namespace Common.SmartePDSService
     /// </summary>
     public partial class dbmlPaymentProcessOrderReferenceView : dbmlPaymentProcessDetail
     {
-        public int PaymentProcessOrderReferenceId { get; set; }
-        public string OrderNo { get; set; }
-        public DateTime? OrderDate { get; set; }
-        public string AuthorityOrderNo { get; set; }
-        public DateTime? PaymentDate { get; set; }
-        public int? PaymentModePropId { get; set; }
-        public string PaymentRefNo { get; set; }
-        public string AccountName { get; set; }
-        public string AccountNo { get; set; }
-        public string PaymentRemark { get; set; }
+        public int PaymentProcessOrderReferenceId { get { return Get<int>(); } set { Set(value); } }
+        public string OrderNo { get { return Get<string>(); } set { Set(value); } }
+        public DateTime? OrderDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public string AuthorityOrderNo { get { return Get<string>(); } set { Set(value); } }
+        public DateTime? PaymentDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public int? PaymentModePropId { get { return Get<int?>(); } set { Set(value); } }
+        public string PaymentRefNo { get { return Get<string>(); } set { Set(value); } }
+        public string AccountName { get { return Get<string>(); } set { Set(value); } }
+        public string AccountNo { get { return Get<string>(); } set { Set(value); } }
+        public string PaymentRemark { get { return Get<string>(); } set { Set(value); } }
     }
 
     public partial class returndbmlPaymentProcess : ReturnBase
