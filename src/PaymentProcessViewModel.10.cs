@@ -6,7 +6,6 @@
     using Microsoft.Practices.Prism.Events;
     using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
     using Microsoft.Practices.Prism.Regions;
-    using Microsoft.Practices.Unity;
     namespace CommodityModule.ViewModels
     {
         public partial class PaymentProcessViewModel : VMbase, IConfirmNavigationRequest, INavigationAware

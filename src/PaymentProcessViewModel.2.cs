@@ -17,7 +17,6 @@ using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Microsoft.Practices.Prism.Commands;
 using System.Windows;
 using System.Windows.Threading;
-using DevExpress.XtraPrinting;
 using System.Linq;
 using DevExpress.Xpf.Grid;
 using System.Data.Services.Client;
@@ -26,7 +25,6 @@ using Common.ServiceAgent.MasterWCFAgent;
 using Common.ServiceAgent.FPSWCFAgent;
 using Common.ServiceAgent.CommodityWCFAgent;
 using Common.ServiceAgent.CommonWCFAgent;
-using DevExpress.Internal;
 #endregion
 
 namespace CommodityModule.ViewModels

@@ -13,7 +13,6 @@ using System.Collections.ObjectModel;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Editors;
 using CommodityModule.ChildWindow;
-using CommodityModule.Resources;
 using System.Windows.Threading;
 
 namespace CommodityModule.ViewModels
@@ -23,7 +22,6 @@ namespace CommodityModule.ViewModels
     public partial class PaymentProcessViewModel : VMbase, IConfirmNavigationRequest
     {
         #region VariableDeclaration
-        int intBusinessProcessId;
         #endregion
 
         void oncmducAttachment(object obj)
@@ -310,7 +308,7 @@ namespace CommodityModule.ViewModels
             // The document date comes from the server, so it does not depend on the client clock.
             rowPaymentProcess.DocumentDate = Agent.GetServerDate();            
             DisablePaymentOrderReference();
-            Messenger.Default.Send<string>("txEditFileNo", "NewGOIAllocationViewModel");
+            Messenger.Default.Send<string>("txEditFileNo", "PaymentProcessViewModel");
         }
 
         private void EditSettings()
@@ -323,7 +321,7 @@ namespace CommodityModule.ViewModels
             AllowEditingPaymentDetail = true;
             objucAttachment.EnabledControl = true;
             blnGridStatus = true;
-            Messenger.Default.Send<string>("txEditFileNo", "NewGOIAllocationViewModel");
+            Messenger.Default.Send<string>("txEditFileNo", "PaymentProcessViewModel");
         }
 
         private void SetFocusedGridColumn(string strColumnFieldName)

@@ -6,16 +6,12 @@ using Common;
 using System.Data;
 using System.Windows;
 using Common.CustomControls;
-using Common.RalneTraService;
+using Common.SmartePDSService;
 using Common.ServiceAgent.CommodityWCFAgent;
-using Common.ServiceAgent.HR_EmployeeWCFAgent;
-using CustomExceptions;
 
 
 using Microsoft.Practices.Prism.Regions;
-using System.ComponentModel.Composition;
 
-using CommodityModule.UserControls;
 
 
 

@@ -7,9 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
 using CommodityModule.ChildWindow;
-using CommodityModule.Properties;
 using Common;
-using Common.EnumSet;
 using Common.ServiceAgent;
 using Common.ServiceAgent.CommodityWCFAgent;
 using Common.ServiceAgent.CommonWCFAgent;
@@ -20,11 +18,9 @@ using DevExpress.Xpf.Grid;
 using GalaSoft.MvvmLight.Command;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
 
 namespace CommodityModule.ViewModels
 {
@@ -65,13 +61,12 @@ namespace CommodityModule.ViewModels
 
                     // A two-row submit, made of a closed submit row and an active pending row for
                     // the chosen workflow, happens on revert. It also happens when the action is
-                    // not a reject and the current workflow id differs from the matching row in
-                    // objdbmlWorkFlow. Any other case writes a single active submit row. The
-                    // Where(...).FirstOrDefault() assumes a matching workflow exists; if none
-                    // does, the null dereference is caught below and shown as a message.
+                    // not a reject and the document is not yet on the last step of objdbmlWorkFlow
+                    // (the one with the highest Sequence). Any other case writes a single active
+                    // submit row.
                     if ((ActionId != CommonHardCodeFunctions.GetRejectStatus()
                         && objdbmlWorkFlowActivityView.FirstOrDefault<dbmlWorkFlowActivityView>().WorkFlowId != objdbmlWorkFlow.Where
-                        (a => a.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault<dbmlWorkFlowActivityView>().WorkFlowId).FirstOrDefault<dbmlWorkFlow>().WorkFlowId)
+                        (a => a.Sequence == objdbmlWorkFlow.Max(seq => seq.Sequence)).FirstOrDefault<dbmlWorkFlow>().WorkFlowId)
                         || ActionId == CommonHardCodeFunctions.GetRevertStatus())
                     {
                         //Submit Entry
@@ -308,6 +303,8 @@ namespace CommodityModule.ViewModels
         }
 
         #region Pop up window
+        ICommand arg, arh;
+        RelayCommand<RoutedEventArgs> ari;
         public ICommand cmdOK
         {
             get { return arg; }

@@ -15,7 +15,6 @@ using CommodityModule.Views;
 using System.Windows.Threading;
 using Common;
 using DevExpress.Xpf.Grid;
-using CommodityModule.Helper;
 using Common.SmartePDSService;
 using GalaSoft.MvvmLight.Messaging;
 

@@ -11,7 +11,6 @@ using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using DevExpress.Xpf.Grid;
 using System.Data.Services.Client;
 using Common.SmartePDSService;
-using Microsoft.Practices.Unity;
 using CommodityModule.ViewModels;
 using DevExpress.Xpf.Bars;
 using System.Reflection;

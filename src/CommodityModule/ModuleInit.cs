@@ -1,5 +1,7 @@
 using System;
 using CommodityModule.Services;
+using CommodityModule.ViewModels;
+using CommodityModule.Views;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
@@ -21,6 +23,7 @@ namespace CommodityModule
 
         public void Initialize()
         {
+            Register("PaymentProcessView", () => new PaymentProcessView(new PaymentProcessViewModel(dataService, eventAggregator, regionManager)));
         }
 
         private void Register(string viewName, Func<object> factory)

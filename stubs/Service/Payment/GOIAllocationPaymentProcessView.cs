@@ -6,24 +6,25 @@ using System.Linq;
 
 namespace Common.SmartePDSService
 {
-    public partial class dbmlGOIAllocationPaymentProcessView : NotifyingContract
+    /// <summary>A GOI allocation's monthly commodity line, as the payment screen's GOI pop-up picks it.</summary>
+    public partial class dbmlGOIAllocationPaymentProcessView
     {
-        /// <summary>The allocation line's id (the GOI allocation's monthly commodity allocation).</summary>
-        public int GOIAllocationPaymentProcessViewId { get { return Get<int>(); } set { Set(value); } }
-        public int? GOILinkCommodityLinkMonthyAllocationId { get { return Get<int?>(); } set { Set(value); } }
-        public int GOIAllocationId { get { return Get<int>(); } set { Set(value); } }
-        public int? DocumentNo { get { return Get<int?>(); } set { Set(value); } }
-        public int? AllocationTypeId { get { return Get<int?>(); } set { Set(value); } }
-        public int? SchemeId { get { return Get<int?>(); } set { Set(value); } }
-        public int? CommodityId { get { return Get<int?>(); } set { Set(value); } }
-        public int? CategoryId { get { return Get<int?>(); } set { Set(value); } }
-        public DateTime? StartDate { get { return Get<DateTime?>(); } set { Set(value); } }
-        public int? UOMId { get { return Get<int?>(); } set { Set(value); } }
-        public decimal? AllocationQty { get { return Get<decimal?>(); } set { Set(value); } }
-        public decimal? Rate { get { return Get<decimal?>(); } set { Set(value); } }
-        public decimal? PaymentDueQty { get { return Get<decimal?>(); } set { Set(value); } }
+        public int GOIAllocationPaymentProcessViewId { get; set; }
+        public int? GOILinkCommodityLinkMonthyAllocationId { get; set; }
+        public int? GOIAllocationId { get; set; }
+        public string DocumentNo { get; set; }
+        public int? AllocationTypeId { get; set; }
+        public int? SchemeId { get; set; }
+        public int? CommodityId { get; set; }
+        public int? CategoryId { get; set; }
+        public DateTime? StartDate { get; set; }
+        public int? UOMId { get; set; }
+        public decimal? AllocationQty { get; set; }
+        public decimal? Rate { get; set; }
+        /// <summary>What is still to be paid of the line: allocated less what stored payments pay.</summary>
+        public decimal? PaymentDueQty { get; set; }
         /// <summary>Ticked in the GOI pop-up: the line is to be paid.</summary>
-        public bool ZZSelect { get { return Get<bool>(); } set { Set(value); } }
+        public bool ZZSelect { get; set; }
     }
 
     public partial class returndbmlGOIAllocationPaymentProcessView : ReturnBase

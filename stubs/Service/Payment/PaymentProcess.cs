@@ -35,8 +35,8 @@ namespace Common.SmartePDSService
         public int PaymentProcessId { get { return Get<int>(); } set { Set(value); } }
         public int? SrNo { get { return Get<int?>(); } set { Set(value); } }
         public int? GroupId { get { return Get<int?>(); } set { Set(value); } }
-        public int GOIAllocationId { get { return Get<int>(); } set { Set(value); } }
-        public int? GOIAllocationNo { get { return Get<int?>(); } set { Set(value); } }
+        public int? GOIAllocationId { get { return Get<int?>(); } set { Set(value); } }
+        public string GOIAllocationNo { get { return Get<string>(); } set { Set(value); } }
         /// <summary>The GOI allocation line (monthly commodity allocation) this row pays.</summary>
         public int GoIAllocationDetailId { get { return Get<int>(); } set { Set(value); } }
         /// <summary>The GOI pop-up's row id: the same allocation line as GoIAllocationDetailId, under the pop-up's name.</summary>
@@ -105,6 +105,8 @@ namespace Common.SmartePDSService
         public ObservableCollection<dbmlPaymentProcessDetail> objdbmlPaymentProcessDetail { get; set; }
         public ObservableCollection<dbmlPaymentProcessOrderReference> objdbmlPaymentProcessOrderReference { get; set; }
         public ObservableCollection<dbmlPaymentProcessOrderReferenceView> objdbmlPaymentProcessOrderReferenceView { get; set; }
+        /// <summary>The payment's current workflow step (its active activity rows).</summary>
+        public ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView { get; set; }
         public dbmlPKTable objdbmlPKTable { get; set; }
     }
 
@@ -128,6 +130,9 @@ namespace Common.SmartePDSService
         public string IFDNo { get; set; }
         public decimal PraposalAmount { get; set; }
         public decimal PaymentAmount { get; set; }
+        /// <summary>The document's current workflow step and status.</summary>
+        public string WorkFlowName { get; set; }
+        public string StatusName { get; set; }
     }
 
     public partial class returndbmlPaymentProcessView : ReturnBase
@@ -147,9 +152,14 @@ namespace Common.SmartePDSService
 
     public static partial class PDSService
     {
+        // The seed rows' document status Open and workflow activity Accept (CommonHardCodeFunctions.GetOpenStatus,
+        // GetAcceptActivityId): a new payment opens on its workflow's first step, held by the user who made it.
+        private const int OpenStatus = 101, AcceptActivity = 206;
+
         /// <summary>
         /// Stores a new payment: the header gets the next id and the business process's next document number; its
-        /// detail lines and order/reference rows get their ids and the header's id. Answers with the new id.
+        /// detail lines and order/reference rows get their ids and the header's id; the document opens on the first
+        /// step of its business process's workflow. Answers with the new id.
         /// </summary>
         public static returndbmlPaymentProcess PaymentProcessInsert(returndbmlPaymentProcess payment)
         {
@@ -161,10 +171,14 @@ namespace Common.SmartePDSService
             header.DocumentNo = headers.Where(r => r.BPId == header.BPId).Select(r => r.DocumentNo).DefaultIfEmpty(0).Max() + 1;
             headers.Add(header);
             SavePaymentProcessLines(header.PaymentProcessId, payment);
+            WorkFlowActivityStartDocument(header.BPId, header.PaymentProcessId, payment.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId, OpenStatus, AcceptActivity);
             return new returndbmlPaymentProcess { objdbmlPKTable = new dbmlPKTable { PKTableId = header.PaymentProcessId } };
         }
 
-        /// <summary>Replaces a stored payment's header, detail lines and order/reference rows with those sent.</summary>
+        /// <summary>
+        /// Replaces a stored payment's header, detail lines and order/reference rows with those sent, and records the
+        /// edit activity row sent with them as the document's current workflow row.
+        /// </summary>
         public static returndbmlPaymentProcess PaymentProcessEdit(returndbmlPaymentProcess payment)
         {
             dbmlPaymentProcess header = payment == null || payment.objdbmlPaymentProcess == null ? null : payment.objdbmlPaymentProcess.FirstOrDefault();
@@ -176,6 +190,8 @@ namespace Common.SmartePDSService
             header.CreateDate = stored.CreateDate;
             Store.Save(header, r => r.PaymentProcessId);
             SavePaymentProcessLines(header.PaymentProcessId, payment);
+            if (payment.objdbmlWorkFlowActivityView != null && payment.objdbmlWorkFlowActivityView.Count > 0)
+                WorkFlowActivityInsert(payment.objdbmlWorkFlowActivityView);
             return new returndbmlPaymentProcess { objdbmlPKTable = new dbmlPKTable { PKTableId = header.PaymentProcessId } };
         }
 
@@ -199,17 +215,23 @@ namespace Common.SmartePDSService
             }
         }
 
-        /// <summary>Removes a payment with its detail lines and order/reference rows.</summary>
+        /// <summary>Removes a payment with its detail lines, order/reference rows and workflow rows.</summary>
         public static returndbmlStatus PaymentProcessDelete(int paymentProcessId)
         {
-            if (Store.Table<dbmlPaymentProcess>().RemoveAll(r => r.PaymentProcessId == paymentProcessId) == 0)
+            dbmlPaymentProcess header = Store.Table<dbmlPaymentProcess>().FirstOrDefault(r => r.PaymentProcessId == paymentProcessId);
+            if (header == null)
                 return Answer.Fail<returndbmlStatus>("Payment process not found.");
+            Store.Table<dbmlPaymentProcess>().Remove(header);
+            Store.Table<dbmlWorkFlowActivityView>().RemoveAll(a => a.BusinessProcessId == header.BPId && a.DocId == paymentProcessId);
             Store.Table<dbmlPaymentProcessDetail>().RemoveAll(r => r.PaymentProcessId == paymentProcessId);
             Store.Table<dbmlPaymentProcessOrderReference>().RemoveAll(r => r.PaymentProcessId == paymentProcessId);
             return new returndbmlStatus();
         }
 
-        /// <summary>A stored payment: its header, detail lines in serial order and order/reference rows as the screen shows them.</summary>
+        /// <summary>
+        /// A stored payment: its header, detail lines in serial order, order/reference rows as the screen shows them and
+        /// its current workflow rows.
+        /// </summary>
         public static returndbmlPaymentProcess PaymentProcessGetByPaymentProcessId(int paymentProcessId)
         {
             dbmlPaymentProcess header = Store.Table<dbmlPaymentProcess>().FirstOrDefault(r => r.PaymentProcessId == paymentProcessId);
@@ -219,6 +241,7 @@ namespace Common.SmartePDSService
             return new returndbmlPaymentProcess
             {
                 objdbmlPaymentProcess = new ObservableCollection<dbmlPaymentProcess> { header },
+                objdbmlWorkFlowActivityView = WorkFlowActivitiesOfDocument(header.BPId, header.PaymentProcessId),
                 objdbmlPaymentProcessDetail = new ObservableCollection<dbmlPaymentProcessDetail>(
                     Store.Table<dbmlPaymentProcessDetail>().Where(r => r.PaymentProcessId == paymentProcessId).OrderBy(r => r.SrNo)),
                 objdbmlPaymentProcessOrderReferenceView = new ObservableCollection<dbmlPaymentProcessOrderReferenceView>(references.Select((r, i) => new dbmlPaymentProcessOrderReferenceView
@@ -246,7 +269,10 @@ namespace Common.SmartePDSService
             };
         }
 
-        /// <summary>The business process's stored payments, newest first, with the totals of their detail lines.</summary>
+        /// <summary>
+        /// The business process's stored payments, newest first, with the totals of their detail lines and their current
+        /// workflow step and status.
+        /// </summary>
         public static returndbmlPaymentProcessView PaymentProcessViewGetByBPId(int bpId)
         {
             var details = Store.Table<dbmlPaymentProcessDetail>();
@@ -268,7 +294,9 @@ namespace Common.SmartePDSService
                         GOIAllocationTypeId = r.GOIAllocationTypeId,
                         IFDNo = r.IFDNo,
                         PraposalAmount = details.Where(d => d.PaymentProcessId == r.PaymentProcessId).Sum(d => d.PraposalAmount),
-                        PaymentAmount = details.Where(d => d.PaymentProcessId == r.PaymentProcessId).Sum(d => d.PaymentAmount)
+                        PaymentAmount = details.Where(d => d.PaymentProcessId == r.PaymentProcessId).Sum(d => d.PaymentAmount),
+                        WorkFlowName = WorkFlowActivitiesOfDocument(r.BPId, r.PaymentProcessId).Select(a => a.WorkFlowName).FirstOrDefault(),
+                        StatusName = WorkFlowActivitiesOfDocument(r.BPId, r.PaymentProcessId).Select(a => a.StatusName).FirstOrDefault()
                     }))
             };
         }
