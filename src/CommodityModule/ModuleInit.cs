@@ -24,6 +24,7 @@ namespace CommodityModule
         public void Initialize()
         {
             Register("PaymentProcessView", () => new PaymentProcessView(new PaymentProcessViewModel(dataService, eventAggregator, regionManager)));
+            Register("AataKoilOpeningStockView", () => new AataKoilOpeningStockView(new AataKoilOpeningStockViewModel(dataService, eventAggregator, regionManager)));
         }
 
         private void Register(string viewName, Func<object> factory)
