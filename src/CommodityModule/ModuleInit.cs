@@ -24,6 +24,8 @@ namespace CommodityModule
         public void Initialize()
         {
             Register("NewIndentPlannerView", () => new NewIndentPlannerView(new NewIndentPlannerViewModel(dataService, eventAggregator, regionManager)));
+            Register("PaymentProcessView", () => new PaymentProcessView(new PaymentProcessViewModel(dataService, eventAggregator, regionManager)));
+            Register("AataKoilOpeningStockView", () => new AataKoilOpeningStockView(new AataKoilOpeningStockViewModel(dataService, eventAggregator, regionManager)));
         }
 
         private void Register(string viewName, Func<object> factory)
