@@ -343,8 +343,6 @@ namespace CommodityModule.ViewModels
                 cmdInitNewRow = new RelayCommand<InitNewRowEventArgs>(oncmdInitNewRow);
                 cmdGrdLoaded = new RelayCommand<object>(oncmdGrdLoaded);
                 cmdPreviewKeyDown = new RelayCommand<KeyEventArgs>(oncmdPreviewKeyDown);
-                // The view bound these commands before navigation created them: its bindings read them again.
-                RaisePropertyChanged(string.Empty);
 
                 Agent.CommodityGetAll(CommodityGetAllCompleted);
                 Agent.GodownGetAll(GodownGetAllCompleted);

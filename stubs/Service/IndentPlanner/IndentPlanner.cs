@@ -75,19 +75,9 @@ namespace Common.SmartePDSService
         public string ZZColor { get { return Get<string>(); } set { Set(value); } }
     }
 
-    /// <summary>The id a service insert gives the stored document.</summary>
-    public partial class dbmlPKTable
-    {
-        public int PKTableId { get; set; }
-    }
-
-    /// <summary>A month of a screen's month list (Id, Month, Year, its label) and its first day.</summary>
+    /// <summary>A month of a screen's month list: its first day (the value the month look-ups give).</summary>
     public partial class dbmlMonthYear
     {
-        public int Id { get; set; }
-        public int Month { get; set; }
-        public int Year { get; set; }
-        public string MonthYear { get; set; }
         public DateTime Date
         {
             get { return Year > 0 && Month >= 1 && Month <= 12 ? new DateTime(Year, Month, 1) : DateTime.MinValue; }
