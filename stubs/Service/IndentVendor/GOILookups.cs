@@ -1,10 +1,11 @@
-// Stand-in for the service's GOI allocation look-up that the indent without planner reads: the allocation lines of
-// an allocation type and scheme for a month, with what is still due to be indented. It reads the stand-in's own
-// seeded table dbmlGOIAllocationPaymentProcessView (the GOI allocation's own tables are another area's); the
-// quantity already indented is computed from the stored indent rows linked to each line.
+// Stand-in for the service's GOI allocation look-up that the indent without planner reads: the monthly allocation
+// lines (dbmlGOIAllocationPaymentProcessView) of an allocation type and scheme for a month, each with its
+// allocation's business process (edmxGOIAllocationView), what stored indents already take of it (the indent rows
+// linked to the line) and what is still due to be indented.
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Common.WCFDataServiceRefrence;
 
 namespace Common.SmartePDSService
 {
@@ -19,11 +20,12 @@ namespace Common.SmartePDSService
         {
             var rows = Store.Table<dbmlGOIAllocationPaymentProcessView>()
                 .Where(r => r.AllocationTypeId == allocationTypeId && r.SchemeId == schemeId
-                         && r.StartDate != null && r.EndDate != null && r.StartDate.Value.Date <= month.Date && r.EndDate.Value.Date >= month.Date)
+                         && r.StartDate != null && r.StartDate.Value.Year == month.Year && r.StartDate.Value.Month == month.Month)
                 .OrderBy(r => r.GOIAllocationPaymentProcessViewId).ToList();
             foreach (var row in rows)
             {
                 row.ZZSelect = false;
+                row.BusinessProcessId = Store.Table<edmxGOIAllocationView>().Where(g => g.GOIAllocationId == row.GOIAllocationId).Select(g => (int?)g.BPId).FirstOrDefault();
                 row.IndentQty = IndentedQtyOfLink(row.BusinessProcessId, row.GOILinkCommodityLinkMonthyAllocationId);
                 row.IndentDueQty = (row.AllocationQty ?? 0) - row.IndentQty;
             }

@@ -58,6 +58,8 @@ namespace Common.SmartePDSService
         public ObservableCollection<dbmlIndentVendorDetail> objdbmlIndentVendorDetail { get; set; }
         /// <summary>The payments made to the indent's vendor for its scheme and month.</summary>
         public ObservableCollection<dbmlPaymentProcessDetailView> objdbmlPaymentProcessDetailView { get; set; }
+        /// <summary>The indent's current workflow step (its active activity rows); on edit, the edit activity to store.</summary>
+        public ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView { get; set; }
         public dbmlPKTable objdbmlPKTable { get; set; }
     }
 
@@ -68,6 +70,11 @@ namespace Common.SmartePDSService
 
     public static partial class PDSService
     {
+        // The document status "Open" and the activity "Accept": a new indent opens on the first step of its business
+        // process's workflow, held by the user who saved it.
+        private const int IndentVendorOpenStatus = 101;
+        private const int IndentVendorAcceptActivity = 206;
+
         public static returndbmlIndentVendor IndentVendorInsert(returndbmlIndentVendor document)
         {
             var header = document == null || document.objdbmlIndentVendor == null ? null : document.objdbmlIndentVendor.FirstOrDefault();
@@ -77,6 +84,8 @@ namespace Common.SmartePDSService
             header.DocumentNo = header.IndentVendorId.ToString();
             Store.Save(header, r => r.IndentVendorId);
             SaveIndentVendorDetails(header.IndentVendorId, document);
+            WorkFlowActivityStartDocument(header.BPId ?? 0, header.IndentVendorId, document.objdbmlWorkFlowActivityView,
+                header.OfficeId, header.CreateId, IndentVendorOpenStatus, IndentVendorAcceptActivity);
             return new returndbmlIndentVendor { objdbmlPKTable = new dbmlPKTable { PKTableId = header.IndentVendorId } };
         }
 
@@ -87,14 +96,27 @@ namespace Common.SmartePDSService
                 return Answer.Fail<returndbmlIndentVendor>("Indent not found.");
             Store.Save(header, r => r.IndentVendorId);
             SaveIndentVendorDetails(header.IndentVendorId, document);
+            // The edit activity the screen sent becomes the indent's current step.
+            if (document.objdbmlWorkFlowActivityView != null && document.objdbmlWorkFlowActivityView.Count > 0)
+            {
+                foreach (var activity in document.objdbmlWorkFlowActivityView)
+                {
+                    activity.BusinessProcessId = header.BPId ?? 0;
+                    activity.DocId = header.IndentVendorId;
+                }
+                WorkFlowActivityInsert(document.objdbmlWorkFlowActivityView);
+            }
             return new returndbmlIndentVendor { objdbmlPKTable = new dbmlPKTable { PKTableId = header.IndentVendorId } };
         }
 
         public static returndbmlStatus IndentVendorDelete(int indentVendorId)
         {
-            if (Store.Table<dbmlIndentVendor>().RemoveAll(r => r.IndentVendorId == indentVendorId) == 0)
+            var header = Store.Table<dbmlIndentVendor>().FirstOrDefault(r => r.IndentVendorId == indentVendorId);
+            if (header == null)
                 return Answer.Fail<returndbmlStatus>("Indent not found.");
+            Store.Table<dbmlIndentVendor>().Remove(header);
             Store.Table<dbmlIndentVendorDetail>().RemoveAll(r => r.IndentVendorId == indentVendorId);
+            Store.Table<dbmlWorkFlowActivityView>().RemoveAll(a => a.BusinessProcessId == (header.BPId ?? 0) && a.DocId == indentVendorId);
             return new returndbmlStatus();
         }
 
@@ -109,6 +131,7 @@ namespace Common.SmartePDSService
                 objdbmlIndentVendorDetail = new ObservableCollection<dbmlIndentVendorDetail>(
                     Store.Table<dbmlIndentVendorDetail>().Where(r => r.IndentVendorId == indentVendorId).OrderBy(r => r.SrNo)),
                 objdbmlPaymentProcessDetailView = new ObservableCollection<dbmlPaymentProcessDetailView>(),
+                objdbmlWorkFlowActivityView = WorkFlowActivitiesOfDocument(header.BPId ?? 0, indentVendorId),
             };
             if (header.SchemeId != null && header.IndentMonth != null && header.VendorRegistrationId != null)
                 answer.objdbmlPaymentProcessDetailView = PaymentProcessViewGetBySchemeIdMonthVendorId(
@@ -134,7 +157,7 @@ namespace Common.SmartePDSService
         private static decimal IndentedQtyOfLink(int? linkBPId, int? linkDetailId)
         {
             return Store.Table<dbmlIndentVendorDetail>()
-                .Where(d => d.LinkBPId == linkBPId && d.LinkDetailId == linkDetailId)
+                .Where(d => (d.LinkBPId ?? 0) == (linkBPId ?? 0) && d.LinkDetailId == linkDetailId)
                 .Sum(d => d.Quantity ?? 0);
         }
     }
@@ -155,7 +178,9 @@ namespace Common.WCFDataServiceRefrence
         public DateTime? IndentMonth { get; set; }
         public DateTime? ExpectedDate { get; set; }
         public int? VendorRegistrationId { get; set; }
+        public string VendorName { get; set; }
         public int? SchemeId { get; set; }
+        public string SchemeName { get; set; }
         public int? BPId { get; set; }
         public int OfficeId { get; set; }
         public decimal? TotalQuantity { get; set; }
@@ -169,6 +194,8 @@ namespace Common.WCFDataServiceRefrence
             get
             {
                 var details = Store.Table<dbmlIndentVendorDetail>();
+                var vendors = Store.Table<dbmlVendorRegistrationView>();
+                var schemes = Store.Table<dbmlSchemeCategory>();
                 return Store.Table<dbmlIndentVendor>().Select(h => new edmxIndentVendorView
                 {
                     IndentVendorId = h.IndentVendorId,
@@ -178,7 +205,9 @@ namespace Common.WCFDataServiceRefrence
                     IndentMonth = h.IndentMonth,
                     ExpectedDate = h.ExpectedDate,
                     VendorRegistrationId = h.VendorRegistrationId,
+                    VendorName = vendors.Where(v => v.VendorId == h.VendorRegistrationId).Select(v => v.VendorName).FirstOrDefault(),
                     SchemeId = h.SchemeId,
+                    SchemeName = schemes.Where(c => c.SchemeTypeId == h.SchemeId).Select(c => c.SchemeTypeName).FirstOrDefault(),
                     BPId = h.BPId,
                     OfficeId = h.OfficeId,
                     TotalQuantity = details.Where(d => d.IndentVendorId == h.IndentVendorId).Sum(d => d.Quantity ?? 0),
