@@ -7,7 +7,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Collections.ObjectModel;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
 using System.ComponentModel;
 using System.Data.Services.Client;
 using Common;

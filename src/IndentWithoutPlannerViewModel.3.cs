@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using Microsoft.Practices.Prism.Regions;
 using System.Windows;
 using Common.SmartePDSService;
-using Microsoft.Practices.Unity;
 using Common;
 using DevExpress.Xpf.Grid;
 using System.Windows.Controls;

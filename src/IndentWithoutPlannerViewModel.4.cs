@@ -494,6 +494,7 @@ namespace CommodityModule.ViewModels
         }
 
         //Submit,Close Button       
+        System.Windows.Input.ICommand ph;
         public System.Windows.Input.ICommand cmdSubmitDoc
         {
             // The submit and close command is stored in ph.

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using Common;
 using DevExpress.Xpf.Grid;
 using Common.CustomControls;
-using CommodityModule.Models;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
 using GalaSoft.MvvmLight.Command;

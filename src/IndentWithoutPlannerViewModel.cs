@@ -19,7 +19,6 @@ using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Core;
 using System.Data.Services;
 using CommodityModule.Views;
-using DevExpress.Xpf.Core.DataSources;
 using Common.SmartePDSService;
 namespace CommodityModule.ViewModels
 {
@@ -477,16 +476,11 @@ namespace CommodityModule.ViewModels
             set { _DSQueryPaymentType = value; RaisePropertyChanged("DSQueryPaymentType"); }
         }
 
-        private DataServiceQuery _DSQueryPaymentStatus;
-        private DataServiceQuery _DSQuerySchmeCategory;
-        private DataServiceQuery _DSQueryAllocationType;
+        private DataServiceQuery<Common.WCFDataServiceRefrence.edmxPropertyView> _DSQueryPaymentStatus;
+        private DataServiceQuery<Common.WCFDataServiceRefrence.edmxSchemeCategoryView> _DSQuerySchmeCategory;
+        private DataServiceQuery<Common.WCFDataServiceRefrence.edmxPropertyView> _DSQueryAllocationType;
 
         private ObservableCollection<dbmlCommodityCategory> _objdbmlCommodityCategory;
-        public ObservableCollection<dbmlCommodityCategory> objdbmlCommodityCategory
-        {
-            get { return _objdbmlCommodityCategory; }
-            set { _objdbmlCommodityCategory = value; }
-        }
 
       
 

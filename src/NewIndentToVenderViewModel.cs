@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
-using Microsoft.Practices.Unity;
 using GalaSoft.MvvmLight.Command;
 
 using System.Data.Services.Client;
@@ -25,7 +24,6 @@ using System.IO;
 
 
 using Common;
-using Common.Command;
 using Common.CustomControls;
 using CommodityModule.Services;
 using DevExpress.Xpf.Grid;
@@ -40,12 +38,9 @@ using DevExpress.Xpf.Editors;
 
 using Common.ServiceAgent.FPSWCFAgent;
 using Microsoft.Practices.Prism.Events;
-using Common.ServiceAgent.CommoditoWCFAgent;
 using Common.ServiceAgent.CommodityWCFAgent;
 using Common.ServiceAgent.CommonWCFAgent;
-using Common.ServiceAgent.SPDCWCFAgent;
 using ChildWindow = CommodityModule.ChildWindow;
-using DevExpress.Xpf.RichEdit;
 #endregion
 
 namespace CommodityModule.ViewModels

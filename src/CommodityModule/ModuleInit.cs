@@ -25,6 +25,8 @@ namespace CommodityModule
         {
             Register("PaymentProcessView", () => new PaymentProcessView(new PaymentProcessViewModel(dataService, eventAggregator, regionManager)));
             Register("AataKoilOpeningStockView", () => new AataKoilOpeningStockView(new AataKoilOpeningStockViewModel(dataService, eventAggregator, regionManager)));
+            Register("IndentWithoutPlannerView", () => new IndentWithoutPlannerView(new IndentWithoutPlannerViewModel(dataService, eventAggregator, regionManager)));
+            Register("NewIndentToVenderView", () => new NewIndentToVenderView(new NewIndentToVenderViewModel(dataService, eventAggregator, regionManager)));
         }
 
         private void Register(string viewName, Func<object> factory)
