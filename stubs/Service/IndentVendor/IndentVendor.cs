@@ -139,17 +139,25 @@ namespace Common.SmartePDSService
             return answer;
         }
 
-        /// <summary>Replaces the indent's stored detail rows with the document's: each row gets its id and the indent's,
-        /// and all of its quantity is pending release.</summary>
+        /// <summary>Replaces the indent's stored detail rows with the document's: a row keeps its id (a new row gets the
+        /// next one) and gets the indent's id, and all of its quantity not cancelled is pending release.</summary>
         private static void SaveIndentVendorDetails(int indentVendorId, returndbmlIndentVendor document)
         {
-            Store.Table<dbmlIndentVendorDetail>().RemoveAll(r => r.IndentVendorId == indentVendorId);
-            foreach (var row in document.objdbmlIndentVendorDetail ?? new ObservableCollection<dbmlIndentVendorDetail>())
+            var table = Store.Table<dbmlIndentVendorDetail>();
+            var rows = (document.objdbmlIndentVendorDetail ?? new ObservableCollection<dbmlIndentVendorDetail>()).ToList();
+            table.RemoveAll(r => r.IndentVendorId == indentVendorId);
+            table.RemoveAll(r => rows.Any(k => k.IndentVendorDetailId > 0 && k.IndentVendorDetailId == r.IndentVendorDetailId));
+            foreach (var row in rows.Where(r => r.IndentVendorDetailId > 0))
+                table.Add(row);
+            foreach (var row in rows.Where(r => r.IndentVendorDetailId <= 0))
+            {
+                row.IndentVendorDetailId = Store.NextId<dbmlIndentVendorDetail>(r => r.IndentVendorDetailId);
+                table.Add(row);
+            }
+            foreach (var row in rows)
             {
                 row.IndentVendorId = indentVendorId;
-                row.IndentVendorDetailId = Store.NextId<dbmlIndentVendorDetail>(r => r.IndentVendorDetailId);
                 row.PendingQty = (row.Quantity ?? 0) - (row.CancelQty ?? 0);
-                Store.Save(row, r => r.IndentVendorDetailId);
             }
         }
 
