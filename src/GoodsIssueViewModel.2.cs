@@ -26,7 +26,6 @@ using Common.ServiceAgent.FPSWCFAgent;
 using Common.ServiceAgent.CommodityWCFAgent;
 using GalaSoft.MvvmLight.Messaging;
 using DevExpress.Xpf.Grid;
-using Common.ServiceAgent.CommonReportWCFAgent;
 
 
 namespace CommodityModule.ViewModels

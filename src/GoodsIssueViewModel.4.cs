@@ -13,7 +13,6 @@ using System.Linq;
 using DevExpress.Xpf.Editors;
 using System.Windows;
 using System.Windows.Threading;
-using DevExpress.Xpf.RichEdit;
 using System.Data.Services.Client;
 
 #endregion
@@ -329,6 +328,12 @@ namespace CommodityModule.ViewModels
                         strValidationMessage += "Goods Issue Loading Detail -> Please enter second weight.\n";
                     }
                 }
+            }
+
+            if (strValidationMessage != string.Empty)
+            {
+                commonStatic.MessageBoxInformation(strValidationMessage);
+                blnReturn = false;
             }
 
             return blnReturn;

@@ -404,9 +404,9 @@ namespace CommodityModule.ViewModels
 
                 }
 
-                if (objucCategoryWiseCommodityInward == null && obj.OriginalSource is ucCategoryWiseCommodityInward)
+                if (objucCategoryWiseCommodityInward == null && obj.OriginalSource is CommodityModule.Views.SmartCardReadWriteView)
                 {
-                    objucCategoryWiseCommodityInward = (ucCategoryWiseCommodityInward)obj.OriginalSource;
+                    objucCategoryWiseCommodityInward = (CommodityModule.Views.SmartCardReadWriteView)obj.OriginalSource;
 
                 }
             }

@@ -8,18 +8,15 @@ using System.IO.IsolatedStorage;
 
 using Microsoft.Practices.Prism.Commands;
 using Common;
-using Common.CommonClasses.Reports;
 using Common.ServiceAgent.CommodityWCFAgent;
 using Microsoft.Practices.Prism.Regions;
 using CommodityModule.Views;
 using DevExpress.Xpf.Editors;
-using DevExpress.Xpf.Editors.Validation;
 using Common.CustomControls;
 using System.Windows.Controls;
 using CommodityModule.ChildWindow;
 
 
-using CommodityModule.CommodityWCFService;
 using DevExpress.Xpf.Grid;
 using Common.SmartePDSService;
 using Common.WCFDataServiceRefrence;
@@ -65,10 +62,9 @@ namespace CommodityModule.ViewModels
                                 intPkGoodsIssueId = 0;
                                 intIssueOrderId = 0;
                                 intPkGoodsIssueId = (int)grd.GetFocusedRowCellValue("GoodsIssueId");
-                                // The search grids name this column IssueOrderNo while the token
-                                // grids name it IssueOrderId. The (int) cast throws if the cell
-                                // holds any other type, and the catch below reports it.
-                                intIssueOrderId = (int)grd.GetFocusedRowCellValue("IssueOrderNo");
+                                // The (int) cast throws if the cell holds any other type, and the
+                                // catch below reports it.
+                                intIssueOrderId = (int)grd.GetFocusedRowCellValue("IssueOrderId");
                                 isBusy = true;
                                 blnSearchCategorywise = true;
                                 // The load is asynchronous and the result arrives in

@@ -13,7 +13,7 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.ViewModel;
 
-using Common.MimelixPDSService;
+using Common.SmartePDSService;
 using Common;
 using Loding;
 

@@ -10,7 +10,6 @@ using Common;
 using Common.SmartePDSService;
 using Common.CustomControls;
 using System.Collections.ObjectModel;
-using Common.ServiceAgent.TransactionWCFAgent;
 using Common.ServiceAgent.MasterWCFAgent;
 
 namespace CommodityModule.ViewModels

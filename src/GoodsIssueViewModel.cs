@@ -11,25 +11,18 @@ using System.Collections.ObjectModel;
 
 
 using Common;
-using Common.View;
-using Common.MessageHelper;
 using Common.ServiceAgent.CommodityWCFAgent;
-using Common.RequirementAgent;
 
 using Common.SmartePDSService;
 using Common.WCFDataServiceRefrence;
-using Common.VMBase;
 using Common.CustomControls;
-using Common.ExceptionHandling;
 
-using System.ServiceModel.DomainServices.Client;
 using System.IO.Ports;
 using System.Windows.Input;
 using System.Windows;
 
 using CommodityModule.Views;
 using CommodityModule.ChildWindow;
-using DevExpress.XtraPrinting;
 using System.Web;
 using GalaSoft.MvvmLight.Command;
 
@@ -109,7 +102,7 @@ namespace CommodityModule.ViewModels
         ObservableCollection<dbmlCommodityCategory> _objdbmlCommodityCategory;
         ObservableCollection<dbmlSchemeCategoryView> _objdbmlSchemeCategoryView;
         ObservableCollection<dbmlSchemeCategory> _objdbmlDistinctSchemeCategory;
-        ucCategoryWiseCommodityInward objucCategoryWiseCommodityInward;
+        SmartCardReadWriteView objucCategoryWiseCommodityInward;
 
         bool _confirmNavigation;
         #endregion
@@ -374,7 +367,6 @@ namespace CommodityModule.ViewModels
         /// The caption shown beside the search text box, switched by the search-option setters.
         /// </summary>
         public string FPSNo { get { return _FPSNo; } set { _FPSNo = value; this.RaisePropertyChanged("FPSNo"); } }
-        string _SearchByFPSNo;
         public string SearchByFPSNo { get { return _SearchByFPSNo; } set { _SearchByFPSNo = value; this.RaisePropertyChanged("SearchByFPSNo"); } }
         public DateTime? SearchByTokenDate { get { return _SearchByTokenDate; } set { _SearchByTokenDate = value; this.RaisePropertyChanged("SearchByTokenDate"); } }
 

@@ -24,6 +24,9 @@ namespace CommodityModule
         public void Initialize()
         {
             Register("AataKoilOpeningStockView", () => new AataKoilOpeningStockView(new AataKoilOpeningStockViewModel(dataService, eventAggregator, regionManager)));
+            Register("GoodsIssueView", () => new GoodsIssueView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
+            Register("SmartCardReadWriteView", () => new SmartCardReadWriteView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
+            Register("GodownActivityReportView", () => new GodownActivityReportView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
         }
 
         private void Register(string viewName, Func<object> factory)

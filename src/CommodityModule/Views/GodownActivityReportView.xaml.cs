@@ -1,12 +1,9 @@
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Threading;
-    using Microsoft.Practices.Unity;
     using Common;
-    using Common.Utility;
     using Common.ServiceAgent.CommodityWCFAgent;
     using CommodityModule.ViewModels;
-    using Common.ServiceAgent.ReceiptWCFAgent;
     using Common.ServiceAgent.FPSWCFAgent;
     using DevExpress.Xpf.Grid.LookUp;
     using Common.SmartePDSService;

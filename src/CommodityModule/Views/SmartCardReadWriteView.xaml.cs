@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Microsoft.Practices.Unity;
 using System.Collections.Generic;
 using System.Linq;
 using Common;

@@ -28,6 +28,11 @@ namespace Common.ServiceAgent.MasterWCFAgent
             Raise(callback, ICDSContractorGetAll, (r, e) => new ICDSContractorGetAllCompletedEventArgs(r, e));
         }
 
+        public DataServiceQuery<edmxGodown> DSGodownGetAll()
+        {
+            return (DataServiceQuery<edmxGodown>)Query<edmxGodown>().OrderBy(g => g.GodownName);
+        }
+
         /// <summary>The active fair-price shops.</summary>
         public DataServiceQuery<edmxActiveFPSHeaderView> DSActiveFPSHeaderViewGetAll()
         {

@@ -124,6 +124,18 @@ namespace Common.SmartePDSService
         public DateTime? UpdateDate { get { return _UpdateDate; } set { _UpdateDate = value; Changed("UpdateDate"); } }
     }
 
+    public partial class dbmlCommodity
+    {
+        /// <summary>A commodity is in use unless its row says otherwise.</summary>
+        public bool IsActive { get; set; } = true;
+    }
+
+    public partial class dbmlWorkFlow
+    {
+        /// <summary>The document type the workflow step works on (the goods issue's is CommonHardCodeFunctions.GetDocTypeId()).</summary>
+        public int DocTypeId { get; set; }
+    }
+
     /// <summary>The key of a row an insert stored.</summary>
     public partial class dbmlPKTable
     {
@@ -137,6 +149,8 @@ namespace Common.SmartePDSService
         public ObservableCollection<dbmlGoodsIssueLoadingDetail> objdbmlGoodsIssueLoadingDetail { get; set; }
         public ObservableCollection<dbmlGoodsIssueCommodityCategoryWise> objdbmlGoodsIssueCommodityCategoryWise { get; set; }
         public dbmlPKTable objdbmlPKTable { get; set; }
+        /// <summary>The token's current workflow rows; sent with an edit, the edit activity to record.</summary>
+        public ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView { get; set; }
     }
 
     /// <summary>A row of the goods issue search: the token with its order and its shop or contractor.</summary>
@@ -168,7 +182,13 @@ namespace Common.SmartePDSService
 
     public static partial class PDSService
     {
-        /// <summary>Stores a new token: the header gets the next id, today's token date and the day's next token number.</summary>
+        /// <summary>The status a new token opens in (Open) and the activity that records its making (Edit): the seed's property rows.</summary>
+        private const int GoodsIssueOpenStatus = 101, GoodsIssueEditActivity = 203;
+
+        /// <summary>
+        /// Stores a new token: the header gets the next id, today's token date and the day's next token number, and the
+        /// token opens on the first step of its business process's workflow with the user who made it.
+        /// </summary>
         public static returndbmlGoodsIssue GoodsIssueInsert(returndbmlGoodsIssue document)
         {
             var header = document.objdbmlGoodsIssue == null ? null : document.objdbmlGoodsIssue.FirstOrDefault();
@@ -180,10 +200,11 @@ namespace Common.SmartePDSService
             header.TokenNo = table.Where(g => g.TokenDate == header.TokenDate).Select(g => g.TokenNo).DefaultIfEmpty(0).Max() + 1;
             table.Add(header);
             SaveGoodsIssueChildren(header.GoodsIssueId, document);
+            WorkFlowActivityStartDocument(header.BPId, header.GoodsIssueId, document.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId, GoodsIssueOpenStatus, GoodsIssueEditActivity);
             return new returndbmlGoodsIssue { objdbmlPKTable = new dbmlPKTable { PKTableId = header.GoodsIssueId } };
         }
 
-        /// <summary>Replaces the header (its token and creation kept) and stores the child rows sent.</summary>
+        /// <summary>Replaces the header (its token and creation kept), stores the child rows sent and records the edit activity sent.</summary>
         public static returndbmlGoodsIssue GoodsIssueEdit(returndbmlGoodsIssue document)
         {
             var header = document.objdbmlGoodsIssue == null ? null : document.objdbmlGoodsIssue.FirstOrDefault();
@@ -198,6 +219,8 @@ namespace Common.SmartePDSService
             header.CreateDate = stored.CreateDate;
             Store.Save(header, g => g.GoodsIssueId);
             SaveGoodsIssueChildren(header.GoodsIssueId, document);
+            if (document.objdbmlWorkFlowActivityView != null && document.objdbmlWorkFlowActivityView.Count > 0)
+                WorkFlowActivityInsert(document.objdbmlWorkFlowActivityView);
             return GoodsIssueGetByGoodsIssueId(header.GoodsIssueId);
         }
 
@@ -243,7 +266,8 @@ namespace Common.SmartePDSService
                     objdbmlGoodsIssue = new ObservableCollection<dbmlGoodsIssue>(),
                     objdbmlGoodsIssueLoadingSummary = new ObservableCollection<dbmlGoodsIssueLoadingSummary>(),
                     objdbmlGoodsIssueLoadingDetail = new ObservableCollection<dbmlGoodsIssueLoadingDetail>(),
-                    objdbmlGoodsIssueCommodityCategoryWise = new ObservableCollection<dbmlGoodsIssueCommodityCategoryWise>()
+                    objdbmlGoodsIssueCommodityCategoryWise = new ObservableCollection<dbmlGoodsIssueCommodityCategoryWise>(),
+                    objdbmlWorkFlowActivityView = new ObservableCollection<dbmlWorkFlowActivityView>()
                 };
             return GoodsIssueDocument(header);
         }
@@ -297,7 +321,7 @@ namespace Common.SmartePDSService
             };
         }
 
-        /// <summary>The stored token with its child rows.</summary>
+        /// <summary>The stored token with its child rows and its current workflow rows.</summary>
         private static returndbmlGoodsIssue GoodsIssueDocument(dbmlGoodsIssue header)
         {
             int id = header.GoodsIssueId;
@@ -306,7 +330,8 @@ namespace Common.SmartePDSService
                 objdbmlGoodsIssue = new ObservableCollection<dbmlGoodsIssue> { header },
                 objdbmlGoodsIssueLoadingSummary = new ObservableCollection<dbmlGoodsIssueLoadingSummary>(Store.Table<dbmlGoodsIssueLoadingSummary>().Where(r => r.GoodsIssueId == id).OrderBy(r => r.CommodityId)),
                 objdbmlGoodsIssueLoadingDetail = new ObservableCollection<dbmlGoodsIssueLoadingDetail>(Store.Table<dbmlGoodsIssueLoadingDetail>().Where(r => r.GoodsIssueId == id).OrderBy(r => r.SrNo)),
-                objdbmlGoodsIssueCommodityCategoryWise = new ObservableCollection<dbmlGoodsIssueCommodityCategoryWise>(Store.Table<dbmlGoodsIssueCommodityCategoryWise>().Where(r => r.GoodsIssueId == id).OrderBy(r => r.CommodityId).ThenBy(r => r.CategoryId))
+                objdbmlGoodsIssueCommodityCategoryWise = new ObservableCollection<dbmlGoodsIssueCommodityCategoryWise>(Store.Table<dbmlGoodsIssueCommodityCategoryWise>().Where(r => r.GoodsIssueId == id).OrderBy(r => r.CommodityId).ThenBy(r => r.CategoryId)),
+                objdbmlWorkFlowActivityView = WorkFlowActivitiesOfDocument(header.BPId, id)
             };
         }
 

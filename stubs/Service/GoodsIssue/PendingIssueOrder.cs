@@ -431,8 +431,17 @@ namespace Common.WCFDataServiceRefrence
         public string ShopName { get; set; }
     }
 
+    [System.Data.Services.Common.DataServiceKey("GodownId")]
+    public partial class edmxGodown
+    {
+        public int GodownId { get; set; }
+        public string GodownName { get; set; }
+        public int OfficeId { get; set; }
+    }
+
     public partial class PDSDataContext
     {
+        public IQueryable<edmxGodown> edmxGodown { get { return Common.SmartePDSService.Store.Table<Common.SmartePDSService.dbmlGodown>().Select(g => new edmxGodown { GodownId = g.GodownId, GodownName = g.GodownName, OfficeId = g.OfficeId }).ToList().AsQueryable(); } }
         public IQueryable<edmxPendingIssueOrderForFPSView> edmxPendingIssueOrderForFPSView { get { return Common.SmartePDSService.PDSService.PendingIssueOrderForFPSView().AsQueryable(); } }
         public IQueryable<edmxPendingIssueOrderForWelfareFPSView> edmxPendingIssueOrderForWelfareFPSView { get { return Common.SmartePDSService.PDSService.PendingIssueOrderForWelfareFPSView().AsQueryable(); } }
         public IQueryable<edmxPendingIssueorderForMDM> edmxPendingIssueorderForMDM { get { return Common.SmartePDSService.PDSService.PendingIssueorderForMDM().AsQueryable(); } }
