@@ -330,12 +330,6 @@ namespace CommodityModule.ViewModels
                 }
             }
 
-            if (strValidationMessage != string.Empty)
-            {
-                commonStatic.MessageBoxInformation(strValidationMessage);
-                blnReturn = false;
-            }
-
             return blnReturn;
         }
 
