@@ -23,6 +23,7 @@ namespace CommodityModule
 
         public void Initialize()
         {
+            Register("PaymentProcessView", () => new PaymentProcessView(new PaymentProcessViewModel(dataService, eventAggregator, regionManager)));
             Register("AataKoilOpeningStockView", () => new AataKoilOpeningStockView(new AataKoilOpeningStockViewModel(dataService, eventAggregator, regionManager)));
             Register("GoodsIssueView", () => new GoodsIssueView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
             Register("SmartCardReadWriteView", () => new SmartCardReadWriteView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
