@@ -12,7 +12,6 @@ namespace CommodityModule.Views
     public partial class GoodsIssueView : UserControl
     {
         private readonly GoodsIssueViewModel viewModel;
-        private bool blnRebound;
 
         public GoodsIssueView(GoodsIssueViewModel viewModel)
         {
@@ -29,20 +28,7 @@ namespace CommodityModule.Views
             };
             grdSmartCardHost.Children.Add(objSmartCardReadWriteView);
 
-            Loaded += GoodsIssueView_Loaded;
             Messenger.Default.Register<string>(this, "GoodsIssueViewModel", doFocus);
-        }
-
-        /// <summary>
-        /// The view model makes its commands when it is navigated to, after this view bound to it: the view binds
-        /// once more when it loads, before its controls' Loaded commands run.
-        /// </summary>
-        private void GoodsIssueView_Loaded(object sender, RoutedEventArgs e)
-        {
-            if (blnRebound) { return; }
-            blnRebound = true;
-            DataContext = null;
-            DataContext = viewModel;
         }
 
         /// <summary>Shows the named control: a tab is selected, any other control focused.</summary>

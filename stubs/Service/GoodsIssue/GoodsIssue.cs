@@ -136,12 +136,6 @@ namespace Common.SmartePDSService
         public int DocTypeId { get; set; }
     }
 
-    /// <summary>The key of a row an insert stored.</summary>
-    public partial class dbmlPKTable
-    {
-        public int PKTableId { get; set; }
-    }
-
     public partial class returndbmlGoodsIssue : ReturnBase
     {
         public ObservableCollection<dbmlGoodsIssue> objdbmlGoodsIssue { get; set; }
