@@ -21,6 +21,7 @@ namespace Common
         public static void CopyCollection(ICollection<T> source, ICollection<T> target)
         {
             if (source == null || target == null) return;
+            target.Clear();
             foreach (T row in source)
             {
                 T copy = new T();
