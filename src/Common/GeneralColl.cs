@@ -17,7 +17,7 @@ namespace Common
             }
         }
 
-        /// <summary>Adds to target a copy of each row of source.</summary>
+        /// <summary>Replaces target's rows with a copy of each row of source.</summary>
         public static void CopyCollection(ICollection<T> source, ICollection<T> target)
         {
             if (source == null || target == null) return;
