@@ -2652,6 +2652,7 @@ namespace CommodityModule.ViewModels
                 cmdRefreshMonth = new DelegateCommand<object>(oncmdRefreshMonth);
                 cmdDeleteGrdDetail = new DelegateCommand<object>(oncmdDeleteGrdDetail);
                 cmdPreviewKeyDown = new RelayCommand<System.Windows.Input.KeyEventArgs>(oncmdPreviewKeyDown);
+                cmdKeyDown = new RelayCommand<System.Windows.Input.KeyEventArgs>(oncmdKeyDown);
                 cmdValidateRow = new RelayCommand<GridRowValidationEventArgs>(OncmdValidateRow);
                 cmdInitNewRow = new RelayCommand<InitNewRowEventArgs>(oncmdInitNewRow);
                 cmdGrdLoaded = new RelayCommand<object>(oncmdGrdLoaded);

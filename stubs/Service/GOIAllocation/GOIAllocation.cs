@@ -139,12 +139,8 @@ namespace Common.SmartePDSService
             dbmlGOIAllocation header = document == null || document.objdbmlGOIAllocation == null ? null : document.objdbmlGOIAllocation.FirstOrDefault();
             if (header == null)
                 return Answer.Fail<returndbmlGOIAllocation>("No GOI allocation to save.");
-            dbmlGOIAllocation stored = Store.Table<dbmlGOIAllocation>().FirstOrDefault(r => r.GOIAllocationId == header.GOIAllocationId);
-            if (stored == null)
+            if (!Store.Table<dbmlGOIAllocation>().Any(r => r.GOIAllocationId == header.GOIAllocationId))
                 return Answer.Fail<returndbmlGOIAllocation>("GOI allocation " + header.GOIAllocationId + " does not exist.");
-            header.DocumentNo = stored.DocumentNo;
-            header.CreateId = stored.CreateId;
-            header.CreateDate = stored.CreateDate;
             Store.Save(header, r => r.GOIAllocationId);
             Store.Table<dbmlGOILinkCommodityAllocation>().RemoveAll(r => r.GOIAllocationId == header.GOIAllocationId);
             SaveGOIAllocationRows(header.GOIAllocationId, document.objdbmlGOILinkCommodityAllocation);
