@@ -2,7 +2,7 @@
 // selected value, carrying the row it stands for.
 namespace DevExpress.Data.Async.Helpers
 {
-    public class ReadonlyThreadSafeProxyForObjectFromAnotherThread
+    public partial class ReadonlyThreadSafeProxyForObjectFromAnotherThread
     {
         public ReadonlyThreadSafeProxyForObjectFromAnotherThread(object originalRow)
         {

@@ -214,6 +214,8 @@ namespace DevExpress.Xpf.Grid
 
         DataGridColumn Build()
         {
+            var lookUp = EditSettings as ComboBoxEditSettings;
+            if (lookUp != null) return lookUp.BuildColumn(this);
             var binding = new Binding(FieldName ?? "") { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.LostFocus, ValidatesOnDataErrors = true };
             binding.Converter = new DisplayTextConverter(this);
             var col = new DataGridTextColumn { Binding = binding, Header = Header ?? FieldName, SortMemberPath = FieldName };

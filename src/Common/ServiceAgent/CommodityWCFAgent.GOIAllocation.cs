@@ -48,10 +48,10 @@ namespace Common.ServiceAgent.CommodityWCFAgent
             Raise(callback, () => GOIAllocationGetByGOIAllocationId(GOIAllocationId), (r, e) => new GOIAllocationGetByGOIAllocationIdCompletedEventArgs(r, e));
         }
 
-        /// <summary>The search: the stored allocations of one business process, newest first.</summary>
+        /// <summary>The search: the stored allocations of one business process.</summary>
         public DataServiceQuery<edmxGOIAllocationView> DSGOIAllocationViewGetByBPId(int BPId)
         {
-            return (DataServiceQuery<edmxGOIAllocationView>)Query<edmxGOIAllocationView>().Where(r => r.BusinessProcessId == BPId).OrderByDescending(r => r.GOIAllocationId);
+            return (DataServiceQuery<edmxGOIAllocationView>)Query<edmxGOIAllocationView>().Where(r => r.BusinessProcessId == BPId);
         }
     }
 }

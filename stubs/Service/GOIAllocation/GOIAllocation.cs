@@ -80,6 +80,12 @@ namespace Common.SmartePDSService
         public DateTime? UpdateDate { get; set; }
     }
 
+    public partial class dbmlMonthYear
+    {
+        /// <summary>The first day of the month, the value the month look-ups give.</summary>
+        public DateTime MonthDate { get { return new DateTime(Year, Month, 1); } }
+    }
+
     /// <summary>The key the service gave a stored document.</summary>
     public partial class dbmlPKTable
     {

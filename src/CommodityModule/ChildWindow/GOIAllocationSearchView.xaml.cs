@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Services.Client;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using Common;
+using Common.ServiceAgent.CommodityWCFAgent;
+using Common.WCFDataServiceRefrence;
+using DevExpress.Data.Async.Helpers;
+
+namespace CommodityModule.ChildWindow
+{
+    /// <summary>
+    /// The GOI allocation search pop-up. The screen sets BPId (cmdGDLoadSearch) and shows it (ShowHandlerDialog); it
+    /// then lists the business process's stored allocations from the feed, those whose period meets the months chosen
+    /// (FromDate, ToDate) when chosen, each row handed out as the asynchronous source's read-only proxy.
+    /// </summary>
+    public partial class GOIAllocationSearchView : UserControl
+    {
+        private readonly CommodityWCFAgent AgentCommodity = new CommodityWCFAgent();
+
+        public GOIAllocationSearchView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>The business process whose allocations are listed.</summary>
+        public int BPId { get; set; }
+
+        public static readonly DependencyProperty FromDateProperty = DependencyProperty.Register("FromDate", typeof(DateTime?), typeof(GOIAllocationSearchView),
+            new PropertyMetadata(null, (d, e) => ((GOIAllocationSearchView)d).GOIAllocationViewGetByBPId()));
+        /// <summary>First month of the period searched (null: no lower bound).</summary>
+        public DateTime? FromDate { get { return (DateTime?)GetValue(FromDateProperty); } set { SetValue(FromDateProperty, value); } }
+
+        public static readonly DependencyProperty ToDateProperty = DependencyProperty.Register("ToDate", typeof(DateTime?), typeof(GOIAllocationSearchView),
+            new PropertyMetadata(null, (d, e) => ((GOIAllocationSearchView)d).GOIAllocationViewGetByBPId()));
+        /// <summary>Last month of the period searched (null: no upper bound).</summary>
+        public DateTime? ToDate { get { return (DateTime?)GetValue(ToDateProperty); } set { SetValue(ToDateProperty, value); } }
+
+        public void ShowHandlerDialog()
+        {
+            Visibility = Visibility.Visible;
+            GOIAllocationViewGetByBPId();
+        }
+
+        public void HideHandlerDialog()
+        {
+            Visibility = Visibility.Collapsed;
+        }
+
+        /// <summary>Reads the allocations from the feed (while shown) and lists them when the answer comes.</summary>
+        public void GOIAllocationViewGetByBPId()
+        {
+            if (Visibility != Visibility.Visible || BPId == 0)
+                return;
+            try
+            {
+                IQueryable<edmxGOIAllocationView> query = AgentCommodity.DSGOIAllocationViewGetByBPId(BPId);
+                if (FromDate.HasValue)
+                {
+                    DateTime from = FromDate.Value;
+                    query = query.Where(r => r.PeriodTo >= from);
+                }
+                if (ToDate.HasValue)
+                {
+                    DateTime beyond = ToDate.Value.AddMonths(1);
+                    query = query.Where(r => r.PeriodFrom < beyond);
+                }
+                var dsQuery = (DataServiceQuery<edmxGOIAllocationView>)query.OrderByDescending(r => r.GOIAllocationId);
+                dsQuery.BeginExecute(ar =>
+                {
+                    List<ReadonlyThreadSafeProxyForObjectFromAnotherThread> rows = null;
+                    string error = null;
+                    try { rows = dsQuery.EndExecute(ar).Select(r => new ReadonlyThreadSafeProxyForObjectFromAnotherThread(r)).ToList(); }
+                    catch (Exception ex) { error = ex.Message; }
+                    Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        if (error != null) commonStatic.MessageBoxError(error);
+                        else grdGOIAllocation.ItemsSource = rows;
+                    }));
+                }, null);
+            }
+            catch (Exception ex)
+            {
+                commonStatic.MessageBoxError(ex.Message);
+            }
+        }
+
+        private void btnClose_Click(object sender, RoutedEventArgs e)
+        {
+            HideHandlerDialog();
+        }
+
+        private void btnClearPeriod_Click(object sender, RoutedEventArgs e)
+        {
+            lkpFromMonthYear.EditValue = null;
+            lkpToMonthYear.EditValue = null;
+        }
+    }
+}
