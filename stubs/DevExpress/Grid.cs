@@ -221,8 +221,6 @@ namespace DevExpress.Xpf.Grid
 
         DataGridColumn Build()
         {
-            var lookUp = EditSettings as ComboBoxEditSettings;
-            if (lookUp != null) return lookUp.BuildColumn(this);
             var binding = new Binding(FieldName ?? "") { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.LostFocus, ValidatesOnDataErrors = true };
             DataGridColumn col;
             var lookup = EditSettings as ComboBoxEditSettings;
