@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Common;
-using Common.ServiceAgent.CommodityWCFAgent;
+using Common.ServiceAgent.MasterWCFAgent;
 using Common.WCFDataServiceRefrence;
 using DevExpress.Data.Async.Helpers;
 
@@ -18,7 +18,7 @@ namespace CommodityModule.ChildWindow
     /// </summary>
     public partial class GOIAllocationSearchView : UserControl
     {
-        private readonly CommodityWCFAgent AgentCommodity = new CommodityWCFAgent();
+        private readonly MasterWCFagent Agent = new MasterWCFagent();
 
         public GOIAllocationSearchView()
         {
@@ -56,7 +56,7 @@ namespace CommodityModule.ChildWindow
                 return;
             try
             {
-                IQueryable<edmxGOIAllocationView> query = AgentCommodity.DSGOIAllocationViewGetByBPId(BPId);
+                IQueryable<edmxGOIAllocationView> query = Agent.DSGOIAllocationViewGetByBPId(BPId);
                 if (FromDate.HasValue)
                 {
                     DateTime from = FromDate.Value;

@@ -1,8 +1,5 @@
 using System;
-using System.Data.Services.Client;
-using System.Linq;
 using Common.SmartePDSService;
-using Common.WCFDataServiceRefrence;
 
 namespace Common.ServiceAgent.CommodityWCFAgent
 {
@@ -46,12 +43,6 @@ namespace Common.ServiceAgent.CommodityWCFAgent
         public void GOIAllocationGetByGOIAllocationId(int GOIAllocationId, EventHandler<GOIAllocationGetByGOIAllocationIdCompletedEventArgs> callback)
         {
             Raise(callback, () => GOIAllocationGetByGOIAllocationId(GOIAllocationId), (r, e) => new GOIAllocationGetByGOIAllocationIdCompletedEventArgs(r, e));
-        }
-
-        /// <summary>The search: the stored allocations of one business process.</summary>
-        public DataServiceQuery<edmxGOIAllocationView> DSGOIAllocationViewGetByBPId(int BPId)
-        {
-            return (DataServiceQuery<edmxGOIAllocationView>)Query<edmxGOIAllocationView>().Where(r => r.BusinessProcessId == BPId);
         }
     }
 }

@@ -86,16 +86,11 @@ namespace Common.SmartePDSService
         public DateTime MonthDate { get { return new DateTime(Year, Month, 1); } }
     }
 
-    /// <summary>The key the service gave a stored document.</summary>
-    public partial class dbmlPKTable
-    {
-        public int PKTableId { get; set; }
-    }
-
     public partial class returndbmlGOIAllocation : ReturnBase
     {
         public ObservableCollection<dbmlGOIAllocation> objdbmlGOIAllocation { get; set; }
         public ObservableCollection<dbmlGOILinkCommodityAllocation> objdbmlGOILinkCommodityAllocation { get; set; }
+        public ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView { get; set; }
         public dbmlPKTable objPKTable { get; set; }
     }
 
@@ -121,60 +116,78 @@ namespace Common.SmartePDSService
 
     public static partial class PDSService
     {
+        // The seed rows' document status Open and workflow activity Accept (CommonHardCodeFunctions.GetOpenStatus,
+        // GetAcceptActivityId): a new allocation opens on its workflow's first step, held by the user who made it.
+        private const int GOIAllocationOpenStatus = 101, GOIAllocationAcceptActivity = 206;
+
         /// <summary>
-        /// Stores a new allocation: the header gets the next id (which is also its document number) and each
-        /// commodity row gets its own id and the header's id.
+        /// Stores a new allocation: the header gets the next id and its business process's next document number, each
+        /// commodity row gets its own id and the header's id, and the document opens on the first step of its business
+        /// process's workflow. Answers with the stored document and its new id.
         /// </summary>
         public static returndbmlGOIAllocation GOIAllocationInsert(returndbmlGOIAllocation document)
         {
             dbmlGOIAllocation header = document == null || document.objdbmlGOIAllocation == null ? null : document.objdbmlGOIAllocation.FirstOrDefault();
             if (header == null)
                 return Answer.Fail<returndbmlGOIAllocation>("No GOI allocation to save.");
+            var headers = Store.Table<dbmlGOIAllocation>();
             header.GOIAllocationId = Store.NextId<dbmlGOIAllocation>(r => r.GOIAllocationId);
-            header.DocumentNo = header.GOIAllocationId;
-            Store.Save(header, r => r.GOIAllocationId);
+            header.DocumentNo = headers.Where(r => r.BusinessProcessId == header.BusinessProcessId).Select(r => r.DocumentNo ?? 0).DefaultIfEmpty(0).Max() + 1;
+            headers.Add(header);
             SaveGOIAllocationRows(header.GOIAllocationId, document.objdbmlGOILinkCommodityAllocation);
+            WorkFlowActivityStartDocument(header.BusinessProcessId, header.GOIAllocationId, document.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId, GOIAllocationOpenStatus, GOIAllocationAcceptActivity);
             var answer = GOIAllocationGetByGOIAllocationId(header.GOIAllocationId);
             answer.objPKTable = new dbmlPKTable { PKTableId = header.GOIAllocationId };
             return answer;
         }
 
-        /// <summary>Replaces a stored allocation (header and commodity rows) by its id.</summary>
+        /// <summary>
+        /// Replaces a stored allocation (header and commodity rows) by its id, and records the edit activity row sent
+        /// with it as the document's current workflow row.
+        /// </summary>
         public static returndbmlGOIAllocation GOIAllocationEdit(returndbmlGOIAllocation document)
         {
             dbmlGOIAllocation header = document == null || document.objdbmlGOIAllocation == null ? null : document.objdbmlGOIAllocation.FirstOrDefault();
-            if (header == null)
-                return Answer.Fail<returndbmlGOIAllocation>("No GOI allocation to save.");
-            if (!Store.Table<dbmlGOIAllocation>().Any(r => r.GOIAllocationId == header.GOIAllocationId))
-                return Answer.Fail<returndbmlGOIAllocation>("GOI allocation " + header.GOIAllocationId + " does not exist.");
+            dbmlGOIAllocation stored = header == null ? null : Store.Table<dbmlGOIAllocation>().FirstOrDefault(r => r.GOIAllocationId == header.GOIAllocationId);
+            if (stored == null)
+                return Answer.Fail<returndbmlGOIAllocation>("GOI allocation not found.");
+            header.DocumentNo = stored.DocumentNo;
+            header.CreateId = stored.CreateId;
+            header.CreateDate = stored.CreateDate;
             Store.Save(header, r => r.GOIAllocationId);
             Store.Table<dbmlGOILinkCommodityAllocation>().RemoveAll(r => r.GOIAllocationId == header.GOIAllocationId);
             SaveGOIAllocationRows(header.GOIAllocationId, document.objdbmlGOILinkCommodityAllocation);
+            if (document.objdbmlWorkFlowActivityView != null && document.objdbmlWorkFlowActivityView.Count > 0)
+                WorkFlowActivityInsert(document.objdbmlWorkFlowActivityView);
             var answer = GOIAllocationGetByGOIAllocationId(header.GOIAllocationId);
             answer.objPKTable = new dbmlPKTable { PKTableId = header.GOIAllocationId };
             return answer;
         }
 
-        /// <summary>Removes an allocation and its commodity rows.</summary>
+        /// <summary>Removes an allocation with its commodity rows and workflow rows.</summary>
         public static returndbmlStatus GOIAllocationDelete(int GOIAllocationId)
         {
-            if (Store.Table<dbmlGOIAllocation>().RemoveAll(r => r.GOIAllocationId == GOIAllocationId) == 0)
-                return Answer.Fail<returndbmlStatus>("GOI allocation " + GOIAllocationId + " does not exist.");
+            dbmlGOIAllocation header = Store.Table<dbmlGOIAllocation>().FirstOrDefault(r => r.GOIAllocationId == GOIAllocationId);
+            if (header == null)
+                return Answer.Fail<returndbmlStatus>("GOI allocation not found.");
+            Store.Table<dbmlGOIAllocation>().Remove(header);
             Store.Table<dbmlGOILinkCommodityAllocation>().RemoveAll(r => r.GOIAllocationId == GOIAllocationId);
+            Store.Table<dbmlWorkFlowActivityView>().RemoveAll(a => a.BusinessProcessId == header.BusinessProcessId && a.DocId == GOIAllocationId);
             return new returndbmlStatus();
         }
 
-        /// <summary>The stored allocation with its commodity rows in serial order.</summary>
+        /// <summary>A stored allocation: its header, its commodity rows in serial order and its current workflow rows.</summary>
         public static returndbmlGOIAllocation GOIAllocationGetByGOIAllocationId(int GOIAllocationId)
         {
             dbmlGOIAllocation header = Store.Table<dbmlGOIAllocation>().FirstOrDefault(r => r.GOIAllocationId == GOIAllocationId);
             if (header == null)
-                return Answer.Fail<returndbmlGOIAllocation>("GOI allocation " + GOIAllocationId + " does not exist.");
+                return Answer.Fail<returndbmlGOIAllocation>("GOI allocation not found.");
             return new returndbmlGOIAllocation
             {
                 objdbmlGOIAllocation = new ObservableCollection<dbmlGOIAllocation> { header },
                 objdbmlGOILinkCommodityAllocation = new ObservableCollection<dbmlGOILinkCommodityAllocation>(
                     Store.Table<dbmlGOILinkCommodityAllocation>().Where(r => r.GOIAllocationId == GOIAllocationId).OrderBy(r => r.SrNo)),
+                objdbmlWorkFlowActivityView = WorkFlowActivitiesOfDocument(header.BusinessProcessId, GOIAllocationId),
             };
         }
 

@@ -1,20 +1,14 @@
-// Stand-in for the OData feed's GOI allocation view: one row per stored allocation header, for the search.
+// Stand-in for the OData feed's GOI allocation view (edmxGOIAllocationView, its key and first members in
+// Payment/GOIAllocationView.cs): one row per stored allocation header (dbmlGOIAllocation), with the letter's
+// reference and period for the GOI allocation search.
 using System;
 using System.Linq;
 using Common.SmartePDSService;
 
 namespace Common.WCFDataServiceRefrence
 {
-    [System.Data.Services.Common.DataServiceKey("GOIAllocationId")]
     public partial class edmxGOIAllocationView
     {
-        public int GOIAllocationId { get; set; }
-        public int BusinessProcessId { get; set; }
-        public int? DocumentNo { get; set; }
-        public DateTime? DocumentDate { get; set; }
-        public string FileNo { get; set; }
-        public int? AllocationTypePropertyId { get; set; }
-        public int? SchemeCategoryTypeId { get; set; }
         public string RefLetterNo { get; set; }
         public DateTime? RefDate { get; set; }
         public DateTime? PeriodFrom { get; set; }
@@ -32,12 +26,12 @@ namespace Common.WCFDataServiceRefrence
                 return Store.Table<dbmlGOIAllocation>().Select(r => new edmxGOIAllocationView
                 {
                     GOIAllocationId = r.GOIAllocationId,
-                    BusinessProcessId = r.BusinessProcessId,
+                    BPId = r.BusinessProcessId,
                     DocumentNo = r.DocumentNo,
                     DocumentDate = r.DocumentDate,
                     FileNo = r.FileNo,
-                    AllocationTypePropertyId = r.AllocationTypePropertyId,
-                    SchemeCategoryTypeId = r.SchemeCategoryTypeId,
+                    AllocationTypeId = r.AllocationTypePropertyId,
+                    SchemeId = r.SchemeCategoryTypeId,
                     RefLetterNo = r.RefLetterNo,
                     RefDate = r.RefDate,
                     PeriodFrom = r.PeriodFrom,

@@ -17,9 +17,4 @@ namespace Common.WCFDataServiceRefrence
         public int? AllocationTypeId { get; set; }
         public int? SchemeId { get; set; }
     }
-
-    public partial class PDSDataContext
-    {
-        public IQueryable<edmxGOIAllocationView> edmxGOIAllocationView { get { return Store.Table<edmxGOIAllocationView>().AsQueryable(); } }
-    }
 }
