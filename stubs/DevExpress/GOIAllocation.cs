@@ -1,8 +1,18 @@
-// Stand-in addition used by the GOI allocation screen's search: the row properties of the asynchronous source's
-// read-only proxy, so that a grid shows and reads the fields of the row a proxy stands for.
+// Stand-in additions used by the GOI allocation screen: text cells with a display format (TextEditSettings), and the
+// row properties of the asynchronous source's read-only proxy, so that a grid shows and reads the fields of the row a
+// proxy stands for.
 using System;
 using System.ComponentModel;
 using System.Linq;
+
+namespace DevExpress.Xpf.Editors.Settings
+{
+    /// <summary>Text cells shown with the DisplayFormat.</summary>
+    public partial class TextEditSettings : BaseEditSettings
+    {
+        protected override System.Windows.Freezable CreateInstanceCore() { return new TextEditSettings(); }
+    }
+}
 
 namespace DevExpress.Data.Async.Helpers
 {

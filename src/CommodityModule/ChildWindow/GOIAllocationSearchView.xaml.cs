@@ -94,8 +94,8 @@ namespace CommodityModule.ChildWindow
 
         private void btnClearPeriod_Click(object sender, RoutedEventArgs e)
         {
-            lkpFromMonthYear.EditValue = null;
-            lkpToMonthYear.EditValue = null;
+            lkpFromMonthYear.SetCurrentValue(DevExpress.Xpf.Editors.ComboBoxEdit.EditValueProperty, null);
+            lkpToMonthYear.SetCurrentValue(DevExpress.Xpf.Editors.ComboBoxEdit.EditValueProperty, null);
         }
     }
 }
