@@ -1,20 +1,17 @@
 using System;
-using System.Collections.Generic;
-using System.Data.Services.Client;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Common;
 using Common.ServiceAgent.MasterWCFAgent;
 using Common.WCFDataServiceRefrence;
-using DevExpress.Data.Async.Helpers;
 
 namespace CommodityModule.ChildWindow
 {
     /// <summary>
     /// The GOI allocation search pop-up. The screen sets BPId (cmdGDLoadSearch) and shows it (ShowHandlerDialog); it
     /// then lists the business process's stored allocations from the feed, those whose period meets the months chosen
-    /// (FromDate, ToDate) when chosen, each row handed out as the asynchronous source's read-only proxy.
+    /// (FromDate, ToDate) when chosen, through the instant-feedback source (rows as read-only proxies).
     /// </summary>
     public partial class GOIAllocationSearchView : UserControl
     {
@@ -49,7 +46,7 @@ namespace CommodityModule.ChildWindow
             Visibility = Visibility.Collapsed;
         }
 
-        /// <summary>Reads the allocations from the feed (while shown) and lists them when the answer comes.</summary>
+        /// <summary>Lists the allocations from the feed (while shown).</summary>
         public void GOIAllocationViewGetByBPId()
         {
             if (Visibility != Visibility.Visible || BPId == 0)
@@ -67,19 +64,7 @@ namespace CommodityModule.ChildWindow
                     DateTime beyond = ToDate.Value.AddMonths(1);
                     query = query.Where(r => r.PeriodFrom < beyond);
                 }
-                var dsQuery = (DataServiceQuery<edmxGOIAllocationView>)query.OrderByDescending(r => r.GOIAllocationId);
-                dsQuery.BeginExecute(ar =>
-                {
-                    List<ReadonlyThreadSafeProxyForObjectFromAnotherThread> rows = null;
-                    string error = null;
-                    try { rows = dsQuery.EndExecute(ar).Select(r => new ReadonlyThreadSafeProxyForObjectFromAnotherThread(r)).ToList(); }
-                    catch (Exception ex) { error = ex.Message; }
-                    Dispatcher.BeginInvoke(new Action(() =>
-                    {
-                        if (error != null) commonStatic.MessageBoxError(error);
-                        else grdGOIAllocation.ItemsSource = rows;
-                    }));
-                }, null);
+                dsGOIAllocation.Query = query.OrderByDescending(r => r.GOIAllocationId);
             }
             catch (Exception ex)
             {
