@@ -13,7 +13,6 @@ using System.Linq;
 using DevExpress.Xpf.Editors;
 using System.Windows;
 using System.Windows.Threading;
-using DevExpress.Xpf.RichEdit;
 using System.Data.Services.Client;
 
 #endregion

@@ -27,6 +27,10 @@ namespace CommodityModule
             Register("AataKoilOpeningStockView", () => new AataKoilOpeningStockView(new AataKoilOpeningStockViewModel(dataService, eventAggregator, regionManager)));
             Register("IndentWithoutPlannerView", () => new IndentWithoutPlannerView(new IndentWithoutPlannerViewModel(dataService, eventAggregator, regionManager)));
             Register("NewIndentToVenderView", () => new NewIndentToVenderView(new NewIndentToVenderViewModel(dataService, eventAggregator, regionManager)));
+            Register("NewGOIAllocationView", () => new NewGOIAllocationView(new NewGOIAllocationViewModel(dataService, eventAggregator, regionManager)));
+            Register("GoodsIssueView", () => new GoodsIssueView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
+            Register("SmartCardReadWriteView", () => new SmartCardReadWriteView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
+            Register("GodownActivityReportView", () => new GodownActivityReportView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
         }
 
         private void Register(string viewName, Func<object> factory)

@@ -4,14 +4,18 @@ using DevExpress.Xpf.Grid.LookUp;
 namespace Common.CustomControls
 {
     /// <summary>
-    /// The program's look-up editor over an OData query: a LookUpEdit whose SelectedValue is the chosen row as an
-    /// asynchronous source hands it out (a read-only proxy whose OriginalRow is the row), which the view models unwrap.
+    /// The program's look-up editor over an OData query: its selected value is the chosen row wrapped in the read-only
+    /// proxy an instant-feedback source hands out, whose OriginalRow the screens read.
     /// </summary>
     public class EPSLookUpEdit : LookUpEdit
     {
         public new object SelectedValue
         {
-            get { return SelectedItem == null ? null : new ReadonlyThreadSafeProxyForObjectFromAnotherThread(SelectedItem); }
+            get
+            {
+                object item = SelectedItem;
+                return item == null || item is ReadonlyThreadSafeProxyForObjectFromAnotherThread ? item : new ReadonlyThreadSafeProxyForObjectFromAnotherThread(item);
+            }
         }
     }
 }

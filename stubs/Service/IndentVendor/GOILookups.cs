@@ -1,11 +1,10 @@
 // Stand-in for the service's GOI allocation look-up that the indent without planner reads: the monthly allocation
 // lines (dbmlGOIAllocationPaymentProcessView) of an allocation type and scheme for a month, each with its
-// allocation's business process (edmxGOIAllocationView), what stored indents already take of it (the indent rows
+// allocation's business process (the stored dbmlGOIAllocation), what stored indents already take of it (the indent rows
 // linked to the line) and what is still due to be indented.
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Common.WCFDataServiceRefrence;
 
 namespace Common.SmartePDSService
 {
@@ -25,7 +24,7 @@ namespace Common.SmartePDSService
             foreach (var row in rows)
             {
                 row.ZZSelect = false;
-                row.BusinessProcessId = Store.Table<edmxGOIAllocationView>().Where(g => g.GOIAllocationId == row.GOIAllocationId).Select(g => (int?)g.BPId).FirstOrDefault();
+                row.BusinessProcessId = Store.Table<dbmlGOIAllocation>().Where(g => g.GOIAllocationId == row.GOIAllocationId).Select(g => (int?)g.BusinessProcessId).FirstOrDefault();
                 row.IndentQty = IndentedQtyOfLink(row.BusinessProcessId, row.GOILinkCommodityLinkMonthyAllocationId);
                 row.IndentDueQty = (row.AllocationQty ?? 0) - row.IndentQty;
             }
