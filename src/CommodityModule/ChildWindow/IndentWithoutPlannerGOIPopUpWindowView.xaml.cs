@@ -3,19 +3,16 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using System.Windows.Threading;
 
 namespace CommodityModule.ChildWindow
 {
     /// <summary>
     /// Pop-up of the indent without planner: the GOI allocation lines (the view model's
-    /// listGOIAllocationPaymentProcessView) to tick for the indent. ShowHandlerDialog returns when the view model hides
-    /// it again (its OK command) or the pop-up is closed.
+    /// listGOIAllocationPaymentProcessView) to tick for the indent. The view model shows it and hides it again (its OK
+    /// command); its Close button hides it too.
     /// </summary>
     public partial class IndentWithoutPlannerGOIPopUpWindowView : UserControl
     {
-        private DispatcherFrame frame;
-
         public IndentWithoutPlannerGOIPopUpWindowView()
         {
             InitializeComponent();
@@ -23,22 +20,13 @@ namespace CommodityModule.ChildWindow
 
         public void ShowHandlerDialog()
         {
-            if (frame != null)
-                return;
             Visibility = Visibility.Visible;
-            frame = new DispatcherFrame();
-            Dispatcher.PushFrame(frame);
         }
 
         public void HideHandlerDialog()
         {
             grdGOIAllocation.CommitEdit(DataGridEditingUnit.Row, true);
             Visibility = Visibility.Collapsed;
-            if (frame != null)
-            {
-                frame.Continue = false;
-                frame = null;
-            }
         }
 
         private void btnClose_Click(object sender, RoutedEventArgs e)

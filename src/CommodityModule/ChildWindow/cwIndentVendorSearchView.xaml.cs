@@ -1,9 +1,7 @@
 using System;
-using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Threading;
 using Common.ServiceAgent.CommodityWCFAgent;
 using DevExpress.Data.Async.Helpers;
 
@@ -11,62 +9,42 @@ namespace CommodityModule.ChildWindow
 {
     /// <summary>
     /// Pop-up listing the indents to vendors of a business process (BPId) from the OData feed, optionally of documents
-    /// dated within the From / To dates. ShowHandlerDialog returns when the view model hides it again, after an indent
-    /// is chosen or the pop-up is closed.
+    /// dated within the From / To dates, as the instant-feedback source hands them out (read-only proxies of the rows).
+    /// The view model shows it and hides it again once an indent is chosen; its Close button hides it too.
     /// </summary>
     public partial class cwIndentVendorSearchView : UserControl
     {
         private readonly CommodityWCFAgent AgentCommodity = new CommodityWCFAgent();
-        private DispatcherFrame frame;
-        private int intBPId;
 
         public cwIndentVendorSearchView()
         {
             InitializeComponent();
         }
 
-        /// <summary>The business process whose indents are listed; setting it reads them afresh.</summary>
-        public int BPId
-        {
-            get { return intBPId; }
-            set
-            {
-                intBPId = value;
-                LoadIndents();
-            }
-        }
+        /// <summary>The business process whose indents are listed.</summary>
+        public int BPId { get; set; }
 
-        /// <summary>Shows the pop-up and waits, reading the indents afresh (a saved indent shows at once).</summary>
+        /// <summary>Shows the pop-up, reading the indents afresh (a saved indent shows at once).</summary>
         public void ShowHandlerDialog()
         {
-            if (frame != null)
-                return;
             LoadIndents();
             Visibility = Visibility.Visible;
-            frame = new DispatcherFrame();
-            Dispatcher.PushFrame(frame);
         }
 
         public void HideHandlerDialog()
         {
             Visibility = Visibility.Collapsed;
-            if (frame != null)
-            {
-                frame.Continue = false;
-                frame = null;
-            }
         }
 
         private void LoadIndents()
         {
-            if (intBPId <= 0)
+            if (BPId <= 0)
                 return;
             AgentCommodity.GetDataServiceClient();
             DateTime? from = dtFromDate.EditValue as DateTime?;
             DateTime? to = dtToDate.EditValue as DateTime?;
-            // The rows come as an asynchronous source hands them out: read-only proxies of the feed's rows.
-            grdFPS.ItemsSource = AgentCommodity.DSIndentVendorViewGetByBPIdFromDateToDate(intBPId, from, to)
-                .AsEnumerable().Select(r => new ProxyRow(r)).ToList();
+            grdFPS.ItemsSource = AgentCommodity.DSIndentVendorViewGetByBPIdFromDateToDate(BPId, from, to)
+                .AsEnumerable().Select(r => new ReadonlyThreadSafeProxyForObjectFromAnotherThread(r)).ToList();
         }
 
         private void btnFind_Click(object sender, RoutedEventArgs e)
@@ -77,46 +55,6 @@ namespace CommodityModule.ChildWindow
         private void btnClose_Click(object sender, RoutedEventArgs e)
         {
             HideHandlerDialog();
-        }
-
-        /// <summary>A read-only proxy whose cells show the properties of the row it stands for.</summary>
-        private sealed class ProxyRow : ReadonlyThreadSafeProxyForObjectFromAnotherThread, ICustomTypeDescriptor
-        {
-            public ProxyRow(object row) : base(row) { }
-
-            public PropertyDescriptorCollection GetProperties()
-            {
-                return new PropertyDescriptorCollection(TypeDescriptor.GetProperties(OriginalRow).Cast<PropertyDescriptor>()
-                    .Select(p => (PropertyDescriptor)new ProxyProperty(p)).ToArray(), true);
-            }
-
-            public PropertyDescriptorCollection GetProperties(Attribute[] attributes) { return GetProperties(); }
-            public AttributeCollection GetAttributes() { return TypeDescriptor.GetAttributes(OriginalRow); }
-            public string GetClassName() { return TypeDescriptor.GetClassName(OriginalRow); }
-            public string GetComponentName() { return TypeDescriptor.GetComponentName(OriginalRow); }
-            public TypeConverter GetConverter() { return TypeDescriptor.GetConverter(OriginalRow); }
-            public EventDescriptor GetDefaultEvent() { return null; }
-            public PropertyDescriptor GetDefaultProperty() { return null; }
-            public object GetEditor(Type editorBaseType) { return null; }
-            public EventDescriptorCollection GetEvents() { return EventDescriptorCollection.Empty; }
-            public EventDescriptorCollection GetEvents(Attribute[] attributes) { return EventDescriptorCollection.Empty; }
-            public object GetPropertyOwner(PropertyDescriptor pd) { return this; }
-        }
-
-        private sealed class ProxyProperty : PropertyDescriptor
-        {
-            private readonly PropertyDescriptor inner;
-
-            public ProxyProperty(PropertyDescriptor inner) : base(inner) { this.inner = inner; }
-
-            public override Type ComponentType { get { return typeof(ProxyRow); } }
-            public override bool IsReadOnly { get { return true; } }
-            public override Type PropertyType { get { return inner.PropertyType; } }
-            public override bool CanResetValue(object component) { return false; }
-            public override object GetValue(object component) { return inner.GetValue(((ProxyRow)component).OriginalRow); }
-            public override void ResetValue(object component) { }
-            public override void SetValue(object component, object value) { }
-            public override bool ShouldSerializeValue(object component) { return false; }
         }
     }
 }
