@@ -12,7 +12,6 @@ using DevExpress.Xpf.Grid;
 using Common.SmartePDSService;
 using Common.CustomControls;
 using System.Reflection;
-using DevExpress.Data.Filtering;
 using System.Windows.Interop;
 using DevExpress.Data;
 using System.Data.Services.Client;

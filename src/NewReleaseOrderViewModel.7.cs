@@ -697,7 +697,7 @@ namespace CommodityModule.ViewModels
             set
             {
                 _confirmNavigation = value;
-                OnPropertyChanged(() => ConfirmNavigation);
+                RaisePropertyChanged(() => ConfirmNavigation);
             }
         }
 

@@ -20,7 +20,6 @@ using Common.ServiceAgent.FPSWCFAgent;
 using Common.ServiceAgent.CommodityWCFAgent;
 using Common.SmartePDSService;
 using Common.ServiceAgent;
-using DevExpress.Utils;
 using System.ComponentModel;
 using System.Windows.Controls;
 using System.Data.Services.Client;

@@ -17,10 +17,11 @@ namespace Common
             }
         }
 
-        /// <summary>Adds to target a copy of each row of source.</summary>
+        /// <summary>Makes target hold a copy of each row of source (and nothing else): the callers restore or refresh a snapshot.</summary>
         public static void CopyCollection(ICollection<T> source, ICollection<T> target)
         {
             if (source == null || target == null) return;
+            target.Clear();
             foreach (T row in source)
             {
                 T copy = new T();

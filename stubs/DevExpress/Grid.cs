@@ -284,6 +284,7 @@ namespace DevExpress.Xpf.Grid
         {
             AutoGenerateColumns = false,
             CanUserAddRows = false,
+            CanUserDeleteRows = false,
             SelectionMode = DataGridSelectionMode.Single,
             SelectionUnit = DataGridSelectionUnit.FullRow,
         };
