@@ -26,6 +26,10 @@ namespace CommodityModule
             Register("PaymentProcessView", () => new PaymentProcessView(new PaymentProcessViewModel(dataService, eventAggregator, regionManager)));
             Register("AataKoilOpeningStockView", () => new AataKoilOpeningStockView(new AataKoilOpeningStockViewModel(dataService, eventAggregator, regionManager)));
             Register("NewReleaseOrderView", () => new NewReleaseOrderView(new NewReleaseOrderViewModel(dataService, eventAggregator, regionManager)));
+            Register("NewGOIAllocationView", () => new NewGOIAllocationView(new NewGOIAllocationViewModel(dataService, eventAggregator, regionManager)));
+            Register("GoodsIssueView", () => new GoodsIssueView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
+            Register("SmartCardReadWriteView", () => new SmartCardReadWriteView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
+            Register("GodownActivityReportView", () => new GodownActivityReportView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
         }
 
         private void Register(string viewName, Func<object> factory)

@@ -118,12 +118,6 @@ namespace Common.SmartePDSService
         public bool beginWorkFlow { get { return PriorWorkFlowId == null; } }
     }
 
-    public partial class dbmlMonthYear
-    {
-        /// <summary>The first day of the month, the value the month look-ups give.</summary>
-        public DateTime MonthDate { get { return new DateTime(Year, Month, 1); } }
-    }
-
     public static partial class PDSService
     {
         // The seed rows' document status Open and workflow activity Accept (CommonHardCodeFunctions.GetOpenStatus,
