@@ -1,0 +1,149 @@
+// Stand-in for the service's goods-receipt operations: receipts with their lines, unloadings and lots stored in
+// the in-memory tables, and the vendor's pending release-order lines computed from what has been received.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+
+namespace Common.SmartePDSService
+{
+    public static partial class PDSService
+    {
+        /// <summary>Stores a new receipt with its lines, unloadings and lots; answers the new key.</summary>
+        public static returndbmlGoodsReceipt GoodsReceiptInsert(returndbmlGoodsReceipt receipt)
+        {
+            dbmlGoodsReceipt header = receipt?.objdbmlGoodsReceipt?.FirstOrDefault();
+            if (header == null)
+                return Answer.Fail<returndbmlGoodsReceipt>("Goods receipt header is missing.");
+            header.GoodsReceiptId = Store.NextId<dbmlGoodsReceipt>(r => r.GoodsReceiptId);
+            Store.Save(header, r => r.GoodsReceiptId);
+            SaveGoodsReceiptChildren(header.GoodsReceiptId, receipt);
+            return new returndbmlGoodsReceipt
+            {
+                objdbmlGoodsReceipt = new ObservableCollection<dbmlGoodsReceipt> { header },
+                objdbmlPKTable = new dbmlPKTable { PKTableId = header.GoodsReceiptId }
+            };
+        }
+
+        /// <summary>Replaces the stored header and stores the lines, unloadings and lots sent (new ones get their keys).</summary>
+        public static returndbmlGoodsReceipt GoodsReceiptEdit(returndbmlGoodsReceipt receipt)
+        {
+            dbmlGoodsReceipt header = receipt?.objdbmlGoodsReceipt?.FirstOrDefault();
+            if (header == null)
+                return Answer.Fail<returndbmlGoodsReceipt>("Goods receipt header is missing.");
+            dbmlGoodsReceipt stored = Store.Table<dbmlGoodsReceipt>().FirstOrDefault(r => r.GoodsReceiptId == header.GoodsReceiptId);
+            if (stored == null)
+                return Answer.Fail<returndbmlGoodsReceipt>("Goods receipt " + header.GoodsReceiptId + " does not exist.");
+            header.CreateId = stored.CreateId;
+            header.CreateDate = stored.CreateDate;
+            Store.Save(header, r => r.GoodsReceiptId);
+            SaveGoodsReceiptChildren(header.GoodsReceiptId, receipt);
+            return new returndbmlGoodsReceipt { objdbmlGoodsReceipt = new ObservableCollection<dbmlGoodsReceipt> { header } };
+        }
+
+        /// <summary>The stored receipt with its lines, unloadings (by serial number), lots and current workflow step.</summary>
+        public static returndbmlGoodsReceipt GoodsReceiptGetByGoodsReceiptId(int goodsReceiptId)
+        {
+            dbmlGoodsReceipt header = Store.Table<dbmlGoodsReceipt>().FirstOrDefault(r => r.GoodsReceiptId == goodsReceiptId);
+            if (header == null)
+                return Answer.Fail<returndbmlGoodsReceipt>("Goods receipt " + goodsReceiptId + " does not exist.");
+            return new returndbmlGoodsReceipt
+            {
+                objdbmlGoodsReceipt = new ObservableCollection<dbmlGoodsReceipt> { header },
+                objdbmlGoodsReceiptIndentWiseView = new ObservableCollection<dbmlGoodsReceiptIndentWiseView>(
+                    Store.Table<dbmlGoodsReceiptIndentWiseView>().Where(r => r.GoodsReceiptId == goodsReceiptId).OrderBy(r => r.GoodsReceiptDetailId)),
+                objdbmlGoodsReceiptUnloading = new ObservableCollection<dbmlGoodsReceiptUnloading>(
+                    Store.Table<dbmlGoodsReceiptUnloading>().Where(r => r.GoodsReceiptId == goodsReceiptId).OrderBy(r => r.SrNo)),
+                listGoodsReceiptROWiseDetail = new ObservableCollection<dbmlGoodsReceiptROWiseDetail>(
+                    Store.Table<dbmlGoodsReceiptROWiseDetail>().Where(r => r.GoodsReceiptId == goodsReceiptId).OrderBy(r => r.GoodsReceiptROWiseDetailId))
+            };
+        }
+
+        /// <summary>Removes one unloading and the lots credited from it.</summary>
+        public static returndbmlStatus GoodsReceiptUnLoadingDelete(int unloadingId)
+        {
+            var unloadings = Store.Table<dbmlGoodsReceiptUnloading>();
+            if (unloadings.RemoveAll(r => r.UnloadingId == unloadingId) == 0)
+                return Answer.Fail<returndbmlStatus>("Unloading " + unloadingId + " does not exist.");
+            Store.Table<dbmlGoodsReceiptROWiseDetail>().RemoveAll(r => r.UnloadingId == unloadingId);
+            return new returndbmlStatus();
+        }
+
+        /// <summary>
+        /// The vendor's release-order lines for the godown dated up to the given day that still have a balance:
+        /// received is the sum of the stored receipt lines against each line, balance what remains of its quantity.
+        /// </summary>
+        public static returndbmlPendingRO PendingReleaseOrderViewGetByVendorIdGodownId(int vendorId, int godownId, DateTime upToDate)
+        {
+            var received = Store.Table<dbmlGoodsReceiptIndentWiseView>()
+                .GroupBy(r => r.IndentId)
+                .ToDictionary(g => g.Key, g => g.Sum(r => r.ReceivedQuantity));
+            var pending = new ObservableCollection<dbmlPendingReleaseOrderView>();
+            foreach (var line in Store.Table<dbmlPendingReleaseOrderView>()
+                         .Where(r => r.VendorId == vendorId && r.GodownId == godownId
+                                     && (r.DocumentDate == null || r.DocumentDate.Value.Date <= upToDate.Date))
+                         .OrderBy(r => r.DocumentDate).ThenBy(r => r.ReleaseOrderMonthlyDetailId))
+            {
+                decimal quantity = line.Quantity ?? 0;
+                decimal receivedQuantity;
+                received.TryGetValue(line.ReleaseOrderMonthlyDetailId, out receivedQuantity);
+                if (quantity - receivedQuantity <= 0)
+                    continue;
+                pending.Add(new dbmlPendingReleaseOrderView
+                {
+                    ReleaseOrderMonthlyDetailId = line.ReleaseOrderMonthlyDetailId,
+                    DocumentNo = line.DocumentNo,
+                    RefReleaseOrderNo = line.RefReleaseOrderNo,
+                    DocumentDate = line.DocumentDate,
+                    VendorId = line.VendorId,
+                    GodownId = line.GodownId,
+                    CommodityId = line.CommodityId,
+                    SchemeId = line.SchemeId,
+                    CategoryId = line.CategoryId,
+                    UOMId = line.UOMId,
+                    IndentMonth = line.IndentMonth,
+                    Quantity = quantity,
+                    ReceivedQuantity = receivedQuantity,
+                    BalanceQuantity = quantity - receivedQuantity,
+                    ExcessQuantity = 0
+                });
+            }
+            return new returndbmlPendingRO { objdbmlPendingReleaseOrderView = pending };
+        }
+
+        /// <summary>Stores the lines, unloadings and lots sent with a receipt: new ones (key 0) get the next key.</summary>
+        private static void SaveGoodsReceiptChildren(int goodsReceiptId, returndbmlGoodsReceipt receipt)
+        {
+            foreach (var line in receipt.objdbmlGoodsReceiptIndentWiseView ?? new ObservableCollection<dbmlGoodsReceiptIndentWiseView>())
+            {
+                line.GoodsReceiptId = goodsReceiptId;
+                if (line.GoodsReceiptDetailId == 0)
+                    line.GoodsReceiptDetailId = Store.NextId<dbmlGoodsReceiptIndentWiseView>(r => r.GoodsReceiptDetailId);
+                Store.Save(line, r => r.GoodsReceiptDetailId);
+            }
+
+            // A lot sent without an unloading belongs to the unloading that this call stores for the first time.
+            var newUnloadingIds = new List<int>();
+            foreach (var unloading in receipt.objdbmlGoodsReceiptUnloading ?? new ObservableCollection<dbmlGoodsReceiptUnloading>())
+            {
+                unloading.GoodsReceiptId = goodsReceiptId;
+                if (unloading.UnloadingId == 0)
+                {
+                    unloading.UnloadingId = Store.NextId<dbmlGoodsReceiptUnloading>(r => r.UnloadingId);
+                    newUnloadingIds.Add(unloading.UnloadingId);
+                }
+                Store.Save(unloading, r => r.UnloadingId);
+            }
+
+            foreach (var lot in receipt.listGoodsReceiptROWiseDetail ?? new ObservableCollection<dbmlGoodsReceiptROWiseDetail>())
+            {
+                lot.GoodsReceiptId = goodsReceiptId;
+                if (lot.UnloadingId == 0 && newUnloadingIds.Count == 1)
+                    lot.UnloadingId = newUnloadingIds[0];
+                if (lot.GoodsReceiptROWiseDetailId == 0)
+                    lot.GoodsReceiptROWiseDetailId = Store.NextId<dbmlGoodsReceiptROWiseDetail>(r => r.GoodsReceiptROWiseDetailId);
+                Store.Save(lot, r => r.GoodsReceiptROWiseDetailId);
+            }
+        }
+    }
+}
