@@ -1,5 +1,8 @@
 using System;
+using System.Data.Services.Client;
+using System.Linq;
 using Common.SmartePDSService;
+using Common.WCFDataServiceRefrence;
 
 namespace Common.ServiceAgent.CommodityWCFAgent
 {
@@ -38,6 +41,14 @@ namespace Common.ServiceAgent.CommodityWCFAgent
         public void PendingReleaseOrderViewGetByVendorIdGodownId(int vendorId, int godownId, DateTime upToDate, EventHandler<PendingReleaseOrderViewGetByVendorIdGodownIdCompletedEventArgs> callback)
         {
             Raise(callback, () => PendingReleaseOrderViewGetByVendorIdGodownId(vendorId, godownId, upToDate), (r, e) => new PendingReleaseOrderViewGetByVendorIdGodownIdCompletedEventArgs(r, e));
+        }
+
+        /// <summary>The goods receipts of a business process from the OData feed, newest first.</summary>
+        public DataServiceQuery<edmxGoodsReceiptView> DSGoodsReceiptViewGetByBPId(int businessProcessId)
+        {
+            return (DataServiceQuery<edmxGoodsReceiptView>)Query<edmxGoodsReceiptView>()
+                .Where(r => r.BPId == businessProcessId)
+                .OrderByDescending(r => r.GoodsReceiptId);
         }
     }
 }
