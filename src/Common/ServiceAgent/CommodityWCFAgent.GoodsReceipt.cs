@@ -28,6 +28,11 @@ namespace Common.ServiceAgent.CommodityWCFAgent
             Raise(callback, () => GoodsReceiptGetByGoodsReceiptId(goodsReceiptId), (r, e) => new GoodsReceiptGetByGoodsReceiptIdCompletedEventArgs(r, e));
         }
 
+        public returndbmlStatus GoodsReceiptDelete(int goodsReceiptId)
+        {
+            return Call(() => PDSService.GoodsReceiptDelete(goodsReceiptId));
+        }
+
         public returndbmlStatus GoodsReceiptUnLoadingDelete(int unloadingId)
         {
             return Call(() => PDSService.GoodsReceiptUnLoadingDelete(unloadingId));

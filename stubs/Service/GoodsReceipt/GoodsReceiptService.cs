@@ -59,6 +59,17 @@ namespace Common.SmartePDSService
             };
         }
 
+        /// <summary>Removes a receipt with its lines, unloadings and lots.</summary>
+        public static returndbmlStatus GoodsReceiptDelete(int goodsReceiptId)
+        {
+            if (Store.Table<dbmlGoodsReceipt>().RemoveAll(r => r.GoodsReceiptId == goodsReceiptId) == 0)
+                return Answer.Fail<returndbmlStatus>("Goods receipt " + goodsReceiptId + " does not exist.");
+            Store.Table<dbmlGoodsReceiptIndentWiseView>().RemoveAll(r => r.GoodsReceiptId == goodsReceiptId);
+            Store.Table<dbmlGoodsReceiptUnloading>().RemoveAll(r => r.GoodsReceiptId == goodsReceiptId);
+            Store.Table<dbmlGoodsReceiptROWiseDetail>().RemoveAll(r => r.GoodsReceiptId == goodsReceiptId);
+            return new returndbmlStatus();
+        }
+
         /// <summary>Removes one unloading and the lots credited from it.</summary>
         public static returndbmlStatus GoodsReceiptUnLoadingDelete(int unloadingId)
         {
