@@ -30,7 +30,7 @@ namespace CommodityModule.DataControls.GoodsReceipt
         }
 
         #region View model
-        /// <summary>Follows the view model's grid-edit switch and line list, which the markup cannot bind.</summary>
+        /// <summary>Follows the view model's line list for Show By.</summary>
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             if (viewModel != null)
@@ -39,21 +39,13 @@ namespace CommodityModule.DataControls.GoodsReceipt
             if (viewModel == null)
                 return;
             viewModel.PropertyChanged += OnViewModelPropertyChanged;
-            tblView.AllowEditing = viewModel.AllowGridEdit;
             FillShowBy();
         }
 
         private void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            switch (e.PropertyName)
-            {
-                case "AllowGridEdit":
-                    tblView.AllowEditing = viewModel.AllowGridEdit;
-                    break;
-                case "listGoodsReceiptIndentWiseView":
-                    FillShowBy();
-                    break;
-            }
+            if (e.PropertyName == "listGoodsReceiptIndentWiseView")
+                FillShowBy();
         }
 
         /// <summary>Opens a stored receipt the way the shell's navigation does: with its business process and DocId.</summary>
