@@ -133,15 +133,6 @@ namespace Common.SmartePDSService
         public bool Select { get; set; }
     }
 
-    public partial class dbmlPKTable
-    {
-        public int PKTableId { get; set; }
-    }
-
-    public partial class dbmlWorkFlowActivityView
-    {
-    }
-
     public partial class returndbmlGoodsReceipt : ReturnBase
     {
         public ObservableCollection<dbmlGoodsReceipt> objdbmlGoodsReceipt { get; set; }
