@@ -23,14 +23,12 @@ using System.Collections.Generic;
 
 using CommodityModule.Services;
 using System.Data.Services.Client;
-using PDSSPContext;
 using GalaSoft.MvvmLight.Command;
 using Microsoft.Practices.Prism.Commands;
 
 using System.Windows.Controls;
 
 using DevExpress.Xpf.Grid;
-using Common.ReportView;
 using System.Windows.Media.Animation;
 using static Common.commonStatic;
 using Loding;

@@ -10,7 +10,6 @@ using System.Windows;
 using DevExpress.Xpf.Grid;
 using CommodityModule.DataControls.GoodsReceipt;
 using DevExpress.Xpf.Editors;
-using DevExpress.Xpf.Editors.Validation.Native;
 
 
 namespace CommodityModule.ViewModels

@@ -12,8 +12,6 @@ using Common;
 using Common.ServiceAgent.CommodityWCFAgent;
 using Common.ServiceAgent.MasterWCFAgent;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
-using CommodityModule.Views.Maintenance.GoodsReceipt;
-using CommodityModule.Views.Maintenance;
 using System.Windows;
 
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using Common;
 using Common.CustomControls;
-using CommodityModule.Utility;
 using CommodityModule.Views;
 using DevExpress.Xpf.Grid;
 using GalaSoft.MvvmLight.Command;

@@ -20,7 +20,6 @@ namespace CommodityModule.ViewModels
     public partial class GoodsReceiptViewModel : Common.VMbase, IConfirmNavigationRequest, INavigationAware
     {
         #region Declaration
-        readonly Microsoft.Practices.Prism.Interactivity.InteractionRequest.InteractionRequest<Microsoft.Practices.Prism.Interactivity.InteractionRequest.Confirmation> navigationInteractionRequest;
         DateTime objDateTime = new DateTime();
         Common.CustomControls.ucButtonControl objucButtonControl;
         Common.CustomControls.ucWorkFlow objucWorkFlow;
@@ -96,10 +95,8 @@ namespace CommodityModule.ViewModels
         int? _WorkFlowId;
         int? _HoldActionId;
 
-        System.Data.Services.Client.DataServiceQuery _DSOpenToken;
 
 
-        private bool _confirmNavigation;
         #region ICommand Properties
         ICommand _ReleaseOrderSelectionChangedCommand;
 

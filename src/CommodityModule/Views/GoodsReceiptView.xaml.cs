@@ -16,29 +16,24 @@ namespace CommodityModule.Views
             InitializeComponent();
             this.viewModel = viewModel;
             this.DataContext = viewModel;
-            Loaded += GoodsReceiptView_Loaded;
         }
 
-        /// <summary>
-        /// The view model creates its commands when it is navigated to, after this view was built; setting the data
-        /// context again before the controls' Loaded events hands them the commands.
-        /// </summary>
-        private void GoodsReceiptView_Loaded(object sender, RoutedEventArgs e)
-        {
-            DataContext = null;
-            DataContext = viewModel;
-        }
-
-        /// <summary>Commodity names for the summary's commodity ids.</summary>
+        /// <summary>Commodity and unit names for the summary's ids.</summary>
         private void Grid_CustomColumnDisplayText(object sender, CustomColumnDisplayTextEventArgs e)
         {
-            if (e.Value == null || viewModel.listCommodityAll == null)
+            if (e.Value == null)
                 return;
-            if (e.Column.FieldName == "CommodityId")
+            if (e.Column.FieldName == "CommodityId" && viewModel.listCommodityAll != null)
             {
                 var commodity = viewModel.listCommodityAll.FirstOrDefault(c => Equals(c.CommodityId, e.Value));
                 if (commodity != null)
                     e.DisplayText = commodity.CommodityName;
+            }
+            if (e.Column.FieldName == "UOMId" && viewModel.listUOM != null)
+            {
+                var uom = viewModel.listUOM.FirstOrDefault(u => Equals(u.UOMId, e.Value));
+                if (uom != null)
+                    e.DisplayText = uom.UOMName;
             }
         }
     }

@@ -9,6 +9,10 @@ namespace Common.SmartePDSService
 {
     public static partial class PDSService
     {
+        // The seed rows' document status Open and workflow activity Accept (CommonHardCodeFunctions.GetOpenStatus,
+        // GetAcceptActivityId): a new receipt opens on its workflow's first step, held by the user who made it.
+        private const int GoodsReceiptOpenStatus = 101, GoodsReceiptAcceptActivity = 206;
+
         /// <summary>Stores a new receipt with its lines, unloadings and lots; answers the new key.</summary>
         public static returndbmlGoodsReceipt GoodsReceiptInsert(returndbmlGoodsReceipt receipt)
         {
@@ -18,6 +22,8 @@ namespace Common.SmartePDSService
             header.GoodsReceiptId = Store.NextId<dbmlGoodsReceipt>(r => r.GoodsReceiptId);
             Store.Save(header, r => r.GoodsReceiptId);
             SaveGoodsReceiptChildren(header.GoodsReceiptId, receipt);
+            WorkFlowActivityStartDocument(header.BPId, header.GoodsReceiptId, receipt.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId,
+                GoodsReceiptOpenStatus, GoodsReceiptAcceptActivity);
             return new returndbmlGoodsReceipt
             {
                 objdbmlGoodsReceipt = new ObservableCollection<dbmlGoodsReceipt> { header },
@@ -38,6 +44,9 @@ namespace Common.SmartePDSService
             header.CreateDate = stored.CreateDate;
             Store.Save(header, r => r.GoodsReceiptId);
             SaveGoodsReceiptChildren(header.GoodsReceiptId, receipt);
+            // The edit activity the screen sends becomes the receipt's current row on the same step.
+            if (receipt.objdbmlWorkFlowActivityView != null && receipt.objdbmlWorkFlowActivityView.Count > 0)
+                WorkFlowActivityInsert(receipt.objdbmlWorkFlowActivityView);
             return new returndbmlGoodsReceipt { objdbmlGoodsReceipt = new ObservableCollection<dbmlGoodsReceipt> { header } };
         }
 
@@ -55,15 +64,19 @@ namespace Common.SmartePDSService
                 objdbmlGoodsReceiptUnloading = new ObservableCollection<dbmlGoodsReceiptUnloading>(
                     Store.Table<dbmlGoodsReceiptUnloading>().Where(r => r.GoodsReceiptId == goodsReceiptId).OrderBy(r => r.SrNo)),
                 listGoodsReceiptROWiseDetail = new ObservableCollection<dbmlGoodsReceiptROWiseDetail>(
-                    Store.Table<dbmlGoodsReceiptROWiseDetail>().Where(r => r.GoodsReceiptId == goodsReceiptId).OrderBy(r => r.GoodsReceiptROWiseDetailId))
+                    Store.Table<dbmlGoodsReceiptROWiseDetail>().Where(r => r.GoodsReceiptId == goodsReceiptId).OrderBy(r => r.GoodsReceiptROWiseDetailId)),
+                objdbmlWorkFlowActivityView = WorkFlowActivitiesOfDocument(header.BPId, goodsReceiptId)
             };
         }
 
-        /// <summary>Removes a receipt with its lines, unloadings and lots.</summary>
+        /// <summary>Removes a receipt with its lines, unloadings, lots and workflow rows.</summary>
         public static returndbmlStatus GoodsReceiptDelete(int goodsReceiptId)
         {
-            if (Store.Table<dbmlGoodsReceipt>().RemoveAll(r => r.GoodsReceiptId == goodsReceiptId) == 0)
+            dbmlGoodsReceipt header = Store.Table<dbmlGoodsReceipt>().FirstOrDefault(r => r.GoodsReceiptId == goodsReceiptId);
+            if (header == null)
                 return Answer.Fail<returndbmlStatus>("Goods receipt " + goodsReceiptId + " does not exist.");
+            Store.Table<dbmlGoodsReceipt>().Remove(header);
+            Store.Table<dbmlWorkFlowActivityView>().RemoveAll(a => a.BusinessProcessId == header.BPId && a.DocId == goodsReceiptId);
             Store.Table<dbmlGoodsReceiptIndentWiseView>().RemoveAll(r => r.GoodsReceiptId == goodsReceiptId);
             Store.Table<dbmlGoodsReceiptUnloading>().RemoveAll(r => r.GoodsReceiptId == goodsReceiptId);
             Store.Table<dbmlGoodsReceiptROWiseDetail>().RemoveAll(r => r.GoodsReceiptId == goodsReceiptId);

@@ -45,12 +45,12 @@ namespace Common.WCFDataServiceRefrence
 
         private static string GoodsReceiptGodownName(int godownId)
         {
-            return null;
+            return Store.Table<dbmlGodown>().Where(g => g.GodownId == godownId).Select(g => g.GodownName).FirstOrDefault();
         }
 
         private static string GoodsReceiptVendorName(int vendorId)
         {
-            return null;
+            return Store.Table<dbmlVendorRegistrationView>().Where(v => v.VendorId == vendorId).Select(v => v.VendorName).FirstOrDefault();
         }
     }
 }

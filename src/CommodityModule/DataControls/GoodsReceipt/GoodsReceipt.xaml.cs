@@ -242,6 +242,15 @@ namespace CommodityModule.DataControls.GoodsReceipt
                 case "CommodityId":
                     var commodity = viewModel.listCommodityAll == null ? null : viewModel.listCommodityAll.FirstOrDefault(c => Equals(c.CommodityId, value));
                     return commodity == null ? text : commodity.CommodityName;
+                case "UOMId":
+                    var uom = viewModel.listUOM == null ? null : viewModel.listUOM.FirstOrDefault(u => Equals(u.UOMId, value));
+                    return uom == null ? text : uom.UOMName;
+                case "SchemeId":
+                    var scheme = viewModel.objdbmlSchemeCategory == null ? null : viewModel.objdbmlSchemeCategory.FirstOrDefault(s => Equals(s.SchemeTypeId, value));
+                    return scheme == null ? text : scheme.SchemeTypeNameHindi + " / " + scheme.SchemeTypeName;
+                case "CategoryId":
+                    var category = viewModel.objdbmlCommodityCategory == null ? null : viewModel.objdbmlCommodityCategory.FirstOrDefault(c => Equals(c.CategoryId, value));
+                    return category == null ? text : category.Category;
                 case "UnloadingDateTime":
                 case "ZZRODate":
                     return Convert.ToDateTime(value).ToString(viewModel.dateFormat + (fieldName == "UnloadingDateTime" ? " HH:mm" : ""));

@@ -1,0 +1,37 @@
+using System;
+using System.Data.Services.Client;
+using System.Linq;
+using Common.SmartePDSService;
+using Common.WCFDataServiceRefrence;
+
+namespace Common.ServiceAgent.MasterWCFAgent
+{
+    public partial class MasterWCFagent
+    {
+        public returndbmlSchemeCategory SchemeCategoryGetAll()
+        {
+            return Call(() => PDSService.SchemeCategoryGetAll());
+        }
+
+        public void SchemeCategoryGetAll(EventHandler<SchemeCategoryGetAllCompletedEventArgs> callback)
+        {
+            Raise(callback, SchemeCategoryGetAll, (r, e) => new SchemeCategoryGetAllCompletedEventArgs(r, e));
+        }
+
+        public returndbmlCommodityCategory CommodityCategoryGetAll()
+        {
+            return Call(() => PDSService.CommodityCategoryGetAll());
+        }
+
+        public void CommodityCategoryGetAll(EventHandler<CommodityCategoryGetAllCompletedEventArgs> callback)
+        {
+            Raise(callback, CommodityCategoryGetAll, (r, e) => new CommodityCategoryGetAllCompletedEventArgs(r, e));
+        }
+
+        /// <summary>The godowns on the OData feed, by name.</summary>
+        public DataServiceQuery<edmxGodown> DSGodownGetAll()
+        {
+            return (DataServiceQuery<edmxGodown>)Query<edmxGodown>().OrderBy(g => g.GodownName);
+        }
+    }
+}

@@ -1,0 +1,66 @@
+// Stand-in for the service's look-ups the goods receipt screen reads in full: every scheme type, every commodity
+// category, and the godowns on the OData feed.
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+
+namespace Common.SmartePDSService
+{
+    public partial class returndbmlSchemeCategory : ReturnBase
+    {
+        public ObservableCollection<dbmlSchemeCategory> objdbmlSchemeCategory { get; set; }
+    }
+
+    public class SchemeCategoryGetAllCompletedEventArgs : CompletedEventArgs<returndbmlSchemeCategory>
+    {
+        public SchemeCategoryGetAllCompletedEventArgs(returndbmlSchemeCategory result, Exception error) : base(result, error) { }
+    }
+
+    public class CommodityCategoryGetAllCompletedEventArgs : CompletedEventArgs<returndbmlCommodityCategory>
+    {
+        public CommodityCategoryGetAllCompletedEventArgs(returndbmlCommodityCategory result, Exception error) : base(result, error) { }
+    }
+
+    public static partial class PDSService
+    {
+        public static returndbmlSchemeCategory SchemeCategoryGetAll()
+        {
+            return new returndbmlSchemeCategory { objdbmlSchemeCategory = new ObservableCollection<dbmlSchemeCategory>(Store.Table<dbmlSchemeCategory>().OrderBy(s => s.SchemeTypeId)) };
+        }
+
+        /// <summary>The commodity categories of all scheme types, each once.</summary>
+        public static returndbmlCommodityCategory CommodityCategoryGetAll()
+        {
+            var rows = Store.Table<dbmlSchemeCategoryView>().OrderBy(c => c.SchemeTypeId).ThenBy(c => c.Sequence).ToList();
+            return new returndbmlCommodityCategory
+            {
+                objdbmlSchemeCategoryView = new ObservableCollection<dbmlSchemeCategoryView>(rows),
+                objdbmlCommodityCategory = new ObservableCollection<dbmlCommodityCategory>(rows.Where(c => c.CategoryId != null).GroupBy(c => c.CategoryId)
+                    .Select(g => new dbmlCommodityCategory { CategoryId = g.Key.Value, Category = g.First().Category }))
+            };
+        }
+    }
+}
+
+namespace Common.WCFDataServiceRefrence
+{
+    [System.Data.Services.Common.DataServiceKey("GodownId")]
+    public partial class edmxGodown
+    {
+        public int GodownId { get; set; }
+        public string GodownName { get; set; }
+        public int OfficeId { get; set; }
+    }
+
+    public partial class PDSDataContext
+    {
+        public IQueryable<edmxGodown> edmxGodown
+        {
+            get
+            {
+                return Common.SmartePDSService.Store.Table<Common.SmartePDSService.dbmlGodown>()
+                    .Select(g => new edmxGodown { GodownId = g.GodownId, GodownName = g.GodownName, OfficeId = g.OfficeId }).ToList().AsQueryable();
+            }
+        }
+    }
+}
