@@ -17,11 +17,13 @@ namespace Common
             }
         }
 
-        /// <summary>Adds to target a copy of each row of source.</summary>
+        /// <summary>Makes target hold a copy of each row of source (and nothing else), as the screens' cancel and restore expect.</summary>
         public static void CopyCollection(ICollection<T> source, ICollection<T> target)
         {
             if (source == null || target == null) return;
-            foreach (T row in source)
+            var rows = new List<T>(source);
+            target.Clear();
+            foreach (T row in rows)
             {
                 T copy = new T();
                 CopyObject(row, copy);
