@@ -17,13 +17,12 @@ namespace Common
             }
         }
 
-        /// <summary>Makes target hold a copy of each row of source (and nothing else), as the screens' cancel and restore expect.</summary>
+        /// <summary>Replaces target's rows with a copy of each row of source.</summary>
         public static void CopyCollection(ICollection<T> source, ICollection<T> target)
         {
             if (source == null || target == null) return;
-            var rows = new List<T>(source);
             target.Clear();
-            foreach (T row in rows)
+            foreach (T row in source)
             {
                 T copy = new T();
                 CopyObject(row, copy);

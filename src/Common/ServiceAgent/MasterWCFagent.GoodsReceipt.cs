@@ -1,8 +1,5 @@
 using System;
-using System.Data.Services.Client;
-using System.Linq;
 using Common.SmartePDSService;
-using Common.WCFDataServiceRefrence;
 
 namespace Common.ServiceAgent.MasterWCFAgent
 {
@@ -26,12 +23,6 @@ namespace Common.ServiceAgent.MasterWCFAgent
         public void CommodityCategoryGetAll(EventHandler<CommodityCategoryGetAllCompletedEventArgs> callback)
         {
             Raise(callback, CommodityCategoryGetAll, (r, e) => new CommodityCategoryGetAllCompletedEventArgs(r, e));
-        }
-
-        /// <summary>The godowns on the OData feed, by name.</summary>
-        public DataServiceQuery<edmxGodown> DSGodownGetAll()
-        {
-            return (DataServiceQuery<edmxGodown>)Query<edmxGodown>().OrderBy(g => g.GodownName);
         }
     }
 }

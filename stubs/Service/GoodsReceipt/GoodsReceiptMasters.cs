@@ -1,5 +1,5 @@
-// Stand-in for the service's look-ups the goods receipt screen reads in full: every scheme type, every commodity
-// category, and the godowns on the OData feed.
+// Stand-in for the service's look-ups the goods receipt screen reads in full: every scheme type and every commodity
+// category.
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -42,25 +42,3 @@ namespace Common.SmartePDSService
     }
 }
 
-namespace Common.WCFDataServiceRefrence
-{
-    [System.Data.Services.Common.DataServiceKey("GodownId")]
-    public partial class edmxGodown
-    {
-        public int GodownId { get; set; }
-        public string GodownName { get; set; }
-        public int OfficeId { get; set; }
-    }
-
-    public partial class PDSDataContext
-    {
-        public IQueryable<edmxGodown> edmxGodown
-        {
-            get
-            {
-                return Common.SmartePDSService.Store.Table<Common.SmartePDSService.dbmlGodown>()
-                    .Select(g => new edmxGodown { GodownId = g.GodownId, GodownName = g.GodownName, OfficeId = g.OfficeId }).ToList().AsQueryable();
-            }
-        }
-    }
-}
