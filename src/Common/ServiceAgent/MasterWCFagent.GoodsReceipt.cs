@@ -15,11 +15,6 @@ namespace Common.ServiceAgent.MasterWCFAgent
             Raise(callback, SchemeCategoryGetAll, (r, e) => new SchemeCategoryGetAllCompletedEventArgs(r, e));
         }
 
-        public returndbmlCommodityCategory CommodityCategoryGetAll()
-        {
-            return Call(() => PDSService.CommodityCategoryGetAll());
-        }
-
         public void CommodityCategoryGetAll(EventHandler<CommodityCategoryGetAllCompletedEventArgs> callback)
         {
             Raise(callback, CommodityCategoryGetAll, (r, e) => new CommodityCategoryGetAllCompletedEventArgs(r, e));

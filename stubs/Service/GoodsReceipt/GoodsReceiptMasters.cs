@@ -27,18 +27,6 @@ namespace Common.SmartePDSService
         {
             return new returndbmlSchemeCategory { objdbmlSchemeCategory = new ObservableCollection<dbmlSchemeCategory>(Store.Table<dbmlSchemeCategory>().OrderBy(s => s.SchemeTypeId)) };
         }
-
-        /// <summary>The commodity categories of all scheme types, each once.</summary>
-        public static returndbmlCommodityCategory CommodityCategoryGetAll()
-        {
-            var rows = Store.Table<dbmlSchemeCategoryView>().OrderBy(c => c.SchemeTypeId).ThenBy(c => c.Sequence).ToList();
-            return new returndbmlCommodityCategory
-            {
-                objdbmlSchemeCategoryView = new ObservableCollection<dbmlSchemeCategoryView>(rows),
-                objdbmlCommodityCategory = new ObservableCollection<dbmlCommodityCategory>(rows.Where(c => c.CategoryId != null).GroupBy(c => c.CategoryId)
-                    .Select(g => new dbmlCommodityCategory { CategoryId = g.Key.Value, Category = g.First().Category }))
-            };
-        }
     }
 }
 
