@@ -22,6 +22,7 @@ namespace CommodityModule.DataControls.GoodsReceipt
     {
         private const string ShowAll = "सभी / All";
         private GoodsReceiptViewModel viewModel;
+        private System.Collections.Specialized.INotifyCollectionChanged lines;
 
         public GoodsReceipt()
         {
@@ -39,13 +40,13 @@ namespace CommodityModule.DataControls.GoodsReceipt
             if (viewModel == null)
                 return;
             viewModel.PropertyChanged += OnViewModelPropertyChanged;
-            FillShowBy();
+            FollowLines();
         }
 
         private void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "listGoodsReceiptIndentWiseView")
-                FillShowBy();
+                FollowLines();
         }
 
         /// <summary>Opens a stored receipt the way the shell's navigation does: with its business process and DocId.</summary>
@@ -143,6 +144,22 @@ namespace CommodityModule.DataControls.GoodsReceipt
         /// <summary>The view model has no exclude switch: the tick stays on the form.</summary>
         private void chkExcludeExist_Checked(object sender, RoutedEventArgs e)
         {
+        }
+
+        /// <summary>Show By follows the receipt's lines as the view model replaces or refills them.</summary>
+        private void FollowLines()
+        {
+            if (lines != null)
+                lines.CollectionChanged -= OnLinesChanged;
+            lines = viewModel.listGoodsReceiptIndentWiseView;
+            if (lines != null)
+                lines.CollectionChanged += OnLinesChanged;
+            FillShowBy();
+        }
+
+        private void OnLinesChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            FillShowBy();
         }
 
         /// <summary>Show By offers all lines and each commodity on the receipt's lines.</summary>
