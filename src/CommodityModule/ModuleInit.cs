@@ -27,6 +27,7 @@ namespace CommodityModule
             Register("AataKoilOpeningStockView", () => new AataKoilOpeningStockView(new AataKoilOpeningStockViewModel(dataService, eventAggregator, regionManager)));
             Register("IndentWithoutPlannerView", () => new IndentWithoutPlannerView(new IndentWithoutPlannerViewModel(dataService, eventAggregator, regionManager)));
             Register("NewIndentToVenderView", () => new NewIndentToVenderView(new NewIndentToVenderViewModel(dataService, eventAggregator, regionManager)));
+            Register("GoodsReceiptView", () => new GoodsReceiptView(new GoodsReceiptViewModel(dataService, eventAggregator, regionManager)));
             Register("NewReleaseOrderView", () => new NewReleaseOrderView(new NewReleaseOrderViewModel(dataService, eventAggregator, regionManager)));
             Register("NewGOIAllocationView", () => new NewGOIAllocationView(new NewGOIAllocationViewModel(dataService, eventAggregator, regionManager)));
             Register("GoodsIssueView", () => new GoodsIssueView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));

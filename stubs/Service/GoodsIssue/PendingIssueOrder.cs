@@ -100,12 +100,6 @@ namespace Common.SmartePDSService
     {
     }
 
-    /// <summary>A goods receipt's indent line as the grid validation reads it (the goods receipt screen's contract).</summary>
-    public partial class dbmlGoodsReceiptIndentWiseView
-    {
-        public decimal? ZZBalanceQuantity { get; set; }
-    }
-
     public partial class returndbmlIssueOrderIndentSelf : ReturnBase
     {
         public ObservableCollection<dbmlIssueOrderIndent> objdbmlIssueOrderIndentList { get; set; }
