@@ -75,15 +75,6 @@ namespace Common.SmartePDSService
         public string ZZColor { get { return Get<string>(); } set { Set(value); } }
     }
 
-    /// <summary>A month of a screen's month list: its first day (the value the month look-ups give).</summary>
-    public partial class dbmlMonthYear
-    {
-        public DateTime Date
-        {
-            get { return Year > 0 && Month >= 1 && Month <= 12 ? new DateTime(Year, Month, 1) : DateTime.MinValue; }
-        }
-    }
-
     public partial class returndbmlIndentPlanner : ReturnBase
     {
         public ObservableCollection<dbmlIndentPlanner> objdbmlIndentPlanner { get; set; }
@@ -99,12 +90,6 @@ namespace Common.SmartePDSService
     {
         /// <summary>The step a new document of the business process starts on.</summary>
         public bool? IsPrimary { get; set; }
-    }
-
-    /// <summary>The answer of a property-list call by property (type) id, as the screens' completed handlers take it.</summary>
-    public class PropertiesGetByPropertyIdCompletedEventArgs : CompletedEventArgs<returndbmlProperties>
-    {
-        public PropertiesGetByPropertyIdCompletedEventArgs(returndbmlProperties result, Exception error) : base(result, error) { }
     }
 
     public class IndentPlannerGetByIndentPlannerIdCompletedEventArgs : CompletedEventArgs<returndbmlIndentPlanner>
