@@ -1,0 +1,325 @@
+// Stand-in for the service reference's issue-order contracts (issue orders to fair-price shops, welfare institutions
+// and millers): the document with its indent rows and bank challan, the search view, the shop, quota and
+// requirement rows the indent is generated from, the welfare allocations and the banks of the challan.
+using System;
+using System.Collections.ObjectModel;
+using System.Data.Services.Common;
+using System.Linq;
+
+namespace Common.SmartePDSService
+{
+    /// <summary>The issue order's header.</summary>
+    public partial class dbmlIssueOrderForFPS
+    {
+        public int IssueOrderId { get; set; }
+        public int BPId { get; set; }
+        public int OfficeId { get; set; }
+        public int FPSId { get; set; }
+        public string ZZShopNo { get; set; }
+        public string ZZShopName { get; set; }
+        public int? SchemeId { get; set; }
+        public DateTime? ApplicationDate { get; set; }
+        public DateTime? IndentDate { get; set; }
+        public string IssueOrderNo { get; set; }
+        public DateTime? IssueOrderDate { get; set; }
+        public int? GodownId { get; set; }
+        public int CreateId { get; set; }
+        public DateTime? CreateDate { get; set; }
+        public int UpdateId { get; set; }
+        public DateTime? UpdateDate { get; set; }
+    }
+
+    /// <summary>One commodity row of an issue order's indent.</summary>
+    public partial class dbmlIssueOrderIndent
+    {
+        public int IssueOrderIndentId { get; set; }
+        public int IssueOrderId { get; set; }
+        public int SrNo { get; set; }
+        public int CommodityId { get; set; }
+        public int CategoryId { get; set; }
+        public int? AllocationTypeId { get; set; }
+        public DateTime? Month { get; set; }
+        public int UOMId { get; set; }
+        public decimal? Quota { get; set; }
+        public decimal? AllreadyLifted { get; set; }
+        public decimal OpeningStock { get; set; }
+        public decimal? EligibleQuantity { get; set; }
+        public decimal IndentQuantity { get; set; }
+        public decimal? ApprovedQuantity { get; set; }
+        public decimal? IssuedQuantity { get; set; }
+        public decimal? Rate { get; set; }
+        public decimal? Rebate { get; set; }
+        public decimal? FPSMargin { get; set; }
+        public decimal? Amount { get; set; }
+        public decimal? DurgamPoleBagInIndent { get; set; }
+        public string IssuedSchedule { get; set; }
+        public int? PropertyIdAllocationType { get; set; }
+        public int? PropertyIdRationCardType { get; set; }
+        public int? PropertyIdUOM { get; set; }
+        public int CreateId { get; set; }
+        public DateTime? CreateDate { get; set; }
+        public int UpdateId { get; set; }
+        public DateTime? UpdateDate { get; set; }
+    }
+
+    /// <summary>The bank challan by which the shop pays for its issue order.</summary>
+    public partial class dbmlIssueOrderChallan
+    {
+        public int IssueOrderChallanId { get; set; }
+        public int IssueOrderId { get; set; }
+        public DateTime? ChallanDate { get; set; }
+        public int PaymentModeId { get; set; }
+        public int BankId { get; set; }
+        public int? BranchId { get; set; }
+        public string InstrumentNo { get; set; }
+        public DateTime? InstrumentDate { get; set; }
+        public decimal? Amount { get; set; }
+        public DateTime? DepositeDate { get; set; }
+        public int CreateId { get; set; }
+        public DateTime? CreateDate { get; set; }
+        public int UpdateId { get; set; }
+        public DateTime? UpdateDate { get; set; }
+    }
+
+    public partial class dbmlPKTable
+    {
+        public int PKTableId { get; set; }
+    }
+
+    public partial class dbmlWorkFlowActivityView
+    {
+    }
+
+    /// <summary>An issue order as one document: header, indent rows, challan and its current workflow activity.</summary>
+    public partial class returndbmlIssueOrderForFPS : ReturnBase
+    {
+        public ObservableCollection<dbmlIssueOrderForFPS> objdbmlIssueOrderForFPSList { get; set; }
+        public ObservableCollection<dbmlIssueOrderIndent> objdbmlIssueOrderIndentList { get; set; }
+        public ObservableCollection<dbmlIssueOrderChallan> objdbmlIssueOrderChallanList { get; set; }
+        public ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView { get; set; }
+        public dbmlPKTable objdbmlPKTable { get; set; }
+    }
+
+    /// <summary>A row of the issue-order search.</summary>
+    public partial class dbmlIssueOrderForFPSView
+    {
+        public int IssueOrderId { get; set; }
+        public int BPId { get; set; }
+        public int OfficeId { get; set; }
+        public int FPSId { get; set; }
+        public string ZZShopNo { get; set; }
+        public string ZZShopName { get; set; }
+        public int? SchemeId { get; set; }
+        public DateTime? IndentDate { get; set; }
+        public string IssueOrderNo { get; set; }
+        public DateTime? IssueOrderDate { get; set; }
+        public int? GodownId { get; set; }
+    }
+
+    public partial class returndbmlIssueOrderForFPSView : ReturnBase
+    {
+        /// <summary>The answer's status under the name the search's callers read.</summary>
+        public dbmlStatus Status { get { return objdbmlStatus; } set { objdbmlStatus = value; } }
+        public ObservableCollection<dbmlIssueOrderForFPSView> listIssueOrderForFPSView { get; set; }
+    }
+
+    /// <summary>A fair-price shop of the shop master.</summary>
+    public partial class dbmlFPSHeader
+    {
+        public int? FPSUniqueId { get; set; }
+        public string ShopNo { get; set; }
+        public string ShopName { get; set; }
+        public int OfficeId { get; set; }
+        public bool Active { get; set; }
+    }
+
+    public partial class returndbmlFPSDetail : ReturnBase
+    {
+        public ObservableCollection<dbmlFPSHeader> objdbmlHeader { get; set; }
+    }
+
+    /// <summary>A commodity, category and allocation type a shop's indent is generated for.</summary>
+    public partial class dbmlRequirementCalculation
+    {
+        public int RequirementCalculationId { get; set; }
+        public int FPSId { get; set; }
+        public int CommodityId { get; set; }
+        public int CategoryId { get; set; }
+        public int AllocationTypeId { get; set; }
+    }
+
+    public partial class returndbmlRequirementCalculation : ReturnBase
+    {
+        public ObservableCollection<dbmlRequirementCalculation> objdbmlRequirementCalculation { get; set; }
+    }
+
+    /// <summary>
+    /// A shop's (or miller's) monthly quota of a commodity for a scheme, category and allocation type, with its rate,
+    /// rebate and margin (per cent) and the stock the shop holds; EarlierIssued and IssueMonth are filled by the
+    /// operation from the issue orders already stored for the month.
+    /// </summary>
+    public partial class dbmlFPSQuotaOpStockEarIssue
+    {
+        public int FPSQuotaOpStockEarIssueId { get; set; }
+        public int FPSId { get; set; }
+        public int SchemeId { get; set; }
+        public int CommodityId { get; set; }
+        public int CategoryId { get; set; }
+        public int AllocationTypeId { get; set; }
+        public int UOMId { get; set; }
+        public decimal? Quota { get; set; }
+        public decimal? OpStock { get; set; }
+        public decimal? EarlierIssued { get; set; }
+        public decimal? Rate { get; set; }
+        public decimal? Rebate { get; set; }
+        public decimal? FPSMargin { get; set; }
+        public DateTime? IssueMonth { get; set; }
+        public int? PropertyIdAllocationType { get; set; }
+        public int? PropertyIdRationCardType { get; set; }
+        public int? PropertyIdUOM { get; set; }
+
+        internal dbmlFPSQuotaOpStockEarIssue Clone()
+        {
+            return (dbmlFPSQuotaOpStockEarIssue)MemberwiseClone();
+        }
+    }
+
+    public partial class returndbmlFPSQuotaOpStockEarIssue : ReturnBase
+    {
+        public ObservableCollection<dbmlFPSQuotaOpStockEarIssue> objdbmlFPSQuotaOpStockEarIssue { get; set; }
+    }
+
+    /// <summary>An indent of the shop for the month that is already stored, with where it stands in its workflow.</summary>
+    public partial class dbmlIssurOrderForFPSWorkFlowStatusView
+    {
+        public int IssueOrderId { get; set; }
+        public int FPSId { get; set; }
+        public int AcknowledgementId { get; set; }
+        public DateTime IndentDate { get; set; }
+        public string ZZStatus { get; set; }
+        public string ZZUserName { get; set; }
+        public string ZZWorkFlowName { get; set; }
+    }
+
+    public partial class returndbmlIssurOrderForFPSWorkFlowStatusView : ReturnBase
+    {
+        /// <summary>The answer's status under the name the callers read.</summary>
+        public dbmlStatus Status { get { return objdbmlStatus; } set { objdbmlStatus = value; } }
+        public ObservableCollection<dbmlIssurOrderForFPSWorkFlowStatusView> listdbmlIssurOrderForFPSWorkFlowStatusView { get; set; }
+    }
+
+    /// <summary>A welfare institution's monthly allocation of a commodity, drawn through its fair-price shop.</summary>
+    public partial class dbmlWelfareInstitutionMonthalyAllocationView
+    {
+        public int WelfareInstitutionMonthalyAllocationId { get; set; }
+        public int FPSId { get; set; }
+        public int WelfareInstitutionId { get; set; }
+        public string InstitutionName { get; set; }
+        public int CommodityId { get; set; }
+        public int CategoryId { get; set; }
+        public int UOMId { get; set; }
+        public decimal? Quantity { get; set; }
+        public DateTime? Month { get; set; }
+
+        internal dbmlWelfareInstitutionMonthalyAllocationView Clone()
+        {
+            return (dbmlWelfareInstitutionMonthalyAllocationView)MemberwiseClone();
+        }
+    }
+
+    public partial class returndbmlWelfareInstitutions : ReturnBase
+    {
+        public ObservableCollection<dbmlWelfareInstitutionMonthalyAllocationView> objdbmlWelfareInstitutionMonthalyAllocationView { get; set; }
+        public ObservableCollection<dbmlFPSQuotaOpStockEarIssue> objdbmlFPSQuotaOpStockEarIssue { get; set; }
+    }
+
+    /// <summary>A bank and a branch of a bank, for the challan.</summary>
+    public partial class dbmlBank
+    {
+        public int BankId { get; set; }
+        public string BankName { get; set; }
+    }
+
+    public partial class dbmlBankBranch
+    {
+        public int BranchId { get; set; }
+        public int BankId { get; set; }
+        public string BranchName { get; set; }
+    }
+
+    public partial class returndbmlBank : ReturnBase
+    {
+        public ObservableCollection<dbmlBank> objdbmlBank { get; set; }
+        public ObservableCollection<dbmlBankBranch> objdbmlBankBranch { get; set; }
+    }
+
+    public class IssueOrderForFPSInsertCompletedEventArgs : CompletedEventArgs<returndbmlIssueOrderForFPS>
+    {
+        public IssueOrderForFPSInsertCompletedEventArgs(returndbmlIssueOrderForFPS result, Exception error) : base(result, error) { }
+    }
+
+    public class IssueOrderForFPSEditCompletedEventArgs : CompletedEventArgs<returndbmlIssueOrderForFPS>
+    {
+        public IssueOrderForFPSEditCompletedEventArgs(returndbmlIssueOrderForFPS result, Exception error) : base(result, error) { }
+    }
+
+    public class IssueOrderForFPSDeleteCompletedEventArgs : CompletedEventArgs<returndbmlStatus>
+    {
+        public IssueOrderForFPSDeleteCompletedEventArgs(returndbmlStatus result, Exception error) : base(result, error) { }
+    }
+
+    public class IssueOrderForFPSGetByIssueOrderIdCompletedEventArgs : CompletedEventArgs<returndbmlIssueOrderForFPS>
+    {
+        public IssueOrderForFPSGetByIssueOrderIdCompletedEventArgs(returndbmlIssueOrderForFPS result, Exception error) : base(result, error) { }
+    }
+
+    public class IssueOrderForFPSViewGetBySearchTypeCompletedEventArgs : CompletedEventArgs<returndbmlIssueOrderForFPSView>
+    {
+        public IssueOrderForFPSViewGetBySearchTypeCompletedEventArgs(returndbmlIssueOrderForFPSView result, Exception error) : base(result, error) { }
+    }
+
+    public class WelfareInstitutionMonthalyAllocationGetByFPSIdMonthCompletedEventArgs : CompletedEventArgs<returndbmlWelfareInstitutions>
+    {
+        public WelfareInstitutionMonthalyAllocationGetByFPSIdMonthCompletedEventArgs(returndbmlWelfareInstitutions result, Exception error) : base(result, error) { }
+    }
+}
+
+namespace Common.WCFDataServiceRefrence
+{
+    using Common.SmartePDSService;
+
+    /// <summary>The active shops of the shop master, for the shop lookups.</summary>
+    [DataServiceKey("FPSUniqueId")]
+    public partial class edmxActiveFPSHeaderView
+    {
+        public int FPSUniqueId { get; set; }
+        public string ShopNo { get; set; }
+        public string ShopName { get; set; }
+        public int OfficeId { get; set; }
+    }
+
+    /// <summary>The godowns a shop draws its commodities from.</summary>
+    [DataServiceKey("FPSGodownLinkId")]
+    public partial class edmxFPSGodownLinkView
+    {
+        public int FPSGodownLinkId { get; set; }
+        public int FPSId { get; set; }
+        public int GodownId { get; set; }
+        public string GodownName { get; set; }
+    }
+
+    public partial class PDSDataContext
+    {
+        public IQueryable<edmxActiveFPSHeaderView> edmxActiveFPSHeaderView
+        {
+            get
+            {
+                return Store.Table<dbmlFPSHeader>().Where(s => s.Active && s.FPSUniqueId != null)
+                            .Select(s => new edmxActiveFPSHeaderView { FPSUniqueId = s.FPSUniqueId.Value, ShopNo = s.ShopNo, ShopName = s.ShopName, OfficeId = s.OfficeId })
+                            .ToList().AsQueryable();
+            }
+        }
+
+        public IQueryable<edmxFPSGodownLinkView> edmxFPSGodownLinkView { get { return Store.Table<edmxFPSGodownLinkView>().AsQueryable(); } }
+    }
+}
