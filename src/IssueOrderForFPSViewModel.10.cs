@@ -14,7 +14,6 @@ using System.Windows;
 using Common.ServiceAgent.MasterWCFAgent;
 using Common.ServiceAgent.CommodityWCFAgent;
 using Common.CustomControls;
-using Microsoft.Practices.Unity;
 
 namespace CommodityModule.ViewModels
 {

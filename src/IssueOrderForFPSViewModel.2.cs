@@ -16,13 +16,16 @@ using CommodityModule.Services;
 using CommodityModule.Views;
 using Common;
 using Common.ServiceAgent;
+using CommonWCFAgent = Common.ServiceAgent.CommonWCFAgent;
+using MasterWCFAgent = Common.ServiceAgent.MasterWCFAgent;
+using CommodityWCFAgent = Common.ServiceAgent.CommodityWCFAgent;
+using FPSWCFAgent = Common.ServiceAgent.FPSWCFAgent;
 using System.Windows.Input;
 using Common.SmartePDSService;
 using System.Data.Services.Client;
 using Common.CustomControls;
 using Microsoft.Practices.Prism.Events;
 using CommodityModule.ChildWindow;
-using DevExpress.Xpf.Grid.Printing;
 
 
 namespace CommodityModule.ViewModels

@@ -12,7 +12,6 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.DataPager;
 using DevExpress.Xpf.Editors;
 
 using Common.SmartePDSService;

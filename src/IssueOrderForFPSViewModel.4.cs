@@ -5,22 +5,16 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Microsoft.Practices.Prism.Regions;
 using Common;
-using Common.ChildWindows;
 using Common.CustomControls;
-using Common.ReportingService;
 using Common.ServiceAgent.CommodityWCFAgent;
 using Common.SmartePDSService;
 using MessageBoxOptions = Common.CommonEnumClass.MessageBoxOptions;
-using Utility = Common.Utility;
 using System.Windows;
 using System.Windows.Controls;
 using DevExpress.Xpf.Grid;
 using System.Windows.Controls.Primitives;
 using CommodityModule.ChildWindow;
-using Common.ViewModels.CommodityInputs;
 using GalaSoft.MvvmLight.CommandWpf;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Reporting.WinForms;
 
 namespace CommodityModule.ViewModels
 {

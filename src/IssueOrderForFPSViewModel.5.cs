@@ -6,7 +6,6 @@ using System.Windows;
 using Microsoft.Practices.Prism.Regions;
 using Common;
 using Common.SmartePDSService;
-using CommodityModule.UserControls;
 using GalaSoft.MvvmLight.Command;
 using DevExpress.Xpf.Grid;
 using System.Data.Services.Client;
@@ -14,7 +13,6 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows.Threading;
-using DevExpress.Xpf.RichEdit;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 
 namespace CommodityModule.ViewModels

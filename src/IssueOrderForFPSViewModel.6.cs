@@ -13,7 +13,6 @@ using GalaSoft.MvvmLight.Command;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
 
 using Common;
 using Common.SmartePDSService;
@@ -37,7 +36,7 @@ namespace CommodityModule.ViewModels
                 ObservableCollection<dbmlIssueOrderChallan> issueOrderChallanRows = new ObservableCollection<dbmlIssueOrderChallan>();
                 ObservableCollection<dbmlIssueOrderIndent> objdbmlIssueOrderIndent = new ObservableCollection<dbmlIssueOrderIndent>();
                 ObservableCollection<dbmlWorkFlowActivityView> objWorkflowRow = new ObservableCollection<dbmlWorkFlowActivityView>();
-                if (CheckValidate(true))
+                if (CheckValidate(true, false))
                 {
                     // An order with no indent lines is never sent to the service, whether it is
                     // being added or edited.

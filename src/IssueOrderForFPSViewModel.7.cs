@@ -20,7 +20,6 @@ using Common.SmartePDSService;
 
 using System.Windows.Documents;
 using System.Data;
-using DevExpress.Xpf.RichEdit;
 
 namespace CommodityModule.ViewModels
 {
@@ -510,6 +509,7 @@ namespace CommodityModule.ViewModels
                 cmdClose = new DelegateCommand<object>(oncmdClose);
 
                 cmdEditValueChanged = new RelayCommand<EditValueChangedEventArgs>(oncmdEditValueChanged);
+                cmdEditValueChangedScheme = new RelayCommand<EditValueChangedEventArgs>(oncmdEditValueChangedScheme);
 
                 cmdIndentOperation = new DelegateCommand<object>(oncmdIndentOperation);
 

@@ -10,7 +10,6 @@ using System.Windows.Input;
 using System.Windows;
 using Microsoft.Practices.Prism.Commands;
 using System.Reflection;
-using Common.ServiceAgent.SubsidyWCFAgent;
 namespace CommodityModule.ViewModels
 {
     public partial class IssueOrderForFPSViewModel : VMbase, IConfirmNavigationRequest

@@ -1,6 +1,5 @@
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -10,7 +9,6 @@ using Common.SmartePDSService;
 using System.IO.IsolatedStorage;
 using CommodityModule.ChildWindow;
 using Common.CustomControls;
-using CommodityModule.MyMessageBox;
 using GalaSoft.MvvmLight.Messaging;
 
 namespace CommodityModule.ViewModels

@@ -19,8 +19,6 @@ using Common.CustomControls;
 using Common.WCFDataServiceRefrence;
 using Common.ServiceAgent.CommodityWCFAgent;
 using CommodityModule.ChildWindow;
-using Common.UserControlls;
-using Common.CaseDisposalService;
 
 
 namespace CommodityModule.ViewModels

@@ -3,11 +3,9 @@
 using System.Linq;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Regions;
 using System.Runtime.CompilerServices;
 using Microsoft.Practices.Prism.ViewModel;
-using Common.ExportWCFAgent;
 using Common;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
@@ -26,7 +24,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 
 using Common.SmartePDSService;
-using Common.SmartePDSService.IOE4ScrutinizationService;
 using Common.ServiceAgent.CommodityWCFAgent;
 using Loding;
 
@@ -336,6 +333,7 @@ namespace CommodityModule.ViewModels
                 cmdClose = new DelegateCommand<object>(oncmdClose);
 
                 cmdEditValueChanged = new RelayCommand<EditValueChangedEventArgs>(oncmdEditValueChanged);
+                cmdEditValueChangedScheme = new RelayCommand<EditValueChangedEventArgs>(oncmdEditValueChangedScheme);
                 cmdIndentOperation = new DelegateCommand<object>(oncmdIndentOperation);
 
                 cmdDocStatusChange = new DelegateCommand<object>(oncmdDocStatusChange);

@@ -16,7 +16,6 @@ using Common.ServiceAgent.MasterWCFAgent;
 using Common.ServiceAgent.CommodityWCFAgent;
 using CommodityModule.ChildWindow;
 using System.Reflection;
-using Common.ReportingService;
 using Loding;
 
 

@@ -9,23 +9,17 @@ using GalaSoft.MvvmLight.Command;
 using Microsoft.Practices.Prism.ViewModel;
 using DevExpress.Xpf.Grid;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
-using CommodityModule.Reports;
 using Microsoft.Practices.Prism.Interactivity;
 using GalaSoft.MvvmLight.Messaging;
-using Common.Reports.RDLC;
-using Common.Constants;
 using Common.ServiceAgent;
 using Common.ServiceAgent.MasterWCFAgent;
 using System.Windows;
-using Common.ServiceAgent.MasterODataAgent;
 using System.Data.Services.Client;
 using CommodityModule.ChildWindow;
 using DevExpress.Xpf.Editors;
-using Common.ServiceAgent.FPSODataAgent;
 using Common.ServiceAgent.FPSWCFAgent;
 using System.Windows.Automation;
 using System.Windows.Threading;
-using System.ServiceModel.DomainServices.Client;
 using Common.SmartePDSService;
 
 

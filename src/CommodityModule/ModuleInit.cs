@@ -28,6 +28,8 @@ namespace CommodityModule
             Register("GoodsIssueView", () => new GoodsIssueView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
             Register("SmartCardReadWriteView", () => new SmartCardReadWriteView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
             Register("GodownActivityReportView", () => new GodownActivityReportView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
+            Register("IssueOrderForFPSView", () => new IssueOrderForFPSView(new IssueOrderForFPSViewModel(dataService, eventAggregator, regionManager)));
+            Register("IssueOrderForMillerView", () => new IssueOrderForMillerView(new IssueOrderForMillerViewModel(dataService, eventAggregator, regionManager)));
         }
 
         private void Register(string viewName, Func<object> factory)

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace Loding
 {
     /// <summary>The "please wait" notice shown over the program while a screen loads or saves.</summary>
-    public static class WaitClass
+    public static partial class WaitClass
     {
         private static Window waitWindow;
 

@@ -72,6 +72,16 @@ namespace Common.ServiceAgent.CommodityWCFAgent
             Raise(callback, () => WelfareInstitutionMonthalyAllocationGetByFPSIdMonth(fpsId, month, issueOrderId), (r, e) => new WelfareInstitutionMonthalyAllocationGetByFPSIdMonthCompletedEventArgs(r, e));
         }
 
+        public returndbmlIssurOrderForFPSWorkFlowStatusView IssurOrderForFPSWorkFlowStatusGetbyBPIdFPSIdIndentDate(int bpId, int fpsId, DateTime indentDate)
+        {
+            return Call(() => PDSService.IssurOrderForFPSWorkFlowStatusGetbyBPIdFPSIdIndentDate(bpId, fpsId, indentDate));
+        }
+
+        public returndbmlVendorRegistrationView VendorRegistrationViewGetAllForLookup()
+        {
+            return Call(() => PDSService.VendorRegistrationViewGetAllForLookup());
+        }
+
         public returndbmlBank BankGetAll()
         {
             return Call(() => PDSService.BankGetAll());

@@ -8,11 +8,6 @@ namespace Common.ServiceAgent.MasterWCFAgent
 {
     public partial class MasterWCFagent
     {
-        public DataServiceQuery<edmxActiveFPSHeaderView> DSActiveFPSHeaderViewGetAll()
-        {
-            return Query<edmxActiveFPSHeaderView>();
-        }
-
         public DataServiceQuery<edmxFPSGodownLinkView> DSFPSGodownLinkViewGetbyFPSId(int fpsId)
         {
             return (DataServiceQuery<edmxFPSGodownLinkView>)Query<edmxFPSGodownLinkView>().Where(g => g.FPSId == fpsId);

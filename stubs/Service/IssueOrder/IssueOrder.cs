@@ -22,6 +22,9 @@ namespace Common.SmartePDSService
             SetShop(header);
             Store.Table<dbmlIssueOrderForFPS>().Add(header);
             SaveIssueOrderChildren(header.IssueOrderId, document);
+            // The new order opens on the first step of its business process's workflow, held open by the user who made it
+            // (status 101 Open, activity 206 Accept of the seeded properties).
+            WorkFlowActivityStartDocument(header.BPId, header.IssueOrderId, document.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId, 101, 206);
             return new returndbmlIssueOrderForFPS { objdbmlPKTable = new dbmlPKTable { PKTableId = header.IssueOrderId } };
         }
 
@@ -35,6 +38,15 @@ namespace Common.SmartePDSService
             SetShop(header);
             Store.Save(header, r => r.IssueOrderId);
             SaveIssueOrderChildren(header.IssueOrderId, document);
+            // The edit is recorded as the activity rows the screen sent (a copy of the current step's row by the editor).
+            var activities = (document.objdbmlWorkFlowActivityView ?? new ObservableCollection<dbmlWorkFlowActivityView>()).Where(a => a != null).ToList();
+            foreach (var activity in activities)
+            {
+                activity.BusinessProcessId = header.BPId;
+                activity.DocId = header.IssueOrderId;
+            }
+            if (activities.Count > 0)
+                WorkFlowActivityInsert(new ObservableCollection<dbmlWorkFlowActivityView>(activities));
             return new returndbmlIssueOrderForFPS { objdbmlPKTable = new dbmlPKTable { PKTableId = header.IssueOrderId } };
         }
 
@@ -57,6 +69,7 @@ namespace Common.SmartePDSService
                 objdbmlIssueOrderForFPSList = new ObservableCollection<dbmlIssueOrderForFPS> { header },
                 objdbmlIssueOrderIndentList = new ObservableCollection<dbmlIssueOrderIndent>(Store.Table<dbmlIssueOrderIndent>().Where(r => r.IssueOrderId == issueOrderId).OrderBy(r => r.SrNo)),
                 objdbmlIssueOrderChallanList = new ObservableCollection<dbmlIssueOrderChallan>(Store.Table<dbmlIssueOrderChallan>().Where(r => r.IssueOrderId == issueOrderId)),
+                objdbmlWorkFlowActivityView = WorkFlowActivitiesOfDocument(header.BPId, issueOrderId),
                 objdbmlPKTable = new dbmlPKTable { PKTableId = issueOrderId }
             };
         }
@@ -119,7 +132,7 @@ namespace Common.SmartePDSService
             indents.RemoveAll(r => r.IssueOrderId == issueOrderId);
             foreach (var row in (document.objdbmlIssueOrderIndentList ?? new ObservableCollection<dbmlIssueOrderIndent>()).Where(r => r != null))
             {
-                row.IssueOrderIndentId = Store.NextId<dbmlIssueOrderIndent>(r => r.IssueOrderIndentId);
+                row.IndentId = Store.NextId<dbmlIssueOrderIndent>(r => r.IndentId);
                 row.IssueOrderId = issueOrderId;
                 indents.Add(row);
             }
@@ -237,6 +250,55 @@ namespace Common.SmartePDSService
                 .Where(i => orders.Contains(i.IssueOrderId) && i.CommodityId == commodityId && i.CategoryId == categoryId
                             && (i.AllocationTypeId ?? allocationTypeId) == allocationTypeId && SameMonth(i.Month, month))
                 .Sum(i => i.IssuedQuantity ?? 0);
+        }
+
+        /// <summary>
+        /// The shop's indents of the business process for the month of indentDate, as the indent generation checks them:
+        /// status 5 with the indents still in their workflow (not approved on the last step), else 3 when the month
+        /// already has three indents, 2 when it has two (the next is the last), 1 otherwise.
+        /// </summary>
+        public static returndbmlIssurOrderForFPSWorkFlowStatusView IssurOrderForFPSWorkFlowStatusGetbyBPIdFPSIdIndentDate(int bpId, int fpsId, DateTime indentDate)
+        {
+            var orders = Store.Table<dbmlIssueOrderForFPS>().Where(o => o.BPId == bpId && o.FPSId == fpsId && SameMonth(o.IndentDate, indentDate)).ToList();
+            var lastStep = Store.Table<dbmlWorkFlow>().Where(w => w.BusinessProcessId == bpId).OrderByDescending(w => w.Sequence).FirstOrDefault();
+            var inProcess = new List<dbmlIssurOrderForFPSWorkFlowStatusView>();
+            foreach (var order in orders)
+            {
+                var current = WorkFlowActivitiesOfDocument(bpId, order.IssueOrderId).FirstOrDefault();
+                if (current == null || (lastStep != null && current.WorkFlowId == lastStep.WorkFlowId && current.StatusPropertyId == 104))
+                    continue;
+                inProcess.Add(new dbmlIssurOrderForFPSWorkFlowStatusView
+                {
+                    IssueOrderId = order.IssueOrderId,
+                    FPSId = order.FPSId,
+                    AcknowledgementId = order.IssueOrderId,
+                    IndentDate = order.IndentDate ?? indentDate,
+                    ZZStatus = current.StatusName,
+                    ZZUserName = current.UserId == 0 ? "" : "User " + current.UserId,
+                    ZZWorkFlowName = current.WorkFlowName
+                });
+            }
+            var answer = new returndbmlIssurOrderForFPSWorkFlowStatusView { listdbmlIssurOrderForFPSWorkFlowStatusView = new ObservableCollection<dbmlIssurOrderForFPSWorkFlowStatusView>(inProcess) };
+            if (inProcess.Count > 0)
+                answer.Status = new dbmlStatus { StatusId = 5, Status = "Indent under process" };
+            else if (orders.Count >= 3)
+                answer.Status = new dbmlStatus { StatusId = 3, Status = "Three indents generated for the month" };
+            else if (orders.Count == 2)
+                answer.Status = new dbmlStatus { StatusId = 2, Status = "Last indent for the month" };
+            return answer;
+        }
+
+        #endregion
+
+        #region Millers
+
+        /// <summary>Every registered vendor, for the miller lookups.</summary>
+        public static returndbmlVendorRegistrationView VendorRegistrationViewGetAllForLookup()
+        {
+            return new returndbmlVendorRegistrationView
+            {
+                listVendorRegistrationView = new ObservableCollection<dbmlVendorRegistrationView>(Store.Table<dbmlVendorRegistrationView>().OrderBy(v => v.VendorName))
+            };
         }
 
         #endregion

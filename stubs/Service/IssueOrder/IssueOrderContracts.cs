@@ -29,22 +29,14 @@ namespace Common.SmartePDSService
         public DateTime? UpdateDate { get; set; }
     }
 
-    /// <summary>One commodity row of an issue order's indent.</summary>
+    /// <summary>One commodity row of an issue order's indent (its keys and the quantities the goods issue reads are in the
+    /// goods issue screen's part of this contract).</summary>
     public partial class dbmlIssueOrderIndent
     {
-        public int IssueOrderIndentId { get; set; }
-        public int IssueOrderId { get; set; }
         public int SrNo { get; set; }
-        public int CommodityId { get; set; }
-        public int CategoryId { get; set; }
         public int? AllocationTypeId { get; set; }
-        public DateTime? Month { get; set; }
-        public int UOMId { get; set; }
-        public decimal? Quota { get; set; }
-        public decimal? AllreadyLifted { get; set; }
         public decimal OpeningStock { get; set; }
         public decimal? EligibleQuantity { get; set; }
-        public decimal IndentQuantity { get; set; }
         public decimal? ApprovedQuantity { get; set; }
         public decimal? IssuedQuantity { get; set; }
         public decimal? Rate { get; set; }
@@ -81,15 +73,6 @@ namespace Common.SmartePDSService
         public DateTime? UpdateDate { get; set; }
     }
 
-    public partial class dbmlPKTable
-    {
-        public int PKTableId { get; set; }
-    }
-
-    public partial class dbmlWorkFlowActivityView
-    {
-    }
-
     /// <summary>An issue order as one document: header, indent rows, challan and its current workflow activity.</summary>
     public partial class returndbmlIssueOrderForFPS : ReturnBase
     {
@@ -123,6 +106,14 @@ namespace Common.SmartePDSService
         public ObservableCollection<dbmlIssueOrderForFPSView> listIssueOrderForFPSView { get; set; }
     }
 
+    /// <summary>The godowns a shop draws its commodities from.</summary>
+    public partial class dbmlFPSGodownLink
+    {
+        public int FPSGodownLinkId { get; set; }
+        public int FPSId { get; set; }
+        public int GodownId { get; set; }
+    }
+
     /// <summary>A fair-price shop of the shop master.</summary>
     public partial class dbmlFPSHeader
     {
@@ -130,7 +121,6 @@ namespace Common.SmartePDSService
         public string ShopNo { get; set; }
         public string ShopName { get; set; }
         public int OfficeId { get; set; }
-        public bool Active { get; set; }
     }
 
     public partial class returndbmlFPSDetail : ReturnBase
@@ -233,6 +223,42 @@ namespace Common.SmartePDSService
         public ObservableCollection<dbmlFPSQuotaOpStockEarIssue> objdbmlFPSQuotaOpStockEarIssue { get; set; }
     }
 
+    /// <summary>
+    /// What the issue order screens read of a workflow step: the FPS screen's first step (IsFirstStatus) and the miller
+    /// screen's step mapped to the header element (PrimaryElementId, ElementId, WorkFlowElementMappingTypeId), on
+    /// which each loads the rights for a new order.
+    /// </summary>
+    public partial class dbmlWorkFlow
+    {
+        public bool? IsFirstStatus { get; set; }
+        public int? PrimaryElementId { get; set; }
+        public int? ElementId { get; set; }
+        public int? WorkFlowElementMappingTypeId { get; set; }
+    }
+
+    /// <summary>
+    /// Date is the first day of the entry's month: the value the month lookups and the indent rows' Month take.
+    /// </summary>
+    public partial class dbmlMonthYear
+    {
+        public DateTime? Date
+        {
+            get { return Month >= 1 && Month <= 12 && Year >= 1 ? new DateTime(Year, Month, 1) : (DateTime?)null; }
+        }
+    }
+
+    /// <summary>A business process as the business-process view lists it.</summary>
+    public partial class dbmlBusinessProcessView
+    {
+        public int BusinessProcessId { get; set; }
+        public string BusinessProcessName { get; set; }
+    }
+
+    public partial class returndbmlVendorRegistrationView : ReturnBase
+    {
+        public ObservableCollection<dbmlVendorRegistrationView> listVendorRegistrationView { get; set; }
+    }
+
     /// <summary>A bank and a branch of a bank, for the challan.</summary>
     public partial class dbmlBank
     {
@@ -288,16 +314,6 @@ namespace Common.WCFDataServiceRefrence
 {
     using Common.SmartePDSService;
 
-    /// <summary>The active shops of the shop master, for the shop lookups.</summary>
-    [DataServiceKey("FPSUniqueId")]
-    public partial class edmxActiveFPSHeaderView
-    {
-        public int FPSUniqueId { get; set; }
-        public string ShopNo { get; set; }
-        public string ShopName { get; set; }
-        public int OfficeId { get; set; }
-    }
-
     /// <summary>The godowns a shop draws its commodities from.</summary>
     [DataServiceKey("FPSGodownLinkId")]
     public partial class edmxFPSGodownLinkView
@@ -310,16 +326,20 @@ namespace Common.WCFDataServiceRefrence
 
     public partial class PDSDataContext
     {
-        public IQueryable<edmxActiveFPSHeaderView> edmxActiveFPSHeaderView
+        public IQueryable<edmxFPSGodownLinkView> edmxFPSGodownLinkView
         {
             get
             {
-                return Store.Table<dbmlFPSHeader>().Where(s => s.Active && s.FPSUniqueId != null)
-                            .Select(s => new edmxActiveFPSHeaderView { FPSUniqueId = s.FPSUniqueId.Value, ShopNo = s.ShopNo, ShopName = s.ShopName, OfficeId = s.OfficeId })
+                return Store.Table<dbmlFPSGodownLink>()
+                            .Select(l => new edmxFPSGodownLinkView
+                            {
+                                FPSGodownLinkId = l.FPSGodownLinkId,
+                                FPSId = l.FPSId,
+                                GodownId = l.GodownId,
+                                GodownName = Store.Table<dbmlGodown>().Where(g => g.GodownId == l.GodownId).Select(g => g.GodownName).FirstOrDefault()
+                            })
                             .ToList().AsQueryable();
             }
         }
-
-        public IQueryable<edmxFPSGodownLinkView> edmxFPSGodownLinkView { get { return Store.Table<edmxFPSGodownLinkView>().AsQueryable(); } }
     }
 }
