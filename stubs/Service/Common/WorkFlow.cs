@@ -123,6 +123,8 @@ namespace Common.SmartePDSService
                 return Answer.Fail<returndbmlWorkFlowActivity>("No workflow activity to save.");
             foreach (var row in rows)
                 SaveActivity(row, true);
+            if (rows.Count == 1)
+                OpenNextStep(rows[0]);
             var first = rows[0];
             return new returndbmlWorkFlowActivity { objdbmlWorkFlowActivity = WorkFlowActivitiesOfDocument(first.BusinessProcessId, first.DocId) };
         }

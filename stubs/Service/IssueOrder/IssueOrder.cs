@@ -50,12 +50,16 @@ namespace Common.SmartePDSService
             return new returndbmlIssueOrderForFPS { objdbmlPKTable = new dbmlPKTable { PKTableId = header.IssueOrderId } };
         }
 
+        /// <summary>Removes the issue order with its indent rows, challans and workflow rows.</summary>
         public static returndbmlStatus IssueOrderForFPSDelete(int issueOrderId)
         {
-            if (Store.Table<dbmlIssueOrderForFPS>().RemoveAll(r => r.IssueOrderId == issueOrderId) == 0)
+            var header = Store.Table<dbmlIssueOrderForFPS>().FirstOrDefault(r => r.IssueOrderId == issueOrderId);
+            if (header == null)
                 return Answer.Fail<returndbmlStatus>("Issue order not found");
+            Store.Table<dbmlIssueOrderForFPS>().Remove(header);
             Store.Table<dbmlIssueOrderIndent>().RemoveAll(r => r.IssueOrderId == issueOrderId);
             Store.Table<dbmlIssueOrderChallan>().RemoveAll(r => r.IssueOrderId == issueOrderId);
+            Store.Table<dbmlWorkFlowActivityView>().RemoveAll(a => a.BusinessProcessId == header.BPId && a.DocId == issueOrderId);
             return new returndbmlStatus();
         }
 
