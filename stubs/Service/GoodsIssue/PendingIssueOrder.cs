@@ -15,16 +15,16 @@ namespace Common.SmartePDSService
     /// <summary>An indent line of an issue order: a commodity for a ration-card category and month.</summary>
     public partial class dbmlIssueOrderIndent
     {
-        public int IssueOrderId { get; set; }
-        public int IndentId { get; set; }
-        public int CommodityId { get; set; }
-        public int CategoryId { get; set; }
-        public DateTime? Month { get; set; }
-        public int UOMId { get; set; }
-        public decimal IndentQuantity { get; set; }
-        public decimal? GoodsIssuedQuantity { get; set; }
-        public decimal? Quota { get; set; }
-        public decimal? AllreadyLifted { get; set; }
+        public int IssueOrderId { get { return Get<int>(); } set { Set(value); } }
+        public int IndentId { get { return Get<int>(); } set { Set(value); } }
+        public int CommodityId { get { return Get<int>(); } set { Set(value); } }
+        public int CategoryId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? Month { get { return Get<DateTime?>(); } set { Set(value); } }
+        public int UOMId { get { return Get<int>(); } set { Set(value); } }
+        public decimal IndentQuantity { get { return Get<decimal>(); } set { Set(value); } }
+        public decimal? GoodsIssuedQuantity { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? Quota { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? AllreadyLifted { get { return Get<decimal?>(); } set { Set(value); } }
     }
 
     /// <summary>An issue order's quantity of one commodity: approved, and issued by the stored tokens.</summary>

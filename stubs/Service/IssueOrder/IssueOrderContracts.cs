@@ -1,5 +1,6 @@
 // Stand-in for the service reference's issue-order contracts (issue orders to fair-price shops, welfare institutions
-// and millers): the document with its indent rows and bank challan, the search view, the shop, quota and
+// and millers): the document with its indent rows and bank challan (which tell bindings of changes, as the generated
+// contracts do), the search view, the shop, quota and
 // requirement rows the indent is generated from, the welfare allocations and the banks of the challan.
 using System;
 using System.Collections.ObjectModel;
@@ -9,68 +10,68 @@ using System.Linq;
 namespace Common.SmartePDSService
 {
     /// <summary>The issue order's header.</summary>
-    public partial class dbmlIssueOrderForFPS
+    public partial class dbmlIssueOrderForFPS : NotifyingContract
     {
-        public int IssueOrderId { get; set; }
-        public int BPId { get; set; }
-        public int OfficeId { get; set; }
-        public int FPSId { get; set; }
-        public string ZZShopNo { get; set; }
-        public string ZZShopName { get; set; }
-        public int? SchemeId { get; set; }
-        public DateTime? ApplicationDate { get; set; }
-        public DateTime? IndentDate { get; set; }
-        public string IssueOrderNo { get; set; }
-        public DateTime? IssueOrderDate { get; set; }
-        public int? GodownId { get; set; }
-        public int CreateId { get; set; }
-        public DateTime? CreateDate { get; set; }
-        public int UpdateId { get; set; }
-        public DateTime? UpdateDate { get; set; }
+        public int IssueOrderId { get { return Get<int>(); } set { Set(value); } }
+        public int BPId { get { return Get<int>(); } set { Set(value); } }
+        public int OfficeId { get { return Get<int>(); } set { Set(value); } }
+        public int FPSId { get { return Get<int>(); } set { Set(value); } }
+        public string ZZShopNo { get { return Get<string>(); } set { Set(value); } }
+        public string ZZShopName { get { return Get<string>(); } set { Set(value); } }
+        public int? SchemeId { get { return Get<int?>(); } set { Set(value); } }
+        public DateTime? ApplicationDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public DateTime? IndentDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public string IssueOrderNo { get { return Get<string>(); } set { Set(value); } }
+        public DateTime? IssueOrderDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public int? GodownId { get { return Get<int?>(); } set { Set(value); } }
+        public int CreateId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? CreateDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public int UpdateId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? UpdateDate { get { return Get<DateTime?>(); } set { Set(value); } }
     }
 
     /// <summary>One commodity row of an issue order's indent (its keys and the quantities the goods issue reads are in the
     /// goods issue screen's part of this contract).</summary>
-    public partial class dbmlIssueOrderIndent
+    public partial class dbmlIssueOrderIndent : NotifyingContract
     {
-        public int SrNo { get; set; }
-        public int? AllocationTypeId { get; set; }
-        public decimal OpeningStock { get; set; }
-        public decimal? EligibleQuantity { get; set; }
-        public decimal? ApprovedQuantity { get; set; }
-        public decimal? IssuedQuantity { get; set; }
-        public decimal? Rate { get; set; }
-        public decimal? Rebate { get; set; }
-        public decimal? FPSMargin { get; set; }
-        public decimal? Amount { get; set; }
-        public decimal? DurgamPoleBagInIndent { get; set; }
-        public string IssuedSchedule { get; set; }
-        public int? PropertyIdAllocationType { get; set; }
-        public int? PropertyIdRationCardType { get; set; }
-        public int? PropertyIdUOM { get; set; }
-        public int CreateId { get; set; }
-        public DateTime? CreateDate { get; set; }
-        public int UpdateId { get; set; }
-        public DateTime? UpdateDate { get; set; }
+        public int SrNo { get { return Get<int>(); } set { Set(value); } }
+        public int? AllocationTypeId { get { return Get<int?>(); } set { Set(value); } }
+        public decimal OpeningStock { get { return Get<decimal>(); } set { Set(value); } }
+        public decimal? EligibleQuantity { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? ApprovedQuantity { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? IssuedQuantity { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? Rate { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? Rebate { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? FPSMargin { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? Amount { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? DurgamPoleBagInIndent { get { return Get<decimal?>(); } set { Set(value); } }
+        public string IssuedSchedule { get { return Get<string>(); } set { Set(value); } }
+        public int? PropertyIdAllocationType { get { return Get<int?>(); } set { Set(value); } }
+        public int? PropertyIdRationCardType { get { return Get<int?>(); } set { Set(value); } }
+        public int? PropertyIdUOM { get { return Get<int?>(); } set { Set(value); } }
+        public int CreateId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? CreateDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public int UpdateId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? UpdateDate { get { return Get<DateTime?>(); } set { Set(value); } }
     }
 
     /// <summary>The bank challan by which the shop pays for its issue order.</summary>
-    public partial class dbmlIssueOrderChallan
+    public partial class dbmlIssueOrderChallan : NotifyingContract
     {
-        public int IssueOrderChallanId { get; set; }
-        public int IssueOrderId { get; set; }
-        public DateTime? ChallanDate { get; set; }
-        public int PaymentModeId { get; set; }
-        public int BankId { get; set; }
-        public int? BranchId { get; set; }
-        public string InstrumentNo { get; set; }
-        public DateTime? InstrumentDate { get; set; }
-        public decimal? Amount { get; set; }
-        public DateTime? DepositeDate { get; set; }
-        public int CreateId { get; set; }
-        public DateTime? CreateDate { get; set; }
-        public int UpdateId { get; set; }
-        public DateTime? UpdateDate { get; set; }
+        public int IssueOrderChallanId { get { return Get<int>(); } set { Set(value); } }
+        public int IssueOrderId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? ChallanDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public int PaymentModeId { get { return Get<int>(); } set { Set(value); } }
+        public int BankId { get { return Get<int>(); } set { Set(value); } }
+        public int? BranchId { get { return Get<int?>(); } set { Set(value); } }
+        public string InstrumentNo { get { return Get<string>(); } set { Set(value); } }
+        public DateTime? InstrumentDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public decimal? Amount { get { return Get<decimal?>(); } set { Set(value); } }
+        public DateTime? DepositeDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public int CreateId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? CreateDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public int UpdateId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? UpdateDate { get { return Get<DateTime?>(); } set { Set(value); } }
     }
 
     /// <summary>An issue order as one document: header, indent rows, challan and its current workflow activity.</summary>
