@@ -238,13 +238,14 @@ namespace Common.SmartePDSService
     }
 
     /// <summary>
-    /// Date is the first day of the entry's month: the value the month lookups and the indent rows' Month take.
+    /// Date is the entry's MonthDate (its month's first day) under the name the issue order screens read: the value
+    /// their month lookups and the indent rows' Month take.
     /// </summary>
     public partial class dbmlMonthYear
     {
         public DateTime? Date
         {
-            get { return Month >= 1 && Month <= 12 && Year >= 1 ? new DateTime(Year, Month, 1) : (DateTime?)null; }
+            get { return Month >= 1 && Month <= 12 && Year >= 1 ? MonthDate : (DateTime?)null; }
         }
     }
 
