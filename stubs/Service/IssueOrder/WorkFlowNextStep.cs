@@ -1,22 +1,19 @@
-// Stand-in for the service's workflow on a one-row submit: the issue order screens submit a forward or an approval
-// as one active row on the document's current step (the FPS screen always, the miller screen on the first step);
-// the service moves the document on to the next step, as the other screens' two-row submits do themselves. Applied to
-// the issue orders' business processes only (1111, 1113, 1228, 1436, 1437).
+// Stand-in for the service's workflow on a one-row submit: several screens (issue orders, goods issue, release
+// order ...) submit a forward or an approval as one active row on the document's current step; the service moves the
+// document on to the next step, as the other screens' two-row submits do themselves.
 using System.Linq;
 
 namespace Common.SmartePDSService
 {
     public static partial class PDSService
     {
-        private static readonly int[] IssueOrderBusinessProcesses = { 1111, 1113, 1228, 1436, 1437 };
-
         /// <summary>
         /// When the one row stored forwards (status 103) or approves (104) a step that has a next one, the row is closed
         /// towards that step and the next step opens pending (102, activity 202) for any user to accept.
         /// </summary>
         private static void OpenNextStep(dbmlWorkFlowActivityView row)
         {
-            if (!row.Active || (row.StatusPropertyId != 103 && row.StatusPropertyId != 104) || !IssueOrderBusinessProcesses.Contains(row.BusinessProcessId))
+            if (!row.Active || (row.StatusPropertyId != 103 && row.StatusPropertyId != 104))
                 return;
             var step = Store.Table<dbmlWorkFlow>().FirstOrDefault(w => w.WorkFlowId == row.WorkFlowId);
             var next = step == null ? null : Store.Table<dbmlWorkFlow>().FirstOrDefault(w => w.BusinessProcessId == step.BusinessProcessId && w.Sequence == step.Sequence + 1);
