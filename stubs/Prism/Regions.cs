@@ -111,14 +111,11 @@ namespace Microsoft.Practices.Prism.Regions
             if (target != null)
                 target.OnNavigatedTo(context);
             // The view models create commands in OnNavigatedTo without change notification: the view reads its
-            // bindings again afterwards.
+            // bindings again afterwards, before its controls load.
             var element = view as FrameworkElement;
-            if (element != null && element.DataContext != null)
-            {
-                object dataContext = element.DataContext;
-                element.DataContext = null;
-                element.DataContext = dataContext;
-            }
+            var notifying = (element != null ? element.DataContext : view) as Microsoft.Practices.Prism.ViewModel.NotificationObject;
+            if (notifying != null)
+                notifying.RaiseAllPropertiesChanged();
         }
 
         private static INavigationAware AsNavigationAware(object view)

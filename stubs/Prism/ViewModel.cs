@@ -15,6 +15,12 @@ namespace Microsoft.Practices.Prism.ViewModel
             if (handler != null) handler(this, new PropertyChangedEventArgs(propertyName));
         }
 
+        /// <summary>Tells every binding on this object to read its value again.</summary>
+        internal void RaiseAllPropertiesChanged()
+        {
+            RaisePropertyChanged(string.Empty);
+        }
+
         protected void RaisePropertyChanged(params string[] propertyNames)
         {
             foreach (var name in propertyNames) RaisePropertyChanged(name);

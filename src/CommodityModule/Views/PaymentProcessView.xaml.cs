@@ -18,20 +18,7 @@ namespace CommodityModule.Views
             InitializeComponent();
             viewModel = Obj;
             this.DataContext = Obj;
-            Loaded += UserControl_Loaded;
             Messenger.Default.Register<string>(this, "PaymentProcessViewModel", doFocus);
-        }
-
-        /// <summary>
-        /// The view model creates its commands when it is first navigated to, after this view has read its bindings;
-        /// the bindings are read again here, on the first load, before the controls inside raise their own Loaded
-        /// events (which hand the document controls, grids and pop-ups over through those commands).
-        /// </summary>
-        void UserControl_Loaded(object sender, RoutedEventArgs e)
-        {
-            Loaded -= UserControl_Loaded;
-            DataContext = null;
-            DataContext = viewModel;
         }
 
         /// <summary>Focuses the control the view model names.</summary>
