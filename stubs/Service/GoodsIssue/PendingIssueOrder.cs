@@ -1,7 +1,9 @@
 // Stand-in for the service's issue orders as the goods issue screen sees them: the orders still pending at the
 // godown (to shops, welfare institutions, MDM and ICDS contractors, millers), their indent lines and summaries with
 // what the stored tokens have issued against them, the contractors, and the OData views of pending orders, tokens
-// and shops. The orders themselves are read from their seeded tables; what is issued is summed from stored tokens.
+// and shops. The orders to shops, welfare institutions and millers are the stored issue orders that the issue order
+// screens save, once approved on their final step; those to MDM and ICDS contractors, which no screen saves, are read
+// from their seeded tables. What is issued is summed from stored tokens.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -214,7 +216,7 @@ namespace Common.SmartePDSService
                         IssueOrderId = issueOrderId,
                         CommodityId = g.Key.CommodityId,
                         UOMId = g.Key.UOMId,
-                        ApprovedQuantity = g.Sum(l => l.IndentQuantity),
+                        ApprovedQuantity = g.Sum(l => l.ApprovedQuantity ?? l.IndentQuantity),
                         IssuedQuantity = LoadedOf(issueOrderId, null, g.Key.CommodityId)
                     }))
             };
@@ -253,9 +255,15 @@ namespace Common.SmartePDSService
         {
             return new returndbmlPendingIssueOrderForMillerView
             {
-                objdbmlPendingIssueOrderForMillerView = new ObservableCollection<dbmlPendingIssueOrderForMillerView>(Store.Table<dbmlPendingIssueOrderForMillerView>()
-                    .Where(o => o.BPId == businessProcessId && IsPending(OrderedOf(o.IssueOrderId), o.IssueOrderId, null))
-                    .OrderBy(o => o.IssueOrderDate))
+                objdbmlPendingIssueOrderForMillerView = new ObservableCollection<dbmlPendingIssueOrderForMillerView>(PendingIssueOrders(businessProcessId)
+                    .Select(o => new { o, miller = Store.Table<dbmlVendorRegistrationView>().FirstOrDefault(v => v.VendorId == o.FPSId) })
+                    .Select(m => new dbmlPendingIssueOrderForMillerView
+                    {
+                        IssueOrderId = m.o.IssueOrderId, BPId = m.o.BPId, IssueOrderNo = NumberOf(m.o.IssueOrderNo), IssueOrderDate = m.o.IssueOrderDate, FPSId = m.o.FPSId,
+                        ShopNo = string.IsNullOrEmpty(m.o.ZZShopNo) && m.miller != null ? m.miller.VendorCode : m.o.ZZShopNo,
+                        ShopName = string.IsNullOrEmpty(m.o.ZZShopName) && m.miller != null ? m.miller.VendorName : m.o.ZZShopName,
+                        SchemeId = m.o.SchemeId, GodownId = m.o.GodownId
+                    }))
             };
         }
 
@@ -273,12 +281,12 @@ namespace Common.SmartePDSService
 
         internal static IEnumerable<edmxPendingIssueOrderForFPSView> PendingIssueOrderForFPSView()
         {
-            return Store.Table<edmxPendingIssueOrderForFPSView>().Where(o => IsPending(OrderedOf(o.IssueOrderId), o.IssueOrderId, null));
+            return PendingIssueOrders(1111).Select(o => new edmxPendingIssueOrderForFPSView { IssueOrderId = o.IssueOrderId, IssueOrderNo = NumberOf(o.IssueOrderNo), IssueOrderDate = o.IssueOrderDate, FPSId = o.FPSId, ShopNo = o.ZZShopNo, ShopName = o.ZZShopName, SchemeId = o.SchemeId, GodownId = o.GodownId });
         }
 
         internal static IEnumerable<edmxPendingIssueOrderForWelfareFPSView> PendingIssueOrderForWelfareFPSView()
         {
-            return Store.Table<edmxPendingIssueOrderForWelfareFPSView>().Where(o => IsPending(OrderedOf(o.IssueOrderId), o.IssueOrderId, null));
+            return PendingIssueOrders(1113).Select(o => new edmxPendingIssueOrderForWelfareFPSView { IssueOrderId = o.IssueOrderId, IssueOrderNo = NumberOf(o.IssueOrderNo), IssueOrderDate = o.IssueOrderDate, FPSId = o.FPSId, ShopNo = o.ZZShopNo, ShopName = o.ZZShopName, SchemeId = o.SchemeId, GodownId = o.GodownId });
         }
 
         internal static IEnumerable<edmxPendingIssueorderForMDM> PendingIssueorderForMDM()
@@ -347,7 +355,26 @@ namespace Common.SmartePDSService
 
         private static decimal OrderedOf(int issueOrderId)
         {
-            return Store.Table<dbmlIssueOrderIndent>().Where(l => l.IssueOrderId == issueOrderId).Sum(l => l.IndentQuantity);
+            return Store.Table<dbmlIssueOrderIndent>().Where(l => l.IssueOrderId == issueOrderId).Sum(l => l.ApprovedQuantity ?? l.IndentQuantity);
+        }
+
+        /// <summary>
+        /// The stored issue orders of the business process that are approved on their final step (where the issue order
+        /// number, date and godown are given) and of which the stored tokens have loaded less than they order.
+        /// </summary>
+        private static List<dbmlIssueOrderForFPS> PendingIssueOrders(int businessProcessId)
+        {
+            return Store.Table<dbmlIssueOrderForFPS>().Where(o => o.BPId == businessProcessId && IsPending(OrderedOf(o.IssueOrderId), o.IssueOrderId, null)
+                && WorkFlowActivitiesOfDocument(o.BPId, o.IssueOrderId).Take(1).Any(a => a.StatusPropertyId == 104
+                    && Store.Table<dbmlWorkFlow>().Any(w => w.WorkFlowId == a.WorkFlowId && w.PropertyId == 303)))
+                .OrderBy(o => o.IssueOrderDate).ToList();
+        }
+
+        /// <summary>The issue order's number as the goods issue keeps it (0 when it is not a number).</summary>
+        private static int NumberOf(string issueOrderNo)
+        {
+            int number;
+            return int.TryParse(issueOrderNo, out number) ? number : 0;
         }
 
         /// <summary>An order is pending while the stored tokens have loaded less than it orders.</summary>
