@@ -1,7 +1,7 @@
 // Stand-in for the service's pending vendor indents of the release order screen: the vendor's indent lines of a scheme
-// and a span of months, with what is still to be released of each. The indent lines are read from this stand-in's own
-// table (dbmlIndentVendorDetailView rows seeded in SeedData.xml); what is released is summed over the stored release
-// orders' monthly detail rows.
+// and a span of months, with what is still to be released of each. The indent lines are the stored indents to vendor
+// (dbmlIndentVendor headers and their dbmlIndentVendorDetail rows, as the indent screens save them); what is released
+// is summed over the stored release orders' monthly detail rows.
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -24,7 +24,7 @@ namespace Common.SmartePDSService
         public int? CommodityId { get { return Get<int?>(); } set { Set(value); } }
         public int? GodownId { get { return Get<int?>(); } set { Set(value); } }
         public int? UOMId { get { return Get<int?>(); } set { Set(value); } }
-        /// <summary>The quantity indented.</summary>
+        /// <summary>The quantity indented (less what the indent cancelled).</summary>
         public decimal? IndentQty { get { return Get<decimal?>(); } set { Set(value); } }
         /// <summary>What is still to be released of the indented quantity.</summary>
         public decimal? PendingQty { get { return Get<decimal?>(); } set { Set(value); } }
@@ -50,7 +50,11 @@ namespace Common.SmartePDSService
             DateTime to = new DateTime(ToMonth.Year, ToMonth.Month, 1);
             var released = Store.Table<dbmlReleaseOrderMonthlyDetail>().ToList();
             var rows = new ObservableCollection<dbmlIndentVendorDetailView>();
-            foreach (var line in Store.Table<dbmlIndentVendorDetailView>()
+            foreach (var line in Store.Table<dbmlIndentVendorDetail>().Join(Store.Table<dbmlIndentVendor>(), d => d.IndentVendorId, h => h.IndentVendorId,
+                             (d, h) => new dbmlIndentVendorDetailView { IndentVendorDetailId = d.IndentVendorDetailId, IndentVendorId = h.IndentVendorId,
+                                 DocumentNo = h.DocumentNo, DocumentDate = h.DocumentDate, IndentMonth = h.IndentMonth, VendorId = h.VendorRegistrationId,
+                                 SchemeId = d.SchemeId ?? h.SchemeId, CategoryId = d.CategoryId, CommodityId = d.CommodityId, GodownId = d.GodownId,
+                                 UOMId = d.UOMId, IndentQty = (d.Quantity ?? 0) - (d.CancelQty ?? 0) })
                          .Where(r => r.VendorId == VendorId && r.SchemeId == SchemeId && r.IndentMonth != null
                                      && r.IndentMonth.Value >= from && r.IndentMonth.Value < to.AddMonths(1))
                          .OrderBy(r => r.IndentMonth).ThenBy(r => r.IndentVendorDetailId))
