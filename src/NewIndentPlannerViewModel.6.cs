@@ -11,20 +11,15 @@ using System.Windows.Input;
 
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
 
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
 
 using Common;
-using Common.CommandWpf;
 using Common.CustomControls;
-using Common.HelperClasses;
-using Common.ReportService;
 using Common.ServiceAgent;
 using Common.SmartePDSService;
 using GalaSoft.MvvmLight.Command;
-using DevExpress.Data.Filtering;
 
 #endregion USINGDIRECTIVES
 

@@ -23,6 +23,7 @@ namespace CommodityModule
 
         public void Initialize()
         {
+            Register("NewIndentPlannerView", () => new NewIndentPlannerView(new NewIndentPlannerViewModel(dataService, eventAggregator, regionManager)));
             Register("PaymentProcessView", () => new PaymentProcessView(new PaymentProcessViewModel(dataService, eventAggregator, regionManager)));
             Register("AataKoilOpeningStockView", () => new AataKoilOpeningStockView(new AataKoilOpeningStockViewModel(dataService, eventAggregator, regionManager)));
             Register("IndentWithoutPlannerView", () => new IndentWithoutPlannerView(new IndentWithoutPlannerViewModel(dataService, eventAggregator, regionManager)));
@@ -33,6 +34,8 @@ namespace CommodityModule
             Register("GoodsIssueView", () => new GoodsIssueView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
             Register("SmartCardReadWriteView", () => new SmartCardReadWriteView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
             Register("GodownActivityReportView", () => new GodownActivityReportView(new GoodsIssueViewModel(dataService, eventAggregator, regionManager)));
+            Register("IssueOrderForFPSView", () => new IssueOrderForFPSView(new IssueOrderForFPSViewModel(dataService, eventAggregator, regionManager)));
+            Register("IssueOrderForMillerView", () => new IssueOrderForMillerView(new IssueOrderForMillerViewModel(dataService, eventAggregator, regionManager)));
         }
 
         private void Register(string viewName, Func<object> factory)
