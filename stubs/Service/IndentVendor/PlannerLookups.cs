@@ -1,7 +1,8 @@
 // Stand-in for the service's indent-planner look-ups that the indent to vendor reads: the approved planners on the
-// OData feed and a planner's detail view. They read the stand-in's own seeded tables edmxIndentPlanner and
-// dbmlIndentPlannerDetailView (the indent planner's own tables are another area's); what a planner line is
-// already indented for is computed from the stored indent rows linked to it.
+// OData feed and a planner's detail view. Both are computed from the indent planner screen's stored planners
+// (dbmlIndentPlanner and its dbmlIndentPlannerDetail rows): a planner is approved when its current workflow row says
+// so; a line's rate is the commodity rate in force in the planner's month; what a planner line is already indented
+// for is computed from the stored indent rows linked to it.
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -35,12 +36,20 @@ namespace Common.SmartePDSService
 
     public static partial class PDSService
     {
-        /// <summary>The planner's detail lines with what indents already take of each (linked through business process 1094).</summary>
+        // The document status "Approve" (CommonHardCodeFunctions.GetApproveStatus).
+        internal const int IndentPlannerApproveStatus = 104;
+
+        /// <summary>The planner's detail lines with their rate and what indents already take of each (linked through business process 1094).</summary>
         public static returndbmlIndentPlannerDetail IndentPlannerDetailViewGetByIndentPlannerId(int? indentPlannerId)
         {
-            var rows = Store.Table<dbmlIndentPlannerDetailView>().Where(r => r.IndentPlannerId == indentPlannerId).OrderBy(r => r.IndentPlannerDetailId).ToList();
-            foreach (var row in rows)
-                row.LinkIndentQty = IndentedQtyOfLink(1094, row.IndentPlannerDetailId);
+            var month = Store.Table<dbmlIndentPlanner>().Where(p => p.IndentPlannerId == indentPlannerId).Select(p => p.PlannerMonth).FirstOrDefault();
+            var rows = Store.Table<dbmlIndentPlannerDetail>().Where(r => r.IndentPlannerId == indentPlannerId).OrderBy(r => r.SrNo).Select(d => new dbmlIndentPlannerDetailView
+            {
+                IndentPlannerDetailId = d.IndentPlannerDetailId, IndentPlannerId = d.IndentPlannerId, GodownId = d.GodownId, SchemeId = d.SchemeId,
+                CommodityId = d.CommodityId, CategoryId = d.CategoryId, UOMId = d.UOMId, IndentQty = d.IndentQty,
+                LinkIndentQty = IndentedQtyOfLink(1094, d.IndentPlannerDetailId),
+                Rate = month == null ? null : GetCommodityRate(d.CommodityId ?? 0, d.SchemeId ?? 0, d.CategoryId ?? 0, month.Value).objdbmlCommodityRate?.Select(r => r.Rate).FirstOrDefault()
+            }).ToList();
             return new returndbmlIndentPlannerDetail { objdbmlIndentPlannerDetailView = new ObservableCollection<dbmlIndentPlannerDetailView>(rows) };
         }
     }
@@ -50,7 +59,7 @@ namespace Common.WCFDataServiceRefrence
 {
     using Common.SmartePDSService;
 
-    /// <summary>An indent planner as the feed lists it, with whether its workflow has approved it.</summary>
+    /// <summary>A stored indent planner as the feed lists it, with whether its workflow has approved it.</summary>
     [System.Data.Services.Common.DataServiceKey("IndentPlannerId")]
     public partial class edmxIndentPlanner
     {
@@ -66,7 +75,14 @@ namespace Common.WCFDataServiceRefrence
     {
         public IQueryable<edmxIndentPlanner> edmxIndentPlanner
         {
-            get { return Store.Table<edmxIndentPlanner>().AsQueryable(); }
+            get
+            {
+                return Store.Table<dbmlIndentPlanner>().Select(p => new edmxIndentPlanner
+                {
+                    IndentPlannerId = p.IndentPlannerId, DocumentNo = p.DocumentNo, DocumentDate = p.DocumentDate, FileNo = p.FileNo, PlannerMonth = p.PlannerMonth,
+                    IsApproved = PDSService.WorkFlowActivitiesOfDocument(p.BPId.GetValueOrDefault(), p.IndentPlannerId).Any(a => a.StatusPropertyId == PDSService.IndentPlannerApproveStatus)
+                }).ToList().AsQueryable();
+            }
         }
     }
 }
