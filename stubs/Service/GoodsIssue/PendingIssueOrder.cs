@@ -98,10 +98,6 @@ namespace Common.SmartePDSService
         public string ContractorName { get; set; }
     }
 
-    public partial class dbmlIssueOrderForFPS
-    {
-    }
-
     public partial class returndbmlIssueOrderIndentSelf : ReturnBase
     {
         public ObservableCollection<dbmlIssueOrderIndent> objdbmlIssueOrderIndentList { get; set; }
