@@ -22,7 +22,6 @@ namespace CommodityModule.ChildWindow
         readonly MasterWCFagent Agent = new MasterWCFagent();
         readonly dbmlIssueOrderChallan objGlobaldbmlIssueOrderChallanRow = new dbmlIssueOrderChallan();
         returndbmlIssueOrderForFPS objreturndbmlIssueOrderForFPS;
-        ObservableCollection<dbmlWorkFlowActivityView> objdbmlWorkFlowActivityView;
         int intIssueOrderId;
         int intBusinessProcessId;
 
@@ -85,12 +84,12 @@ namespace CommodityModule.ChildWindow
         }
         #endregion
 
-        /// <summary>The issue order whose challan this is, its business process and current workflow activity.</summary>
+        /// <summary>The issue order whose challan this is and its business process. The workflow rows handed over are not
+        /// kept: Accept and Submit move the order on after this, so Save reads the order's current step as stored.</summary>
         public void LoadChallanData(int IssueOrderId, int BusinessProcessId, ObservableCollection<dbmlWorkFlowActivityView> WorkFlowActivityView, returndbmlIssueOrderForFPS IssueOrder)
         {
             intIssueOrderId = IssueOrderId;
             intBusinessProcessId = BusinessProcessId;
-            objdbmlWorkFlowActivityView = WorkFlowActivityView;
             objreturndbmlIssueOrderForFPS = IssueOrder;
             EnableDisableButtons(false, false, false, false);
         }
@@ -164,10 +163,11 @@ namespace CommodityModule.ChildWindow
                     objdbmlIssueOrderChallanList = new ObservableCollection<dbmlIssueOrderChallan> { objdbmlIssueOrderChallanRow },
                     objdbmlWorkFlowActivityView = new ObservableCollection<dbmlWorkFlowActivityView>()
                 };
-                if (objdbmlWorkFlowActivityView != null && objdbmlWorkFlowActivityView.Count > 0)
+                var current = AgentCommodity.IssueOrderForFPSGetByIssueOrderId(intIssueOrderId).objdbmlWorkFlowActivityView;
+                if (current != null && current.Count > 0)
                 {
                     var activity = new dbmlWorkFlowActivityView();
-                    GeneralColl<dbmlWorkFlowActivityView>.CopyObject(objdbmlWorkFlowActivityView.First(), activity);
+                    GeneralColl<dbmlWorkFlowActivityView>.CopyObject(current.First(), activity);
                     activity.WorkFlowActivityId = 0;
                     activity.AuditId = 0;
                     activity.OfficeId = SecurityInfoClient.OfficeId;
