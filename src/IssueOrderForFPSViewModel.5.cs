@@ -136,10 +136,10 @@ namespace CommodityModule.ViewModels
                 {
                     objucWorkFlow.SetWorkFlowByBPIdDocIdWorkFlowIdDocStatusIdUserId(intBusinessProcessId, intPkIssueOrderId, objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId, objdbmlWorkFlowActivityView.FirstOrDefault().StatusPropertyId, Convert.ToInt32(objdbmlWorkFlowActivityView.FirstOrDefault().UserId));
 
-                    // Status 27 allows printing the issue order only and turns off the challan and
+                    // The approve status allows printing the issue order only and turns off the challan and
                     // indent prints enabled above. The rights checks below can enable the challan
                     // print again.
-                    if (objdbmlWorkFlowActivityView.FirstOrDefault().StatusPropertyId == 27)
+                    if (objdbmlWorkFlowActivityView.FirstOrDefault().StatusPropertyId == CommonHardCodeFunctions.GetApproveStatus())
                     {
                         IsEnabledBtnPrintIssueOrder = true;
                         IsEnabledBtnPrintChallan = false;

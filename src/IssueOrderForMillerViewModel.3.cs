@@ -318,6 +318,8 @@ namespace CommodityModule.ViewModels
                 if (objdbmlWorkFlowActivityView.Count > 0)
                 {
                     objucWorkFlow.SetWorkFlowByBPIdDocIdWorkFlowIdDocStatusIdUserId(intBusinessProcessId, intPkIssueOrderId, objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId, objdbmlWorkFlowActivityView.FirstOrDefault().StatusPropertyId, objdbmlWorkFlowActivityView.FirstOrDefault().UserId);
+                    // An approved order prints its issue order, as on the FPS screen.
+                    IsEnabledBtnPrintIssueOrder = objdbmlWorkFlowActivityView.FirstOrDefault().StatusPropertyId == CommonHardCodeFunctions.GetApproveStatus();
                 }
 
                 objucAttachment.DocId = intPkIssueOrderId;
