@@ -1767,6 +1767,7 @@ namespace CommodityModule.ViewModels
                     IsEditHeader = true;
                     EnableControl = false;
                     EnableControlEdit = true;
+                    AllowGridEdit = true;
                     objucAttachment.EnabledControl = true;
                     GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string>("txEditFileNo", "NewGOIAllocationViewModel");
                 }
@@ -1778,6 +1779,7 @@ namespace CommodityModule.ViewModels
                     IsEditHeader = true;
                     EnableControl = false;
                     EnableControlEdit = true;
+                    AllowGridEdit = true;
                     objucAttachment.EnabledControl = true;
                     GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string>("txEditFileNo", "NewGOIAllocationViewModel");
                 }
@@ -1789,6 +1791,7 @@ namespace CommodityModule.ViewModels
                     IsEditHeader = true;
                     EnableControl = false;
                     EnableControlEdit = true;
+                    AllowGridEdit = true;
                     objucAttachment.EnabledControl = true;
                     GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string>("txEditFileNo", "NewGOIAllocationViewModel");
                 }
