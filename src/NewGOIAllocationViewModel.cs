@@ -2195,6 +2195,8 @@ namespace CommodityModule.ViewModels
             {
                 if (obj != null)
                 {
+                    // The Delete Row button does what the Delete key does on the grid.
+                    oncmdKeyDown(new System.Windows.Input.KeyEventArgs(System.Windows.Input.Keyboard.PrimaryDevice, PresentationSource.FromVisual(propGrd), 0, System.Windows.Input.Key.Delete));
                 }
             }
             catch (Exception ex)
@@ -2480,8 +2482,8 @@ namespace CommodityModule.ViewModels
                         {
                             if (IsAddHeader || IsEditHeader)
                             {
-                                int intCount = objdbmlGOILinkCommodityAllocation.Where(a => a.GOILinkCommodityAllocationId == objdbmlGOILinkCommodityAllocationRow.GOILinkCommodityAllocationId).Count();
-                                if (intCount == 0)
+                                // No indent detail links to a row not yet saved (id 0); this screen holds no indent list to count.
+                                if (objdbmlGOILinkCommodityAllocationRow.GOILinkCommodityAllocationId == 0)
                                 {
                                     if (commonStatic.MessageBoxConfirmation("Do You Want to Delete") == MessageBoxResult.Yes)
                                     {
