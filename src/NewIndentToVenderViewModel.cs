@@ -2829,7 +2829,7 @@ namespace CommodityModule.ViewModels
                             objDetailRow.PendingQty = 0;
                             objDetailRow.CancelQty = 0;
                             objDetailRow.UOMId = Convert.ToInt32(PlannerRow.UOMId);
-                            objDetailRow.Amount = PlannerRow.IndentQty * PlannerRow.Rate;
+                            objDetailRow.Amount = objDetailRow.Quantity * objDetailRow.Rate;
                             objDetailRow.SrNo = intSrNo++;
                             objdbmlIndentVendorDetail.Add(objDetailRow);
                         }
