@@ -129,7 +129,7 @@ namespace CommodityModule.ViewModels
                         stralert += "Please select Indent Month. \n";
                     }
 
-                    if (objdbmlIndentVendorRow.SchemeId == null || objdbmlIndentVendorRow.SchemeId == 0)
+                    if (objdbmlIndentVendorRow.AllocationTypeId == null || objdbmlIndentVendorRow.AllocationTypeId == 0)
                     {
                         stralert += "Please select Allocation Type.\n";
                     }
