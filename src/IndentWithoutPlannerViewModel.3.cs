@@ -375,6 +375,7 @@ namespace CommodityModule.ViewModels
                 // emptied, so the screen binds to fresh objects.
                 objdbmlIndentVendorDetailRow = new dbmlIndentVendorDetail();
                 objdbmlIndentVendorDetail = new ObservableCollection<dbmlIndentVendorDetail>();
+                listGlobalIndentVendorDetail = new ObservableCollection<dbmlIndentVendorDetail>();
                 objdbmlIndentVendorRow = new dbmlIndentVendor();
                 objdbmlIndentPlannerDetailView = new ObservableCollection<dbmlIndentPlannerDetailView>();
                 
