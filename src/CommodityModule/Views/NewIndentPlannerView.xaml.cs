@@ -28,6 +28,17 @@ namespace CommodityModule.Views
             }
         }
 
+        /// <summary>
+        /// The tab control's own selection goes to the view model (SelectionChanged also bubbles up from the grids inside
+        /// the pages; those are not tab changes).
+        /// </summary>
+        void dxTabIndentPlanner_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var command = ((NewIndentPlannerViewModel)DataContext).cmdRCTabItemChanged;
+            if (e.OriginalSource == dxTabIndentPlanner && command != null)
+                command.Execute(dxTabIndentPlanner);
+        }
+
         /// <summary>The view model has told the user what is missing in the row (cmdValidateRow): the grid adds no message of its own.</summary>
         private void tblIndentPlannerDetail_InvalidRowException(object sender, DevExpress.Xpf.Grid.InvalidRowExceptionEventArgs e)
         {
