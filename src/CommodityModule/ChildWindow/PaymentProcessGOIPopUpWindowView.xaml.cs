@@ -14,8 +14,15 @@ namespace CommodityModule.ChildWindow
             InitializeComponent();
         }
 
+        /// <summary>
+        /// Shows the pop-up over the screen. Its look-ups are read again first: the screen's category list
+        /// (objdbmlSchemeCategoryView) arrives after the screen has read its bindings and tells no binding of it.
+        /// </summary>
         public void ShowHandlerDialog()
         {
+            object screen = DataContext;
+            DataContext = null;
+            DataContext = screen;
             Visibility = Visibility.Visible;
         }
 
