@@ -3,6 +3,7 @@
 using System;
 using System.Data.Services;
 using System.Data.Services.Common;
+using System.ServiceModel;
 
 namespace Common.WCFDataServiceRefrence
 {
@@ -30,6 +31,7 @@ namespace Common.WCFDataServiceRefrence
         {
             Address = address;
             host = new DataServiceHost(typeof(PDSDataService), new[] { address });
+            host.Description.Behaviors.Find<ServiceBehaviorAttribute>().UseSynchronizationContext = false; // answer off the UI thread that waits for the answer
             host.Open();
         }
     }
