@@ -211,7 +211,7 @@ namespace DevExpress.Xpf.Grid
             }
         }
 
-        void Rebuild()
+        internal void Rebuild()
         {
             if (column == null) return;
             int index = Owner == null ? -1 : Owner.Grid.Columns.IndexOf(column);
@@ -221,7 +221,8 @@ namespace DevExpress.Xpf.Grid
 
         DataGridColumn Build()
         {
-            var binding = new Binding(FieldName ?? "") { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.LostFocus, ValidatesOnDataErrors = true };
+            bool edited = !(ReadOnly || AllowEditing == false || (Owner != null && Owner.Grid.IsReadOnly)); // read-only rows (proxies) take no TwoWay binding
+            var binding = new Binding(FieldName ?? "") { Mode = edited ? BindingMode.TwoWay : BindingMode.OneWay, UpdateSourceTrigger = UpdateSourceTrigger.LostFocus, ValidatesOnDataErrors = true };
             DataGridColumn col;
             var lookup = EditSettings as ComboBoxEditSettings;
             if (lookup != null)
@@ -561,7 +562,9 @@ namespace DevExpress.Xpf.Grid
             var g = Grid;
             if (g == null) return;
             g.HeadersVisibility = showIndicator ? DataGridHeadersVisibility.All : DataGridHeadersVisibility.Column;
+            bool wasReadOnly = g.IsReadOnly;
             g.IsReadOnly = !allowEditing || navigationStyle != GridViewNavigationStyle.Cell;
+            if (g.IsReadOnly != wasReadOnly) foreach (var c in owner.Columns) c.Rebuild();
             g.CanUserAddRows = newItemRowPosition != NewItemRowPosition.None && allowEditing;
         }
 
