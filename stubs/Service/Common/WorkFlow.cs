@@ -114,13 +114,20 @@ namespace Common.SmartePDSService
 
         /// <summary>
         /// Stores the activity rows the screen built (each a new row: the step closed, the step opened). A row that
-        /// arrives active becomes the document's current step: the document's earlier active rows are closed.
+        /// arrives active becomes the document's current step: the document's earlier active rows are closed. An
+        /// Approve on the last step leaves the document approved (a Pending row sent after it is not stored).
         /// Answers the document's current (active) rows.
         /// </summary>
         public static returndbmlWorkFlowActivity WorkFlowActivityInsert(ObservableCollection<dbmlWorkFlowActivityView> rows)
         {
             if (rows == null || rows.Count == 0)
                 return Answer.Fail<returndbmlWorkFlowActivity>("No workflow activity to save.");
+            var approval = rows.FirstOrDefault(r => !r.Active && r.StatusPropertyId == 104 && StepBeside(r.WorkFlowId, 1) == null);
+            if (approval != null)
+            {
+                approval.Active = true;
+                rows = new ObservableCollection<dbmlWorkFlowActivityView> { approval };
+            }
             foreach (var row in rows)
                 SaveActivity(row, true);
             if (rows.Count == 1)

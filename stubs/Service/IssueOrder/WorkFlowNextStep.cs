@@ -1,6 +1,7 @@
 // Stand-in for the service's workflow on a one-row submit: several screens (issue orders, goods issue, release
-// order ...) submit a forward or an approval as one active row on the document's current step; the service moves the
-// document on to the next step, as the other screens' two-row submits do themselves.
+// order ...) submit a forward, an approval or a revert as one active row on the document's current step; the service
+// moves the document on to the next step (back to the prior one for a revert), as the other screens' two-row submits
+// do themselves.
 using System.Linq;
 
 namespace Common.SmartePDSService
@@ -9,14 +10,15 @@ namespace Common.SmartePDSService
     {
         /// <summary>
         /// When the one row stored forwards (status 103) or approves (104) a step that has a next one, the row is closed
-        /// towards that step and the next step opens pending (102, activity 202) for any user to accept.
+        /// towards that step and the next step opens pending (102, activity 202) for any user to accept; a revert (106)
+        /// is closed towards the prior step, which opens revert pending (107).
         /// </summary>
         private static void OpenNextStep(dbmlWorkFlowActivityView row)
         {
-            if (!row.Active || (row.StatusPropertyId != 103 && row.StatusPropertyId != 104))
+            bool revert = row.StatusPropertyId == 106;
+            if (!row.Active || (row.StatusPropertyId != 103 && row.StatusPropertyId != 104 && !revert))
                 return;
-            var step = Store.Table<dbmlWorkFlow>().FirstOrDefault(w => w.WorkFlowId == row.WorkFlowId);
-            var next = step == null ? null : Store.Table<dbmlWorkFlow>().FirstOrDefault(w => w.BusinessProcessId == step.BusinessProcessId && w.Sequence == step.Sequence + 1);
+            var next = StepBeside(row.WorkFlowId, revert ? -1 : 1);
             if (next == null)
                 return;
             row.Active = false;
@@ -28,7 +30,7 @@ namespace Common.SmartePDSService
                 DocId = row.DocId,
                 WorkFlowId = next.WorkFlowId,
                 StatusWorkflowId = next.WorkFlowId,
-                StatusPropertyId = 102,
+                StatusPropertyId = revert ? 107 : 102,
                 ActivityPropId = 202,
                 OfficeId = row.OfficeId,
                 UserId = 0,
@@ -36,6 +38,13 @@ namespace Common.SmartePDSService
                 Remark = row.Remark,
                 Active = true
             }, true);
+        }
+
+        /// <summary>The step offset places after the given one in its business process's workflow (null for none).</summary>
+        private static dbmlWorkFlow StepBeside(int workFlowId, int offset)
+        {
+            var step = Store.Table<dbmlWorkFlow>().FirstOrDefault(w => w.WorkFlowId == workFlowId);
+            return step == null ? null : Store.Table<dbmlWorkFlow>().FirstOrDefault(w => w.BusinessProcessId == step.BusinessProcessId && w.Sequence == step.Sequence + offset);
         }
     }
 }
