@@ -25,7 +25,11 @@ namespace Common.CustomControls
         public ucButtonControl()
         {
             InitializeComponent();
+            Apply(strMode);
         }
+
+        /// <summary>False where the screen's cmdPrint needs a parameter that the bar's Print does not send (goods issue prints from its own buttons).</summary>
+        public bool AllowPrint { get; set; } = true;
 
         /// <summary>True when the document's last state lets the user edit it (the Edit button is enabled).</summary>
         public bool IsBaseEdit { get; private set; }
@@ -84,7 +88,7 @@ namespace Common.CustomControls
                 case "acceptsearch":
                 case "editcancel":
                 case "activechangestatus":
-                    add = edit = delete = submit = changeStatus = print = true;
+                    add = edit = delete = submit = accept = changeStatus = print = true; // accept: the owner releases the document
                     break;
                 case "submit":
                 case "release":
@@ -112,7 +116,7 @@ namespace Common.CustomControls
             btnSubmit.IsEnabled = submit && blnStepRight;
             btnAccept.IsEnabled = accept && blnStepRight;
             btnChangeStatus.IsEnabled = changeStatus && blnStepRight;
-            btnPrint.IsEnabled = print;
+            btnPrint.IsEnabled = print && AllowPrint && btnPrint.Command != null; // only where the screen has a print
             btnClose.IsEnabled = !save;
             IsBaseEdit = btnEdit.IsEnabled;
         }
