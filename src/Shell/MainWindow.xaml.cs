@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Common;
@@ -18,6 +19,9 @@ namespace Shell
             this.regionManager = regionManager;
             regionManager.AddRegion("MainRegion", MainRegion);
             lstBusinessProcess.ItemsSource = commonStatic.dbmlBusinessProcessList;
+            // A screen closed from its bar empties the region; the list lets go of its item, so it can be chosen again.
+            DependencyPropertyDescriptor.FromProperty(ContentControl.ContentProperty, typeof(ContentControl))
+                .AddValueChanged(MainRegion, (s, e) => { if (MainRegion.Content == null) lstBusinessProcess.SelectedItem = null; });
         }
 
         private void lstBusinessProcess_SelectionChanged(object sender, SelectionChangedEventArgs e)
