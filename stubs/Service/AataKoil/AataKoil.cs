@@ -17,22 +17,22 @@ namespace Common.SmartePDSService
         public ObservableCollection<dbmlActiveHeaderView> objdbmlActiveHeaderView { get; set; }
     }
 
-    public partial class dbmlAataKoilOpeningStock
+    public partial class dbmlAataKoilOpeningStock : NotifyingContract
     {
-        public int AataKoilOpeningStockId { get; set; }
-        public int FPSId { get; set; }
-        public int CommodityId { get; set; }
-        public int CategoryId { get; set; }
-        public DateTime? CalculationDate { get; set; }
-        public decimal? Eligibility { get; set; }
-        public decimal? LastMonthReceiveQty { get; set; }
-        public decimal? LastMonthSaleQty { get; set; }
-        public decimal? BalanceQty { get; set; }
-        public decimal? IssueQty { get; set; }
-        public int CreateId { get; set; }
-        public DateTime? CreateDate { get; set; }
-        public int UpdateId { get; set; }
-        public DateTime? UpdateDate { get; set; }
+        public int AataKoilOpeningStockId { get { return Get<int>(); } set { Set(value); } }
+        public int FPSId { get { return Get<int>(); } set { Set(value); } }
+        public int CommodityId { get { return Get<int>(); } set { Set(value); } }
+        public int CategoryId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? CalculationDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public decimal? Eligibility { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? LastMonthReceiveQty { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? LastMonthSaleQty { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? BalanceQty { get { return Get<decimal?>(); } set { Set(value); } }
+        public decimal? IssueQty { get { return Get<decimal?>(); } set { Set(value); } }
+        public int CreateId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? CreateDate { get { return Get<DateTime?>(); } set { Set(value); } }
+        public int UpdateId { get { return Get<int>(); } set { Set(value); } }
+        public DateTime? UpdateDate { get { return Get<DateTime?>(); } set { Set(value); } }
     }
 
     public partial class returndbmlAataKoilOpeningStock : ReturnBase
