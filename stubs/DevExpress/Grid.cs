@@ -211,7 +211,7 @@ namespace DevExpress.Xpf.Grid
             }
         }
 
-        internal void Rebuild()
+        void Rebuild()
         {
             if (column == null) return;
             int index = Owner == null ? -1 : Owner.Grid.Columns.IndexOf(column);
@@ -219,19 +219,32 @@ namespace DevExpress.Xpf.Grid
             if (index >= 0) Owner.Grid.Columns[index] = column;
         }
 
+        /// <summary>The cells' binding: TwoWay only where the column is edited, so read-only rows (proxies) show in read-only grids.</summary>
+        Binding CellBinding()
+        {
+            bool edited = !(ReadOnly || AllowEditing == false || (Owner != null && Owner.Grid.IsReadOnly));
+            var binding = new Binding(FieldName ?? "") { Mode = edited ? BindingMode.TwoWay : BindingMode.OneWay, UpdateSourceTrigger = UpdateSourceTrigger.LostFocus, ValidatesOnDataErrors = true };
+            if (!(EditSettings is ComboBoxEditSettings)) binding.Converter = new DisplayTextConverter(this);
+            return binding;
+        }
+
+        /// <summary>Binds the same column's cells again when the grid turns editable or read-only.</summary>
+        internal void Rebind()
+        {
+            var text = column as DataGridTextColumn;
+            if (text != null) text.Binding = CellBinding();
+            else if (column != null) ((DataGridComboBoxColumn)column).SelectedValueBinding = CellBinding();
+        }
+
         DataGridColumn Build()
         {
-            bool edited = !(ReadOnly || AllowEditing == false || (Owner != null && Owner.Grid.IsReadOnly)); // read-only rows (proxies) take no TwoWay binding
-            var binding = new Binding(FieldName ?? "") { Mode = edited ? BindingMode.TwoWay : BindingMode.OneWay, UpdateSourceTrigger = UpdateSourceTrigger.LostFocus, ValidatesOnDataErrors = true };
+            var binding = CellBinding();
             DataGridColumn col;
             var lookup = EditSettings as ComboBoxEditSettings;
             if (lookup != null)
                 col = new DataGridComboBoxColumn { SelectedValueBinding = binding, ItemsSource = lookup.ItemsSource as IEnumerable, DisplayMemberPath = lookup.DisplayMember, SelectedValuePath = lookup.ValueMember, Header = Header ?? FieldName, SortMemberPath = FieldName };
             else
-            {
-                binding.Converter = new DisplayTextConverter(this);
                 col = new DataGridTextColumn { Binding = binding, Header = Header ?? FieldName, SortMemberPath = FieldName };
-            }
             col.IsReadOnly = ReadOnly || AllowEditing == false;
             if (AllowResizing == false) col.CanUserResize = false;
             if (!double.IsNaN(Width)) col.Width = new DataGridLength(Width);
@@ -564,7 +577,7 @@ namespace DevExpress.Xpf.Grid
             g.HeadersVisibility = showIndicator ? DataGridHeadersVisibility.All : DataGridHeadersVisibility.Column;
             bool wasReadOnly = g.IsReadOnly;
             g.IsReadOnly = !allowEditing || navigationStyle != GridViewNavigationStyle.Cell;
-            if (g.IsReadOnly != wasReadOnly) foreach (var c in owner.Columns) c.Rebuild();
+            if (g.IsReadOnly != wasReadOnly) foreach (var c in owner.Columns) c.Rebind();
             g.CanUserAddRows = newItemRowPosition != NewItemRowPosition.None && allowEditing;
         }
 
