@@ -38,12 +38,9 @@ namespace Common.SmartePDSService
         /// <summary>The next id of a table: one more than the highest id stored or given before (a deleted row's id is not reused).</summary>
         public static int NextId<T>(Func<T, int?> id)
         {
-            lock (lastIds)
-            {
-                int last;
-                lastIds.TryGetValue(typeof(T), out last);
-                return lastIds[typeof(T)] = Math.Max(last, Table<T>().Select(id).Select(v => v ?? 0).DefaultIfEmpty(0).Max()) + 1;
-            }
+            int last;
+            lastIds.TryGetValue(typeof(T), out last);
+            return lastIds[typeof(T)] = Math.Max(last, Table<T>().Select(id).Select(v => v ?? 0).DefaultIfEmpty(0).Max()) + 1;
         }
 
         /// <summary>Replaces the row whose id matches, or adds it when none does.</summary>
