@@ -136,10 +136,6 @@ namespace CommodityModule.ViewModels
 
 
                     returnObject.objdbmlGoodsIssueLoadingDetail = objGoodsIssueLoadingDetail;
-                    // The collection is attached here while still empty. The header row is added
-                    // to it further down, and because the same reference is shared, the header
-                    // still goes out with the request.
-                    returnObject.objdbmlGoodsIssue = objGoodsIssue;
 
                 }
 
@@ -156,10 +152,11 @@ namespace CommodityModule.ViewModels
                 objAct.FirstOrDefault().UserId = SecurityInfoClient.UserId;
 
                 objGoodsIssue.Add(rowGoodsIssue);
+                returnObject.objdbmlGoodsIssue = objGoodsIssue;
 
                 if (rowGoodsIssueLoadingDetail != null)
                 {
-                    if (listGoodsIssueLoadingSummary != null && listGoodsIssueLoadingSummary.Count > 0)
+                    if (listGoodsIssueLoadingSummary != null && listGoodsIssueLoadingSummary.Any(item1 => item1.CommodityId == rowGoodsIssueLoadingDetail.CommodityId))
                     {
                         // Every summary row except the one for this commodity is removed from the
                         // bound list itself, not from a copy. After a save the list is refreshed
