@@ -561,7 +561,7 @@ namespace CommodityModule.ViewModels
                                 GetPendingIssueOrderFPS();
 
                                 IsVisibilitybtnClosePopUp = System.Windows.Visibility.Visible;
-                                ShowPopUpWindow(true);
+                                objGoodsIssueOpenTokenNoPopupView.ShowHandlerDialog();
 
                                 break;
                         }
