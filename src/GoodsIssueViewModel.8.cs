@@ -102,8 +102,8 @@ namespace CommodityModule.ViewModels
                     // 49 bags, because 49.6 is cut down.
                     if (rowGoodsIssueLoadingDetail.BagSize > 0)
                     {
-                        NoOfBags = (int)(rowGoodsIssueLoadingSummary.PlanForThisToken / rowGoodsIssueLoadingDetail.BagSize);
-                        rowGoodsIssueLoadingDetail.NoOfBags = (int)(rowGoodsIssueLoadingSummary.PlanForThisToken / rowGoodsIssueLoadingDetail.BagSize);
+                        NoOfBags = (int)(decPlanForThisTokenChange / rowGoodsIssueLoadingDetail.BagSize);
+                        rowGoodsIssueLoadingDetail.NoOfBags = (int)(decPlanForThisTokenChange / rowGoodsIssueLoadingDetail.BagSize);
                     }
                 }
             }
