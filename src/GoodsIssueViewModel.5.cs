@@ -545,6 +545,7 @@ namespace CommodityModule.ViewModels
                                 }
                                 else if (rowGoodsIssue.TokenNo > 0)
                                 {
+                                    TokenNo = rowGoodsIssue.TokenNo;
                                     GoodIssueGetByTokenNo();
                                 }
                                 break;
