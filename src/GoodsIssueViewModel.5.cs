@@ -162,14 +162,11 @@ namespace CommodityModule.ViewModels
                 // before the comparison.
                 if (rowGoodsIssue.SchemeId == Convert.ToInt32(Common.CommonHardCodeFunctions.GetDistinctSchemeCategoryViewGetBySchemeTypeIdsMDM()))
                 {
-                    // The contractor paths pass intIssueOrderId, while the default path passes
-                    // rowGoodsIssue.IssueOrderId; both must refer to the same order for the
-                    // summary to match the header.
-                    AgentCommodity.GetPendingIssueOrderForMDMSummaryByIssueOrderIdContractorId(intIssueOrderId, Convert.ToInt32(rowGoodsIssue.ContractorId), GetPendingIssueOrderForMDMSummaryByIssueOrderIdContractorIdCompleted);
+                    AgentCommodity.GetPendingIssueOrderForMDMSummaryByIssueOrderIdContractorId(rowGoodsIssue.IssueOrderId, Convert.ToInt32(rowGoodsIssue.ContractorId), GetPendingIssueOrderForMDMSummaryByIssueOrderIdContractorIdCompleted);
                 }
                 else if (rowGoodsIssue.SchemeId == Convert.ToInt32(Common.CommonHardCodeFunctions.GetDistinctSchemeCategoryViewGetBySchemeTypeIdsICDS()))
                 {
-                    AgentCommodity.GetPendingIssueOrderForICDSSummaryByIssueOrderIdContractorId(intIssueOrderId, Convert.ToInt32(rowGoodsIssue.ContractorId), GetPendingIssueOrderForICDSSummaryByIssueOrderIdContractorIdCompleted);
+                    AgentCommodity.GetPendingIssueOrderForICDSSummaryByIssueOrderIdContractorId(rowGoodsIssue.IssueOrderId, Convert.ToInt32(rowGoodsIssue.ContractorId), GetPendingIssueOrderForICDSSummaryByIssueOrderIdContractorIdCompleted);
 
                 }
                 else
