@@ -193,7 +193,7 @@ namespace CommodityModule.ViewModels
                 dbmlWorkFlow rowWorkFlow = objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId).FirstOrDefault();
                 if (objreturndbmlGoodsReceipt.objdbmlGoodsReceiptUnloading != null && objreturndbmlGoodsReceipt.objdbmlGoodsReceiptUnloading.Count > 0)
                 {
-                    rowGoodsReceiptUnloading = objreturndbmlGoodsReceipt.objdbmlGoodsReceiptUnloading.FirstOrDefault();
+                    rowGoodsReceiptUnloading = listGoodsReceiptUnloading.FirstOrDefault();
                 }
 
 
