@@ -266,33 +266,9 @@ namespace CommodityModule.ViewModels
             objreturndbmlGoodsReceipt.listGoodsReceiptROWiseDetail = new ObservableCollection<dbmlGoodsReceiptROWiseDetail>
             (listGoodsReceiptROWiseDetail.Where(i => i.UnloadingId == rowGoodsReceiptUnloading.UnloadingId));
 
-            // The busy flag is set before the bag weight is subtracted and before the save call.
+            // The busy flag is set before the save call. NetWeight is already net of the empty bags
+            // (CalculateNetWeight), so the unloading and its lots are sent as they stand.
             isBusy = true;
-
-            if (listGoodsReceiptROWiseDetail.Count == 1)
-            {
-                //ReceivedQuantity=NetWeight-EmptyBagWeight
-                if (objreturndbmlGoodsReceipt.objdbmlGoodsReceiptUnloading != null
-                 && objreturndbmlGoodsReceipt.objdbmlGoodsReceiptUnloading.FirstOrDefault().EmptyBagWeight > 0)
-                {
-                    // With exactly one RO-wise row, its received quantity is reduced by the empty
-                    // bag weight. It was copied from the unreduced net weight above, so this runs
-                    // before NetWeight itself is reduced. Example: NetWeight 500 and
-                    // EmptyBagWeight 2 give a ReceivedQuantity of 498.
-                    listGoodsReceiptROWiseDetail.FirstOrDefault().ReceivedQuantity = listGoodsReceiptROWiseDetail.FirstOrDefault().ReceivedQuantity
-                        - objreturndbmlGoodsReceipt.objdbmlGoodsReceiptUnloading.FirstOrDefault().EmptyBagWeight;
-                }
-            }
-            if (objreturndbmlGoodsReceipt.objdbmlGoodsReceiptUnloading != null
-                 && objreturndbmlGoodsReceipt.objdbmlGoodsReceiptUnloading.FirstOrDefault().EmptyBagWeight > 0)
-            {
-                // The unloading line's NetWeight is then stored net of the bag weight too. Once
-                // both reductions have run, 500 gross and 2 bag weight save as 498 on both
-                // records. A weight of zero or less leaves both values unchanged.
-                objreturndbmlGoodsReceipt.objdbmlGoodsReceiptUnloading.FirstOrDefault().NetWeight = objreturndbmlGoodsReceipt.objdbmlGoodsReceiptUnloading.FirstOrDefault().NetWeight
-                    - objreturndbmlGoodsReceipt.objdbmlGoodsReceiptUnloading.FirstOrDefault().EmptyBagWeight;
-            }
-          
 
             returndbmlGoodsReceipt objret = AgentCommodity.GoodsReceiptEdit(objreturndbmlGoodsReceipt);
             if (objret.objdbmlStatus.StatusId == 1)
