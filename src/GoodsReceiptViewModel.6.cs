@@ -311,9 +311,8 @@ namespace CommodityModule.ViewModels
                 intWFTypeId = objdbmlWorkFlow.Where(itm => itm.WorkFlowId == this.objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId).FirstOrDefault().PropertyId.Value;
                 if (intWFTypeId == CommonHardCodeFunctions.GetCreateWorkFlowTypeId())
                 {
-                    // The line to delete is found by commodity, so the first unloading line with
-                    // the selected commodity is the one removed.
-                    int intUnloadingId = listGoodsReceiptUnloading.Where(a => a.CommodityId == rowGoodsReceiptUnloading.CommodityId).FirstOrDefault().UnloadingId;
+                    // The selected unloading line is the one removed.
+                    int intUnloadingId = rowGoodsReceiptUnloading.UnloadingId;
                     intCommodityId = rowGoodsReceiptUnloading.CommodityId;
                     if (commonStatic.MessageBoxConfirmation("Do you want to Delete.") == MessageBoxResult.Yes)
                     {
