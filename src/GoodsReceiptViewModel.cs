@@ -365,7 +365,7 @@ namespace CommodityModule.ViewModels
             set
             {
                 _objdbmlGoodsReceipt = value;
-                this.RaisePropertyChanged("objdbmlGoodsReceipt");
+                this.RaisePropertyChanged("listGoodsReceipt");
             }
         }
 
