@@ -62,6 +62,7 @@ namespace CommodityModule.ViewModels
             }
            
             InitializeCommands();
+            GoodsIssueGetOpenToken();
 
             // The receipt loads only when a document id was passed and objucTrack is set.
             if (objucTrack != null && intNavFPSHeaderId>0)
