@@ -139,7 +139,7 @@ namespace CommodityModule.ViewModels
             }
         }
 
-        /// <summary>Deletes the loaded receipt while it is at the create step of its workflow.</summary>
+        /// <summary>Deletes the loaded receipt, at whichever step the bar enables Delete, as the other document screens do.</summary>
         private void oncmdDelete(object obj)
         {
             try
@@ -149,8 +149,7 @@ namespace CommodityModule.ViewModels
                     commonStatic.MessageBoxInformation("Document is in Unloading mode.");
                     return;
                 }
-                intWFTypeId = objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId).FirstOrDefault().PropertyId.Value;
-                if (intWFTypeId == CommonHardCodeFunctions.GetCreateWorkFlowTypeId() && intPKGoodsReceiptId != 0)
+                if (intPKGoodsReceiptId != 0)
                 {
                     if (commonStatic.MessageBoxConfirmation("Do you want to Delete.") == MessageBoxResult.Yes)
                     {
