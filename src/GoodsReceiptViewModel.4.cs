@@ -307,6 +307,9 @@ namespace CommodityModule.ViewModels
                                     this.ShowSearchWindowPendingReleaseOrder(false);
                                     break;
                             }
+                            // A receipt still on the screen is read again, which gives it back its controls and buttons.
+                            if (rowGoodsReceipt != null && rowGoodsReceipt.GoodsReceiptId > 0)
+                                AgentCommodity.GoodsReceiptGetByGoodsReceiptId(rowGoodsReceipt.GoodsReceiptId, GoodsReceiptGetByGoodsReceiptIdCompleted);
                             break;
                     }
                 }
