@@ -162,14 +162,11 @@ namespace CommodityModule.ViewModels
                 // before the comparison.
                 if (rowGoodsIssue.SchemeId == Convert.ToInt32(Common.CommonHardCodeFunctions.GetDistinctSchemeCategoryViewGetBySchemeTypeIdsMDM()))
                 {
-                    // The contractor paths pass intIssueOrderId, while the default path passes
-                    // rowGoodsIssue.IssueOrderId; both must refer to the same order for the
-                    // summary to match the header.
-                    AgentCommodity.GetPendingIssueOrderForMDMSummaryByIssueOrderIdContractorId(intIssueOrderId, Convert.ToInt32(rowGoodsIssue.ContractorId), GetPendingIssueOrderForMDMSummaryByIssueOrderIdContractorIdCompleted);
+                    AgentCommodity.GetPendingIssueOrderForMDMSummaryByIssueOrderIdContractorId(rowGoodsIssue.IssueOrderId, Convert.ToInt32(rowGoodsIssue.ContractorId), GetPendingIssueOrderForMDMSummaryByIssueOrderIdContractorIdCompleted);
                 }
                 else if (rowGoodsIssue.SchemeId == Convert.ToInt32(Common.CommonHardCodeFunctions.GetDistinctSchemeCategoryViewGetBySchemeTypeIdsICDS()))
                 {
-                    AgentCommodity.GetPendingIssueOrderForICDSSummaryByIssueOrderIdContractorId(intIssueOrderId, Convert.ToInt32(rowGoodsIssue.ContractorId), GetPendingIssueOrderForICDSSummaryByIssueOrderIdContractorIdCompleted);
+                    AgentCommodity.GetPendingIssueOrderForICDSSummaryByIssueOrderIdContractorId(rowGoodsIssue.IssueOrderId, Convert.ToInt32(rowGoodsIssue.ContractorId), GetPendingIssueOrderForICDSSummaryByIssueOrderIdContractorIdCompleted);
 
                 }
                 else
@@ -545,6 +542,7 @@ namespace CommodityModule.ViewModels
                                 }
                                 else if (rowGoodsIssue.TokenNo > 0)
                                 {
+                                    TokenNo = rowGoodsIssue.TokenNo;
                                     GoodIssueGetByTokenNo();
                                 }
                                 break;
@@ -561,7 +559,7 @@ namespace CommodityModule.ViewModels
                                 GetPendingIssueOrderFPS();
 
                                 IsVisibilitybtnClosePopUp = System.Windows.Visibility.Visible;
-                                ShowPopUpWindow(true);
+                                objGoodsIssueOpenTokenNoPopupView.ShowHandlerDialog();
 
                                 break;
                         }
