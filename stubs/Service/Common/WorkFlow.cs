@@ -185,6 +185,16 @@ namespace Common.SmartePDSService
         }
 
         /// <summary>
+        /// The one rule for the documents a later screen acts on (planners, indents, release orders, issue orders): a
+        /// document is approved when its current workflow row is an Approve (104) on the last step of its workflow.
+        /// </summary>
+        internal static bool IsApprovedDocument(int BusinessProcessId, int DocId)
+        {
+            var current = WorkFlowActivitiesOfDocument(BusinessProcessId, DocId).FirstOrDefault();
+            return current != null && current.StatusPropertyId == 104 && StepBeside(current.WorkFlowId, 1) == null;
+        }
+
+        /// <summary>
         /// For the screens' Insert operations: stores the first workflow rows the screen sent with a new document
         /// (each given the business process and the new document's id), or, when it sent none, opens the
         /// document on the first step of the business process's workflow in the given status.

@@ -2,7 +2,7 @@
 // godown (to shops, welfare institutions, MDM and ICDS contractors, millers), their indent lines and summaries with
 // what the stored tokens have issued against them, the contractors, and the OData views of pending orders, tokens
 // and shops. The orders to shops, welfare institutions and millers are the stored issue orders that the issue order
-// screens save, once approved on their final step; those to MDM and ICDS contractors, which no screen saves, are read
+// screens save, once approved on their last step; those to MDM and ICDS contractors, which no screen saves, are read
 // from their seeded tables. What is issued is summed from stored tokens.
 using System;
 using System.Collections.Generic;
@@ -355,14 +355,13 @@ namespace Common.SmartePDSService
         }
 
         /// <summary>
-        /// The stored issue orders of the business process that are approved on their final step (where the issue order
+        /// The stored issue orders of the business process that are approved on their last step (where the issue order
         /// number, date and godown are given) and of which the stored tokens have loaded less than they order.
         /// </summary>
         private static List<dbmlIssueOrderForFPS> PendingIssueOrders(int businessProcessId)
         {
             return Store.Table<dbmlIssueOrderForFPS>().Where(o => o.BPId == businessProcessId && IsPending(OrderedOf(o.IssueOrderId), o.IssueOrderId, null)
-                && WorkFlowActivitiesOfDocument(o.BPId, o.IssueOrderId).Take(1).Any(a => a.StatusPropertyId == 104
-                    && Store.Table<dbmlWorkFlow>().Any(w => w.WorkFlowId == a.WorkFlowId && w.PropertyId == 303)))
+                && IsApprovedDocument(o.BPId, o.IssueOrderId))
                 .OrderBy(o => o.IssueOrderDate).ToList();
         }
 

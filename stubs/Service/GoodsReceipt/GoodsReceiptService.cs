@@ -1,6 +1,6 @@
 // Stand-in for the service's goods-receipt operations: receipts with their lines, unloadings and lots stored in
-// the in-memory tables, and the vendor's pending release-order lines computed from the stored release orders and
-// what has been received.
+// the in-memory tables, and the vendor's pending release-order lines computed from the stored approved release orders
+// and what has been received.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -96,7 +96,8 @@ namespace Common.SmartePDSService
 
         /// <summary>
         /// The vendor's release-order lines for the godown dated up to the given day that still have a balance: the lines
-        /// are the stored release orders' monthly detail rows (with their header's number, dates and vendor); received is
+        /// are the monthly detail rows of the stored release orders approved on their last step (IsApprovedDocument), with
+        /// their header's number, dates and vendor; received is
         /// the sum of the stored receipt lines against each line, balance what remains of its quantity.
         /// </summary>
         public static returndbmlPendingRO PendingReleaseOrderViewGetByVendorIdGodownId(int vendorId, int godownId, DateTime upToDate)
@@ -105,7 +106,8 @@ namespace Common.SmartePDSService
                 .GroupBy(r => r.IndentId)
                 .ToDictionary(g => g.Key, g => g.Sum(r => r.ReceivedQuantity));
             var pending = new ObservableCollection<dbmlPendingReleaseOrderView>();
-            foreach (var line in Store.Table<dbmlReleaseOrderMonthlyDetail>().Join(Store.Table<dbmlReleaseOrder>(), m => m.ReleaseOrderId, h => h.ReleaseOrderId,
+            var approved = Store.Table<dbmlReleaseOrder>().Where(h => IsApprovedDocument(h.BPId, h.ReleaseOrderId));
+            foreach (var line in Store.Table<dbmlReleaseOrderMonthlyDetail>().Join(approved, m => m.ReleaseOrderId, h => h.ReleaseOrderId,
                              (m, h) => new dbmlPendingReleaseOrderView { ReleaseOrderMonthlyDetailId = m.ReleaseOrderMonthlyDetailId, DocumentNo = h.DocumentNo.ToString(),
                                  RefReleaseOrderNo = h.RefReleaseOrderNo, DocumentDate = h.DocumentDate, VendorId = h.VendorId ?? 0, GodownId = m.GodownId,
                                  CommodityId = m.CommodityId, SchemeId = m.SchemeId ?? h.SchemeId, CategoryId = m.CategoryId, UOMId = m.UOMId ?? 0,

@@ -1,7 +1,7 @@
 // Stand-in for the service's indent-planner look-ups that the indent to vendor reads: the approved planners on the
 // OData feed and a planner's detail view. Both are computed from the indent planner screen's stored planners
-// (dbmlIndentPlanner and its dbmlIndentPlannerDetail rows): a planner is approved when its current workflow row says
-// so; a line's rate is the commodity rate in force in the planner's month; what a planner line is already indented
+// (dbmlIndentPlanner and its dbmlIndentPlannerDetail rows): a planner is approved when its current workflow row is an
+// Approve on its workflow's last step (IsApprovedDocument); a line's rate is the commodity rate in force in the planner's month; what a planner line is already indented
 // for is computed from the stored indent rows linked to it.
 using System;
 using System.Collections.ObjectModel;
@@ -36,9 +36,6 @@ namespace Common.SmartePDSService
 
     public static partial class PDSService
     {
-        // The document status "Approve" (CommonHardCodeFunctions.GetApproveStatus).
-        internal const int IndentPlannerApproveStatus = 104;
-
         /// <summary>The planner's detail lines with their rate and what indents already take of each (linked through business process 1094).</summary>
         public static returndbmlIndentPlannerDetail IndentPlannerDetailViewGetByIndentPlannerId(int? indentPlannerId)
         {
@@ -80,7 +77,7 @@ namespace Common.WCFDataServiceRefrence
                 return Store.Table<dbmlIndentPlanner>().Select(p => new edmxIndentPlanner
                 {
                     IndentPlannerId = p.IndentPlannerId, DocumentNo = p.DocumentNo, DocumentDate = p.DocumentDate, FileNo = p.FileNo, PlannerMonth = p.PlannerMonth,
-                    IsApproved = PDSService.WorkFlowActivitiesOfDocument(p.BPId.GetValueOrDefault(), p.IndentPlannerId).Any(a => a.StatusPropertyId == PDSService.IndentPlannerApproveStatus)
+                    IsApproved = PDSService.IsApprovedDocument(p.BPId.GetValueOrDefault(), p.IndentPlannerId)
                 }).ToList().AsQueryable();
             }
         }

@@ -1,7 +1,7 @@
 // Stand-in for the service's pending vendor indents of the release order screen: the vendor's indent lines of a scheme
 // and a span of months, with what is still to be released of each. The indent lines are the stored indents to vendor
-// (dbmlIndentVendor headers and their dbmlIndentVendorDetail rows, as the indent screens save them); what is released
-// is summed over the stored release orders' monthly detail rows.
+// (dbmlIndentVendor headers and their dbmlIndentVendorDetail rows, as the indent screens save them) once approved on
+// their last step (IsApprovedDocument); what is released is summed over the stored release orders' monthly detail rows.
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -40,9 +40,10 @@ namespace Common.SmartePDSService
     public static partial class PDSService
     {
         /// <summary>
-        /// The vendor's indent lines of the scheme for the months From to To, each with its pending quantity: the quantity
-        /// indented less what the stored release orders release of it. Lines with nothing pending are left out, except
-        /// those on the given release order (being edited), which the screen shows with what it already releases.
+        /// The lines of the vendor's approved indents of the scheme for the months From to To, each with its pending
+        /// quantity: the quantity indented less what the stored release orders release of it. Lines with nothing pending
+        /// are left out, except those on the given release order (being edited), which the screen shows with what it
+        /// already releases.
         /// </summary>
         public static returndbmlIndentVendorDetail IndentVendorDetailViewGetByVendorIdSchemeIdFromToMonth(int? VendorId, int SchemeId, DateTime FromMonth, DateTime ToMonth, int ReleaseOrderId)
         {
@@ -50,7 +51,8 @@ namespace Common.SmartePDSService
             DateTime to = new DateTime(ToMonth.Year, ToMonth.Month, 1);
             var released = Store.Table<dbmlReleaseOrderMonthlyDetail>().ToList();
             var rows = new ObservableCollection<dbmlIndentVendorDetailView>();
-            foreach (var line in Store.Table<dbmlIndentVendorDetail>().Join(Store.Table<dbmlIndentVendor>(), d => d.IndentVendorId, h => h.IndentVendorId,
+            var approved = Store.Table<dbmlIndentVendor>().Where(h => IsApprovedDocument(h.BPId ?? 0, h.IndentVendorId));
+            foreach (var line in Store.Table<dbmlIndentVendorDetail>().Join(approved, d => d.IndentVendorId, h => h.IndentVendorId,
                              (d, h) => new dbmlIndentVendorDetailView { IndentVendorDetailId = d.IndentVendorDetailId, IndentVendorId = h.IndentVendorId,
                                  DocumentNo = h.DocumentNo, DocumentDate = h.DocumentDate, IndentMonth = h.IndentMonth, VendorId = h.VendorRegistrationId,
                                  SchemeId = d.SchemeId ?? h.SchemeId, CategoryId = d.CategoryId, CommodityId = d.CommodityId, GodownId = d.GodownId,
