@@ -1,7 +1,7 @@
 // Stand-in for the service's GOI allocation look-up that the indent without planner reads: the monthly allocation
-// lines (dbmlGOIAllocationPaymentProcessView) of an allocation type and scheme for a month, each with its
-// allocation's business process (the stored dbmlGOIAllocation), what stored indents already take of it (the indent rows
-// linked to the line) and what is still due to be indented.
+// lines (dbmlGOIAllocationPaymentProcessView, built from the stored GOI allocations by GOIAllocationMonthlyLines) of an
+// allocation type and scheme for a month, each with its allocation's business process, what stored indents already
+// take of it (the indent rows linked to the line) and what is still due to be indented.
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -17,14 +17,12 @@ namespace Common.SmartePDSService
     {
         public static returndbmlGOIAllocationPaymentProcessView GOIAllocationPaymentProcessViewForIndentGetBySchemeIdAllocationTypeId(int allocationTypeId, int schemeId, DateTime month)
         {
-            var rows = Store.Table<dbmlGOIAllocationPaymentProcessView>()
+            var rows = GOIAllocationMonthlyLines()
                 .Where(r => r.AllocationTypeId == allocationTypeId && r.SchemeId == schemeId
                          && r.StartDate != null && r.StartDate.Value.Year == month.Year && r.StartDate.Value.Month == month.Month)
                 .OrderBy(r => r.GOIAllocationPaymentProcessViewId).ToList();
             foreach (var row in rows)
             {
-                row.ZZSelect = false;
-                row.BusinessProcessId = Store.Table<dbmlGOIAllocation>().Where(g => g.GOIAllocationId == row.GOIAllocationId).Select(g => (int?)g.BusinessProcessId).FirstOrDefault();
                 row.IndentQty = IndentedQtyOfLink(row.BusinessProcessId, row.GOILinkCommodityLinkMonthyAllocationId);
                 row.IndentDueQty = (row.AllocationQty ?? 0) - row.IndentQty;
             }
