@@ -51,17 +51,29 @@ namespace Common.SmartePDSService
             return new returndbmlGoodsReceipt { objdbmlGoodsReceipt = new ObservableCollection<dbmlGoodsReceipt> { header } };
         }
 
-        /// <summary>The stored receipt with its lines, unloadings (by serial number), lots and current workflow step.</summary>
+        /// <summary>
+        /// The stored receipt with its lines, unloadings (by serial number), lots and current workflow step. Each line's
+        /// release-order quantity, what the other stored receipts received against that release-order line and the
+        /// balance this receipt may still receive are worked out as the receipt is read.
+        /// </summary>
         public static returndbmlGoodsReceipt GoodsReceiptGetByGoodsReceiptId(int goodsReceiptId)
         {
             dbmlGoodsReceipt header = Store.Table<dbmlGoodsReceipt>().FirstOrDefault(r => r.GoodsReceiptId == goodsReceiptId);
             if (header == null)
                 return Answer.Fail<returndbmlGoodsReceipt>("Goods receipt " + goodsReceiptId + " does not exist.");
+            var lines = Store.Table<dbmlGoodsReceiptIndentWiseView>().Where(r => r.GoodsReceiptId == goodsReceiptId).OrderBy(r => r.GoodsReceiptDetailId).ToList();
+            foreach (var line in lines)
+            {
+                var roLine = Store.Table<dbmlReleaseOrderMonthlyDetail>().FirstOrDefault(m => m.ReleaseOrderMonthlyDetailId == line.IndentId);
+                if (roLine != null)
+                    line.ZZIndentQuantity = roLine.Quantity;
+                line.ZZReceivedQuantity = Store.Table<dbmlGoodsReceiptIndentWiseView>().Where(r => r.IndentId == line.IndentId && r.GoodsReceiptId != goodsReceiptId).Sum(r => r.ReceivedQuantity);
+                line.ZZBalanceQuantity = line.ZZIndentQuantity - line.ZZReceivedQuantity;
+            }
             return new returndbmlGoodsReceipt
             {
                 objdbmlGoodsReceipt = new ObservableCollection<dbmlGoodsReceipt> { header },
-                objdbmlGoodsReceiptIndentWiseView = new ObservableCollection<dbmlGoodsReceiptIndentWiseView>(
-                    Store.Table<dbmlGoodsReceiptIndentWiseView>().Where(r => r.GoodsReceiptId == goodsReceiptId).OrderBy(r => r.GoodsReceiptDetailId)),
+                objdbmlGoodsReceiptIndentWiseView = new ObservableCollection<dbmlGoodsReceiptIndentWiseView>(lines),
                 objdbmlGoodsReceiptUnloading = new ObservableCollection<dbmlGoodsReceiptUnloading>(
                     Store.Table<dbmlGoodsReceiptUnloading>().Where(r => r.GoodsReceiptId == goodsReceiptId).OrderBy(r => r.SrNo)),
                 listGoodsReceiptROWiseDetail = new ObservableCollection<dbmlGoodsReceiptROWiseDetail>(
@@ -70,7 +82,7 @@ namespace Common.SmartePDSService
             };
         }
 
-        /// <summary>Removes a receipt with its lines, unloadings, lots and workflow rows.</summary>
+        /// <summary>Removes a receipt with its lines, unloadings, lots and workflow rows; its gate token is freed (points at no receipt).</summary>
         public static returndbmlStatus GoodsReceiptDelete(int goodsReceiptId)
         {
             dbmlGoodsReceipt header = Store.Table<dbmlGoodsReceipt>().FirstOrDefault(r => r.GoodsReceiptId == goodsReceiptId);
@@ -81,6 +93,8 @@ namespace Common.SmartePDSService
             Store.Table<dbmlGoodsReceiptIndentWiseView>().RemoveAll(r => r.GoodsReceiptId == goodsReceiptId);
             Store.Table<dbmlGoodsReceiptUnloading>().RemoveAll(r => r.GoodsReceiptId == goodsReceiptId);
             Store.Table<dbmlGoodsReceiptROWiseDetail>().RemoveAll(r => r.GoodsReceiptId == goodsReceiptId);
+            foreach (var token in Store.Table<dbmlBPToken>().Where(t => t.BPId == header.BPId && t.DocId == goodsReceiptId))
+                token.DocId = 0;
             return new returndbmlStatus();
         }
 
@@ -143,7 +157,12 @@ namespace Common.SmartePDSService
             return new returndbmlPendingRO { objdbmlPendingReleaseOrderView = pending };
         }
 
-        /// <summary>Stores the lines, unloadings and lots sent with a receipt: new ones (key 0) get the next key.</summary>
+        /// <summary>
+        /// Stores the lines, unloadings and lots sent with a receipt: new ones (key 0) get the next key. A new unloading
+        /// that comes with no lot (the screen makes lots for a one-line receipt only) is credited to the receipt's lines
+        /// of its commodity in turn, as the screen spreads what it received: each line takes up to what it received less
+        /// the lots it already holds.
+        /// </summary>
         private static void SaveGoodsReceiptChildren(int goodsReceiptId, returndbmlGoodsReceipt receipt)
         {
             foreach (var line in receipt.objdbmlGoodsReceiptIndentWiseView ?? new ObservableCollection<dbmlGoodsReceiptIndentWiseView>())
@@ -175,6 +194,27 @@ namespace Common.SmartePDSService
                 if (lot.GoodsReceiptROWiseDetailId == 0)
                     lot.GoodsReceiptROWiseDetailId = Store.NextId<dbmlGoodsReceiptROWiseDetail>(r => r.GoodsReceiptROWiseDetailId);
                 Store.Save(lot, r => r.GoodsReceiptROWiseDetailId);
+            }
+
+            var lots = Store.Table<dbmlGoodsReceiptROWiseDetail>();
+            foreach (var unloading in Store.Table<dbmlGoodsReceiptUnloading>().Where(u => newUnloadingIds.Contains(u.UnloadingId) && !lots.Any(l => l.UnloadingId == u.UnloadingId)).ToList())
+            {
+                decimal rest = unloading.NetWeight;
+                foreach (var line in Store.Table<dbmlGoodsReceiptIndentWiseView>().Where(l => l.GoodsReceiptId == goodsReceiptId && l.CommodityId == unloading.CommodityId).OrderBy(l => l.GoodsReceiptDetailId).ToList())
+                {
+                    decimal credit = Math.Min(rest, line.ReceivedQuantity - lots.Where(l => l.GoodsReceiptDetailId == line.GoodsReceiptDetailId).Sum(l => l.ReceivedQuantity));
+                    if (credit <= 0)
+                        continue;
+                    lots.Add(new dbmlGoodsReceiptROWiseDetail
+                    {
+                        GoodsReceiptROWiseDetailId = Store.NextId<dbmlGoodsReceiptROWiseDetail>(r => r.GoodsReceiptROWiseDetailId),
+                        GoodsReceiptId = goodsReceiptId,
+                        GoodsReceiptDetailId = line.GoodsReceiptDetailId,
+                        UnloadingId = unloading.UnloadingId,
+                        ReceivedQuantity = credit
+                    });
+                    rest -= credit;
+                }
             }
         }
     }
