@@ -183,13 +183,18 @@ namespace Common.SmartePDSService
 
         #region Indent generation
 
-        /// <summary>The commodities, categories and allocation types the shop's indent is generated for.</summary>
+        /// <summary>
+        /// The commodities, categories and allocation types the shop's indent is generated for: the rows of the shop's
+        /// latest requirement calculation made on or before the indent date.
+        /// </summary>
         public static returndbmlRequirementCalculation RequirementCalculationGetByFPSIdForGenerateIndentRow(int fpsId, DateTime indentDate)
         {
+            var rows = Store.Table<dbmlRequirementCalculation>().Where(r => r.FPSId == fpsId && r.CalculationDate.HasValue && r.CalculationDate.Value.Date <= indentDate.Date).ToList();
+            var latest = rows.Max(r => r.CalculationDate);
             return new returndbmlRequirementCalculation
             {
                 objdbmlRequirementCalculation = new ObservableCollection<dbmlRequirementCalculation>(
-                    Store.Table<dbmlRequirementCalculation>().Where(r => r.FPSId == fpsId).OrderBy(r => r.CommodityId).ThenBy(r => r.CategoryId))
+                    rows.Where(r => r.CalculationDate == latest).OrderBy(r => r.CommodityId).ThenBy(r => r.CategoryId))
             };
         }
 
@@ -222,8 +227,7 @@ namespace Common.SmartePDSService
         public static returndbmlWelfareInstitutions WelfareInstitutionMonthalyAllocationGetByFPSIdMonth(int fpsId, DateTime month, int issueOrderId)
         {
             var first = new DateTime(month.Year, month.Month, 1);
-            var allocations = Store.Table<dbmlWelfareInstitutionMonthalyAllocationView>().Where(a => a.FPSId == fpsId)
-                .Select(a => { var row = a.Clone(); row.Month = first; return row; }).ToList();
+            var allocations = Store.Table<dbmlWelfareInstitutionMonthalyAllocationView>().Where(a => a.FPSId == fpsId && SameMonth(a.Month, first)).ToList();
             var quota = new List<dbmlFPSQuotaOpStockEarIssue>();
             foreach (var key in allocations.Select(a => new { a.CommodityId, a.CategoryId }).Distinct())
             {

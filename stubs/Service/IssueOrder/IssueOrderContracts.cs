@@ -129,11 +129,13 @@ namespace Common.SmartePDSService
         public ObservableCollection<dbmlFPSHeader> objdbmlHeader { get; set; }
     }
 
-    /// <summary>A commodity, category and allocation type a shop's indent is generated for.</summary>
+    /// <summary>A commodity, category and allocation type a shop's indent is generated for, by the calculation of a date.</summary>
     public partial class dbmlRequirementCalculation
     {
         public int RequirementCalculationId { get; set; }
         public int FPSId { get; set; }
+        /// <summary>The day the shop's requirement was calculated: it holds for indents from that day on.</summary>
+        public DateTime? CalculationDate { get; set; }
         public int CommodityId { get; set; }
         public int CategoryId { get; set; }
         public int AllocationTypeId { get; set; }
@@ -199,7 +201,7 @@ namespace Common.SmartePDSService
         public ObservableCollection<dbmlIssurOrderForFPSWorkFlowStatusView> listdbmlIssurOrderForFPSWorkFlowStatusView { get; set; }
     }
 
-    /// <summary>A welfare institution's monthly allocation of a commodity, drawn through its fair-price shop.</summary>
+    /// <summary>A welfare institution's allocation of a commodity for a month, drawn through its fair-price shop.</summary>
     public partial class dbmlWelfareInstitutionMonthalyAllocationView
     {
         public int WelfareInstitutionMonthalyAllocationId { get; set; }
@@ -211,11 +213,6 @@ namespace Common.SmartePDSService
         public int UOMId { get; set; }
         public decimal? Quantity { get; set; }
         public DateTime? Month { get; set; }
-
-        internal dbmlWelfareInstitutionMonthalyAllocationView Clone()
-        {
-            return (dbmlWelfareInstitutionMonthalyAllocationView)MemberwiseClone();
-        }
     }
 
     public partial class returndbmlWelfareInstitutions : ReturnBase
