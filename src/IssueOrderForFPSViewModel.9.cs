@@ -334,6 +334,10 @@ namespace CommodityModule.ViewModels
                                 item.IndentQuantity = Convert.ToDecimal(item.EligibleQuantity);
                                 item.ApprovedQuantity = Convert.ToDecimal(item.IndentQuantity);
                                 item.Rate = Convert.ToDecimal(OpeningStockItem.Rate);
+                                // The row takes the quota row's allocation type and its rebate (per cent
+                                // of the quantity), which an edit of the row reads.
+                                item.AllocationTypeId = OpeningStockItem.AllocationTypeId;
+                                item.Rebate = Convert.ToDecimal(item.ApprovedQuantity) / 100 * Convert.ToDecimal(OpeningStockItem.Rebate);
                                 // The amount is the approved quantity times the rate, less the
                                 // rebate. For example, 65 at a rate of 2.50 with a rebate of 10
                                 // gives 152.50.

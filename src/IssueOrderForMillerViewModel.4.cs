@@ -180,11 +180,11 @@ namespace CommodityModule.ViewModels
                         return;
                     }
                     // Each row is compared against the whole list, so for n rows this does n*n
-                    // comparisons. Two rows with the same CommodityId, for example two lines both
-                    // for CommodityId 5, stop the save at the first one found.
+                    // comparisons. Two rows with the same commodity and category, for example two
+                    // lines both for CommodityId 5 and CategoryId 1, stop the save at the first one found.
                     foreach (dbmlIssueOrderIndent row in objdbmlIssueOrderIndent)
                     {
-                        if (objdbmlIssueOrderIndent.Where(itm => itm.CommodityId == row.CommodityId).Count() >= 2)
+                        if (objdbmlIssueOrderIndent.Where(itm => itm.CommodityId == row.CommodityId && itm.CategoryId == row.CategoryId).Count() >= 2)
                         {
                             commonStatic.MessageBoxInformation("Please Check Duplicate Record Exist in Issue Order Indent.");
                             return;
