@@ -306,8 +306,8 @@ namespace Common.SmartePDSService
                         IssueOrderDate = g.IssueOrderDate,
                         TokenNo = g.TokenNo,
                         TokenDate = g.TokenDate,
-                        ShopNo = ShopOf(g.FPSId) == null ? null : ShopOf(g.FPSId).ShopNo,
-                        ShopName = ShopOf(g.FPSId) == null ? null : ShopOf(g.FPSId).ShopName,
+                        ShopNo = ShopOf(g.FPSId) == null ? MillerOf(g)?.VendorCode : ShopOf(g.FPSId).ShopNo,
+                        ShopName = ShopOf(g.FPSId) == null ? MillerOf(g)?.VendorName : ShopOf(g.FPSId).ShopName,
                         ContractorName = ContractorNameOf(g),
                         VehicleNo = g.VehicleNo,
                         DriverNameLL = g.DriverNameLL

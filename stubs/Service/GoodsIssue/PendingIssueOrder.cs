@@ -292,7 +292,7 @@ namespace Common.SmartePDSService
                 o.IssueOrderId, o.MDMContractorId));
         }
 
-        /// <summary>The stored tokens with their shop or contractor; a token is open until each of its commodities is loaded to plan.</summary>
+        /// <summary>The stored tokens with their shop, miller, society or contractor; a token is open until each of its commodities is loaded to plan.</summary>
         internal static IEnumerable<edmxGoodsIssueView> GoodsIssueView()
         {
             return Store.Table<dbmlGoodsIssue>().ToList().Select(g => new edmxGoodsIssueView
@@ -305,8 +305,8 @@ namespace Common.SmartePDSService
                 IssueOrderDate = g.IssueOrderDate,
                 TokenNo = g.TokenNo,
                 TokenDate = g.TokenDate,
-                ShopNo = ShopOf(g.FPSId) == null ? null : ShopOf(g.FPSId).ShopNo,
-                ShopName = ShopOf(g.FPSId) == null ? ContractorNameOf(g) : ShopOf(g.FPSId).ShopName,
+                ShopNo = ShopOf(g.FPSId) == null ? MillerOf(g)?.VendorCode : ShopOf(g.FPSId).ShopNo,
+                ShopName = ShopOf(g.FPSId) == null ? MillerOf(g)?.VendorName ?? ContractorNameOf(g) : ShopOf(g.FPSId).ShopName,
                 VehicleNo = g.VehicleNo,
                 DriverNameLL = g.DriverNameLL,
                 IsOpen = IsGoodsIssueOpen(g)
@@ -334,6 +334,12 @@ namespace Common.SmartePDSService
             if (token.RefBPId == 1229)
                 return Store.Table<dbmlICDSContractor>().Where(c => c.ICDSContractorId == token.ContractorId).Select(c => c.ContractorName).FirstOrDefault();
             return null;
+        }
+
+        /// <summary>The miller (1436) or Adim Janjati society (1437) a token was made for: the registered vendor its order names.</summary>
+        private static dbmlVendorRegistrationView MillerOf(dbmlGoodsIssue token)
+        {
+            return token.RefBPId == 1436 || token.RefBPId == 1437 ? Store.Table<dbmlVendorRegistrationView>().FirstOrDefault(v => v.VendorId == token.FPSId) : null;
         }
 
         /// <summary>The stored tokens made against the order (for the contractor, when one is given).</summary>
