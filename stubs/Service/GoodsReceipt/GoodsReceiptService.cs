@@ -111,8 +111,8 @@ namespace Common.SmartePDSService
         /// <summary>
         /// The vendor's release-order lines for the godown dated up to the given day that still have a balance: the lines
         /// are the monthly detail rows of the stored release orders approved on their last step (IsApprovedDocument), with
-        /// their header's number, dates and vendor; received is
-        /// the sum of the stored receipt lines against each line, balance what remains of its quantity.
+        /// their header's number, dates and vendor; received is the sum of the stored receipt lines against each line,
+        /// balance what remains of its quantity.
         /// </summary>
         public static returndbmlPendingRO PendingReleaseOrderViewGetByVendorIdGodownId(int vendorId, int godownId, DateTime upToDate)
         {

@@ -1,8 +1,8 @@
 // Stand-in for the service's indent-planner look-ups that the indent to vendor reads: the approved planners on the
 // OData feed and a planner's detail view. Both are computed from the indent planner screen's stored planners
 // (dbmlIndentPlanner and its dbmlIndentPlannerDetail rows): a planner is approved when its current workflow row is an
-// Approve on its workflow's last step (IsApprovedDocument); a line's rate is the commodity rate in force in the planner's month; what a planner line is already indented
-// for is computed from the stored indent rows linked to it.
+// Approve on its workflow's last step (IsApprovedDocument); a line's rate is the commodity rate in force in the
+// planner's month; what a planner line is already indented for is computed from the stored indent rows linked to it.
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
