@@ -2,7 +2,7 @@
 // godown (to shops, welfare institutions, MDM and ICDS contractors, millers), their indent lines and summaries with
 // what the stored tokens have issued against them, the contractors, and the OData views of pending orders, tokens
 // and shops. The orders to shops, welfare institutions and millers are the stored issue orders that the issue order
-// screens save, once approved on their final step; those to MDM and ICDS contractors, which no screen saves, are read
+// screens save, once approved on their last step; those to MDM and ICDS contractors, which no screen saves, are read
 // from their seeded tables. What is issued is summed from stored tokens.
 using System;
 using System.Collections.Generic;
@@ -292,7 +292,7 @@ namespace Common.SmartePDSService
                 o.IssueOrderId, o.MDMContractorId));
         }
 
-        /// <summary>The stored tokens with their shop or contractor; a token is open until each of its commodities is loaded to plan.</summary>
+        /// <summary>The stored tokens with their shop, miller, society or contractor; a token is open until each of its commodities is loaded to plan.</summary>
         internal static IEnumerable<edmxGoodsIssueView> GoodsIssueView()
         {
             return Store.Table<dbmlGoodsIssue>().ToList().Select(g => new edmxGoodsIssueView
@@ -305,8 +305,8 @@ namespace Common.SmartePDSService
                 IssueOrderDate = g.IssueOrderDate,
                 TokenNo = g.TokenNo,
                 TokenDate = g.TokenDate,
-                ShopNo = ShopOf(g.FPSId) == null ? null : ShopOf(g.FPSId).ShopNo,
-                ShopName = ShopOf(g.FPSId) == null ? ContractorNameOf(g) : ShopOf(g.FPSId).ShopName,
+                ShopNo = ShopOf(g.FPSId) == null ? MillerOf(g)?.VendorCode : ShopOf(g.FPSId).ShopNo,
+                ShopName = ShopOf(g.FPSId) == null ? MillerOf(g)?.VendorName ?? ContractorNameOf(g) : ShopOf(g.FPSId).ShopName,
                 VehicleNo = g.VehicleNo,
                 DriverNameLL = g.DriverNameLL,
                 IsOpen = IsGoodsIssueOpen(g)
@@ -336,6 +336,12 @@ namespace Common.SmartePDSService
             return null;
         }
 
+        /// <summary>The miller (1436) or Adim Janjati society (1437) a token was made for: the registered vendor its order names.</summary>
+        private static dbmlVendorRegistrationView MillerOf(dbmlGoodsIssue token)
+        {
+            return token.RefBPId == 1436 || token.RefBPId == 1437 ? Store.Table<dbmlVendorRegistrationView>().FirstOrDefault(v => v.VendorId == token.FPSId) : null;
+        }
+
         /// <summary>The stored tokens made against the order (for the contractor, when one is given).</summary>
         private static List<int> TokensOf(int issueOrderId, int? contractorId)
         {
@@ -355,14 +361,13 @@ namespace Common.SmartePDSService
         }
 
         /// <summary>
-        /// The stored issue orders of the business process that are approved on their final step (where the issue order
+        /// The stored issue orders of the business process that are approved on their last step (where the issue order
         /// number, date and godown are given) and of which the stored tokens have loaded less than they order.
         /// </summary>
         private static List<dbmlIssueOrderForFPS> PendingIssueOrders(int businessProcessId)
         {
             return Store.Table<dbmlIssueOrderForFPS>().Where(o => o.BPId == businessProcessId && IsPending(OrderedOf(o.IssueOrderId), o.IssueOrderId, null)
-                && WorkFlowActivitiesOfDocument(o.BPId, o.IssueOrderId).Take(1).Any(a => a.StatusPropertyId == 104
-                    && Store.Table<dbmlWorkFlow>().Any(w => w.WorkFlowId == a.WorkFlowId && w.PropertyId == 303)))
+                && IsApprovedDocument(o.BPId, o.IssueOrderId))
                 .OrderBy(o => o.IssueOrderDate).ToList();
         }
 
