@@ -33,13 +33,11 @@ namespace Common.SmartePDSService
     /// <summary>A right: on this step of this business process the office's user may work on this element (header, detail, attachment ...).</summary>
     public partial class dbmlBPWFElementLinkView
     {
-        public int BPWFElementLinkId { get; set; }
         public int BusinessProcessId { get; set; }
         public int WorkFlowId { get; set; }
         public int OfficeId { get; set; }
         public int UserId { get; set; }
         public int ElementId { get; set; }
-        public string ElementName { get; set; }
     }
 
     public partial class returndbmlBPWFElementLinkView : ReturnBase

@@ -8,7 +8,6 @@ namespace Common.SmartePDSService
 {
     public partial class dbmlCommodityRate
     {
-        public int CommodityRateId { get; set; }
         public int? CommodityId { get; set; }
         public int? SchemeId { get; set; }
         public int? CategoryId { get; set; }

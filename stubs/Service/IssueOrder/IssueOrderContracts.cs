@@ -132,7 +132,6 @@ namespace Common.SmartePDSService
     /// <summary>A commodity, category and allocation type a shop's indent is generated for, by the calculation of a date.</summary>
     public partial class dbmlRequirementCalculation
     {
-        public int RequirementCalculationId { get; set; }
         public int FPSId { get; set; }
         /// <summary>The day the shop's requirement was calculated: it holds for indents from that day on.</summary>
         public DateTime? CalculationDate { get; set; }
@@ -153,7 +152,6 @@ namespace Common.SmartePDSService
     /// </summary>
     public partial class dbmlFPSQuotaOpStockEarIssue
     {
-        public int FPSQuotaOpStockEarIssueId { get; set; }
         public int FPSId { get; set; }
         public int SchemeId { get; set; }
         public int CommodityId { get; set; }
@@ -204,9 +202,7 @@ namespace Common.SmartePDSService
     /// <summary>A welfare institution's allocation of a commodity for a month, drawn through its fair-price shop.</summary>
     public partial class dbmlWelfareInstitutionMonthalyAllocationView
     {
-        public int WelfareInstitutionMonthalyAllocationId { get; set; }
         public int FPSId { get; set; }
-        public int WelfareInstitutionId { get; set; }
         public string InstitutionName { get; set; }
         public int CommodityId { get; set; }
         public int CategoryId { get; set; }

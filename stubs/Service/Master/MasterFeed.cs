@@ -12,7 +12,6 @@ namespace Common.SmartePDSService
         public int VendorId { get; set; }
         public string VendorName { get; set; }
         public string VendorCode { get; set; }
-        public string Address { get; set; }
         public int StatusPropertyId { get; set; }
     }
 }
@@ -43,7 +42,6 @@ namespace Common.WCFDataServiceRefrence
         public int VendorId { get; set; }
         public string VendorName { get; set; }
         public string VendorCode { get; set; }
-        public string Address { get; set; }
         public int StatusPropertyId { get; set; }
     }
 
@@ -69,7 +67,7 @@ namespace Common.WCFDataServiceRefrence
         {
             get
             {
-                return Store.Table<dbmlVendorRegistrationView>().Select(v => new edmxVendorRegistrationView { VendorId = v.VendorId, VendorName = v.VendorName, VendorCode = v.VendorCode, Address = v.Address, StatusPropertyId = v.StatusPropertyId }).ToList().AsQueryable();
+                return Store.Table<dbmlVendorRegistrationView>().Select(v => new edmxVendorRegistrationView { VendorId = v.VendorId, VendorName = v.VendorName, VendorCode = v.VendorCode, StatusPropertyId = v.StatusPropertyId }).ToList().AsQueryable();
             }
         }
     }

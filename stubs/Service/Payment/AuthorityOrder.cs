@@ -7,10 +7,8 @@ namespace Common.SmartePDSService
 {
     public partial class dbmlAuthorityOrder
     {
-        public int AuthorityOrderId { get; set; }
         public string AuthorityOrderNo { get; set; }
         public DateTime? AuthorityOrderDate { get; set; }
-        public string Subject { get; set; }
     }
 
     public partial class returndbmlAuthorityOrder : ReturnBase
