@@ -17,23 +17,11 @@ namespace Microsoft.Practices.Prism.Commands
             this.canExecuteMethod = canExecuteMethod;
         }
 
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged { add { } remove { } }
 
         public bool CanExecute(T parameter) { return canExecuteMethod == null || canExecuteMethod(parameter); }
         public void Execute(T parameter) { executeMethod(parameter); }
         bool ICommand.CanExecute(object parameter) { return CanExecute(parameter is T ? (T)parameter : default(T)); }
         void ICommand.Execute(object parameter) { Execute(parameter is T ? (T)parameter : default(T)); }
-
-        public void RaiseCanExecuteChanged()
-        {
-            var handler = CanExecuteChanged;
-            if (handler != null) handler(this, EventArgs.Empty);
-        }
-    }
-
-    public class DelegateCommand : DelegateCommand<object>
-    {
-        public DelegateCommand(Action executeMethod) : base(o => executeMethod()) { }
-        public DelegateCommand(Action executeMethod, Func<bool> canExecuteMethod) : base(o => executeMethod(), o => canExecuteMethod()) { }
     }
 }

@@ -43,18 +43,14 @@ namespace Microsoft.Practices.Prism.Regions
 
     public class NavigationContext
     {
-        public NavigationContext(IRegion region, Uri uri)
+        public NavigationContext(Uri uri)
         {
-            NavigationService = region;
-            Uri = uri;
             string text = uri.OriginalString;
             int index = text.IndexOf('?');
             Parameters = new UriQuery(index < 0 ? "" : text.Substring(index + 1));
             ViewName = index < 0 ? text : text.Substring(0, index);
         }
 
-        public IRegion NavigationService { get; private set; }
-        public Uri Uri { get; private set; }
         public string ViewName { get; private set; }
         public UriQuery Parameters { get; private set; }
     }
@@ -62,7 +58,6 @@ namespace Microsoft.Practices.Prism.Regions
     public interface IRegion
     {
         string Name { get; }
-        object ActiveView { get; }
         void RequestNavigate(Uri source);
     }
 
@@ -81,11 +76,10 @@ namespace Microsoft.Practices.Prism.Regions
         }
 
         public string Name { get; private set; }
-        public object ActiveView { get { return host.Content; } }
 
         public void RequestNavigate(Uri source)
         {
-            var context = new NavigationContext(this, source);
+            var context = new NavigationContext(source);
             var current = AsNavigationAware(host.Content);
             var confirm = current as IConfirmNavigationRequest;
             if (confirm != null)
@@ -127,28 +121,20 @@ namespace Microsoft.Practices.Prism.Regions
 
     public interface IRegionManager
     {
-        IDictionary<string, IRegion> Regions { get; }
         IRegion AddRegion(string regionName, ContentControl host);
         void RegisterView(string viewName, Func<object> factory);
-        void RequestNavigate(string regionName, Uri source);
         void RequestNavigate(string regionName, string source);
     }
 
     public class RegionManager : IRegionManager
     {
         private readonly Dictionary<string, Func<object>> factories = new Dictionary<string, Func<object>>();
-
-        public RegionManager()
-        {
-            Regions = new Dictionary<string, IRegion>();
-        }
-
-        public IDictionary<string, IRegion> Regions { get; private set; }
+        private readonly Dictionary<string, IRegion> regions = new Dictionary<string, IRegion>();
 
         public IRegion AddRegion(string regionName, ContentControl host)
         {
             var region = new Region(regionName, host, this);
-            Regions[regionName] = region;
+            regions[regionName] = region;
             return region;
         }
 
@@ -165,14 +151,9 @@ namespace Microsoft.Practices.Prism.Regions
             return factory();
         }
 
-        public void RequestNavigate(string regionName, Uri source)
-        {
-            Regions[regionName].RequestNavigate(source);
-        }
-
         public void RequestNavigate(string regionName, string source)
         {
-            RequestNavigate(regionName, new Uri(source, UriKind.RelativeOrAbsolute));
+            regions[regionName].RequestNavigate(new Uri(source, UriKind.RelativeOrAbsolute));
         }
     }
 }

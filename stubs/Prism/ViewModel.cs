@@ -21,11 +21,6 @@ namespace Microsoft.Practices.Prism.ViewModel
             RaisePropertyChanged(string.Empty);
         }
 
-        protected void RaisePropertyChanged(params string[] propertyNames)
-        {
-            foreach (var name in propertyNames) RaisePropertyChanged(name);
-        }
-
         protected void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression)
         {
             RaisePropertyChanged(((MemberExpression)propertyExpression.Body).Member.Name);

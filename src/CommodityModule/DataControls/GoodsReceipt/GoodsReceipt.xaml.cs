@@ -54,7 +54,7 @@ namespace CommodityModule.DataControls.GoodsReceipt
         {
             if (viewModel == null || goodsReceiptId <= 0)
                 return;
-            viewModel.OnNavigatedTo(new NavigationContext(null, new Uri("GoodsReceiptView?BusinessProcessId=" + businessProcessId
+            viewModel.OnNavigatedTo(new NavigationContext(new Uri("GoodsReceiptView?BusinessProcessId=" + businessProcessId
                 + "&DocId=" + goodsReceiptId, UriKind.Relative)));
         }
         #endregion
