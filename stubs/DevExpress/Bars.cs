@@ -13,7 +13,7 @@ namespace DevExpress.Xpf.Bars
 {
     public enum GlyphSize { Default, Small, Large, Custom }
     public enum RibbonItemStyles { Default, Large, SmallWithText, SmallWithoutText, All }
-    public enum BarContainerType { None, Top, Bottom, Left, Right, Floating }
+    public enum BarContainerType { Top }
 
     public partial class BarButtonItem : Button
     {
@@ -109,7 +109,7 @@ namespace DevExpress.Xpf.Bars
         public ObservableCollection<BarButtonItemLink> ItemLinks { get; } = new ObservableCollection<BarButtonItemLink>();
     }
 
-    /// <summary>Holds the items and bars, and shows the bars docked around its content.</summary>
+    /// <summary>Holds the items and bars, and shows the bars docked above its content.</summary>
     [ContentProperty("Child")]
     public partial class BarManager : DockPanel
     {
@@ -125,7 +125,7 @@ namespace DevExpress.Xpf.Bars
         public ObservableCollection<BarButtonItem> Items { get; } = new ObservableCollection<BarButtonItem>();
         public ObservableCollection<Bar> Bars { get; } = new ObservableCollection<Bar>();
 
-        /// <summary>The content the bars dock around.</summary>
+        /// <summary>The content the bars dock above.</summary>
         public UIElement Child
         {
             get { return child; }
@@ -148,14 +148,7 @@ namespace DevExpress.Xpf.Bars
                         if (item.Name == link.BarItemName && item.Parent == null) bar.Items.Add(item);
                 var tray = new ToolBarTray();
                 tray.ToolBars.Add(bar);
-                Dock dock = Dock.Top;
-                if (bar.DockInfo != null)
-                {
-                    if (bar.DockInfo.ContainerType == BarContainerType.Bottom) dock = Dock.Bottom;
-                    else if (bar.DockInfo.ContainerType == BarContainerType.Left) { dock = Dock.Left; tray.Orientation = Orientation.Vertical; }
-                    else if (bar.DockInfo.ContainerType == BarContainerType.Right) { dock = Dock.Right; tray.Orientation = Orientation.Vertical; }
-                }
-                SetDock(tray, dock);
+                SetDock(tray, Dock.Top);
                 Children.Insert(0, tray);
             }
         }

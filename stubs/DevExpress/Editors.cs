@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WPF editors (DevExpress.Xpf.Editors): thin subclasses of WPF's own controls
-// (TextBox, DatePicker, ComboBox, CheckBox, PasswordBox) with EditValue kept in step with the control's own value,
-// EditValueChanged, and the members the views and view models use.
+// (TextBox, DatePicker, ComboBox, CheckBox; a holder of a PasswordBox) with the members the views and view models use;
+// the text, date and drop-down editors keep EditValue in step with the control's own value and raise EditValueChanged.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -246,81 +246,24 @@ namespace DevExpress.Xpf.Editors
         }
     }
 
-    /// <summary>Check box over CheckBox: EditValue follows IsChecked.</summary>
+    /// <summary>Check box over CheckBox (the form uses IsChecked, Checked and Unchecked).</summary>
     public partial class CheckEdit : CheckBox
     {
-        bool syncing;
-
-        public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(CheckEdit),
-            EditorEvents.EditValueMetadata((d, v) => ((CheckEdit)d).Push(v)));
-        public object EditValue { get { return GetValue(EditValueProperty); } set { SetValue(EditValueProperty, value); } }
-
-        public event EditValueChangedEventHandler EditValueChanged
-        {
-            add { AddHandler(EditorEvents.EditValueChangedEvent, value); }
-            remove { RemoveHandler(EditorEvents.EditValueChangedEvent, value); }
-        }
-
-        void Push(object value)
-        {
-            if (syncing) return;
-            syncing = true;
-            IsChecked = value == null ? (bool?)null : Convert.ToBoolean(value);
-            syncing = false;
-        }
-
-        void Pull()
-        {
-            if (syncing) return;
-            syncing = true;
-            SetCurrentValue(EditValueProperty, IsChecked);
-            syncing = false;
-        }
-
-        protected override void OnChecked(RoutedEventArgs e) { base.OnChecked(e); Pull(); }
-        protected override void OnUnchecked(RoutedEventArgs e) { base.OnUnchecked(e); Pull(); }
-        protected override void OnIndeterminate(RoutedEventArgs e) { base.OnIndeterminate(e); Pull(); }
     }
 
-    /// <summary>Password editor: WPF's PasswordBox is sealed, so this holds one; Text and EditValue follow its Password.</summary>
-    public partial class PasswordBoxEdit : ContentControl, TextEditBase
+    /// <summary>Password editor: WPF's PasswordBox is sealed, so this holds one; Text is its Password.</summary>
+    public partial class PasswordBoxEdit : ContentControl
     {
         readonly PasswordBox box = new PasswordBox();
-        bool syncing;
 
         public PasswordBoxEdit()
         {
             Content = box;
             IsTabStop = false;
             Focusable = false;
-            box.PasswordChanged += (s, e) =>
-            {
-                if (syncing) return;
-                syncing = true;
-                SetCurrentValue(EditValueProperty, box.Password);
-                syncing = false;
-            };
         }
 
-        public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(PasswordBoxEdit),
-            EditorEvents.EditValueMetadata((d, v) => ((PasswordBoxEdit)d).Push(v)));
-        public object EditValue { get { return GetValue(EditValueProperty); } set { SetValue(EditValueProperty, value); } }
-
-        public event EditValueChangedEventHandler EditValueChanged
-        {
-            add { AddHandler(EditorEvents.EditValueChangedEvent, value); }
-            remove { RemoveHandler(EditorEvents.EditValueChangedEvent, value); }
-        }
-
-        void Push(object value)
-        {
-            if (syncing) return;
-            syncing = true;
-            box.Password = Convert.ToString(value);
-            syncing = false;
-        }
-
-        public string Text { get { return box.Password; } set { EditValue = value; } }
+        public string Text { get { return box.Password; } }
 
         public new bool Focus() { return box.Focus(); }
     }

@@ -27,9 +27,6 @@ namespace DevExpress.Xpf.Core.ServerMode
         /// <summary>The OData query whose rows the grid shows.</summary>
         public object Query { get { return GetValue(QueryProperty); } set { SetValue(QueryProperty, value); } }
 
-        /// <summary>The name of the rows' key property.</summary>
-        public string KeyExpression { get; set; }
-
         static readonly DependencyPropertyKey DataPropertyKey = DependencyProperty.RegisterReadOnly("Data", typeof(object), typeof(WcfInstantFeedbackDataSource), new PropertyMetadata(null));
         public static readonly DependencyProperty DataProperty = DataPropertyKey.DependencyProperty;
         public object Data { get { return GetValue(DataProperty); } }

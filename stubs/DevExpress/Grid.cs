@@ -1,7 +1,7 @@
 // Stand-in for the DevExpress WPF grid (DevExpress.Xpf.Grid): GridControl holds a WPF DataGrid built from its
 // GridColumns (FieldName, Header, ...); its TableView maps focus and editing onto the DataGrid and raises
 // ValidateRow and RowUpdated when a row is committed, InvalidRowException when a row fails validation,
-// InitNewRow when the new-item row starts, HiddenEditor and CellValueChanged when a cell editor closes,
+// InitNewRow when the new-item row starts, HiddenEditor when a cell editor closes,
 // FocusedRowChanged when the current row moves, RowDoubleClick on a row's double click. The grid events' arguments
 // carry the GridControl as their Source and OriginalSource.
 using System;
@@ -26,7 +26,7 @@ namespace DevExpress.Xpf.Grid
     public enum GridViewNavigationStyle { None, Row, Cell }
     public enum NewItemRowPosition { None, Top, Bottom }
     public enum ShowTotalSummaryMode { Bottom, Top }
-    public enum ExceptionMode { DisplayError, ThrowException, NoAction, Ignore }
+    public enum ExceptionMode { DisplayError, NoAction }
 
     #region Event arguments
     /// <summary>ValidateRow: the row being committed; set IsValid false (and ErrorContent) to keep it open.</summary>
@@ -88,14 +88,6 @@ namespace DevExpress.Xpf.Grid
         public object Value { get; private set; }
     }
 
-    /// <summary>CellValueChanged: an edit changed a cell's value.</summary>
-    public class CellValueChangedEventArgs : EditorEventArgs
-    {
-        public CellValueChangedEventArgs(object source, object row, int rowHandle, GridColumn column, object value, object oldValue)
-            : base(source, row, rowHandle, column, value) { OldValue = oldValue; }
-        public object OldValue { get; private set; }
-    }
-
     /// <summary>FocusedRowChanged: the current row moved from OldRow to NewRow.</summary>
     public class FocusedRowChangedEventArgs : RoutedEventArgs
     {
@@ -148,7 +140,6 @@ namespace DevExpress.Xpf.Grid
     public delegate void InvalidRowExceptionEventHandler(object sender, InvalidRowExceptionEventArgs e);
     public delegate void InitNewRowEventHandler(object sender, InitNewRowEventArgs e);
     public delegate void EditorEventHandler(object sender, EditorEventArgs e);
-    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
     public delegate void RowEventHandler(object sender, RowEventArgs e);
     public delegate void RowDoubleClickEventHandler(object sender, RowDoubleClickEventArgs e);
@@ -523,7 +514,6 @@ namespace DevExpress.Xpf.Grid
     {
         GridControl owner;
         bool syncing;
-        readonly System.Collections.Generic.Dictionary<DataGridColumn, object> oldValues = new System.Collections.Generic.Dictionary<DataGridColumn, object>();
 
         internal DataGrid Grid { get { return owner == null ? null : owner.Grid; } }
 
@@ -533,7 +523,6 @@ namespace DevExpress.Xpf.Grid
             var g = grid.Grid;
             g.RowEditEnding += OnRowEditEnding;
             g.InitializingNewItem += OnInitializingNewItem;
-            g.BeginningEdit += OnBeginningEdit;
             g.CellEditEnding += OnCellEditEnding;
             g.MouseDoubleClick += OnMouseDoubleClick;
             ApplySettings();
@@ -545,7 +534,6 @@ namespace DevExpress.Xpf.Grid
             if (g == null) return;
             g.RowEditEnding -= OnRowEditEnding;
             g.InitializingNewItem -= OnInitializingNewItem;
-            g.BeginningEdit -= OnBeginningEdit;
             g.CellEditEnding -= OnCellEditEnding;
             g.MouseDoubleClick -= OnMouseDoubleClick;
             owner = null;
@@ -651,7 +639,6 @@ namespace DevExpress.Xpf.Grid
         public event InvalidRowExceptionEventHandler InvalidRowException;
         public event InitNewRowEventHandler InitNewRow;
         public event EditorEventHandler HiddenEditor;
-        public event CellValueChangedEventHandler CellValueChanged;
         public event FocusedRowChangedEventHandler FocusedRowChanged;
         public event RowDoubleClickEventHandler RowDoubleClick;
 
@@ -676,10 +663,6 @@ namespace DevExpress.Xpf.Grid
                 InvalidRowException?.Invoke(this, invalid);
                 switch (invalid.ExceptionMode)
                 {
-                    case ExceptionMode.Ignore:
-                        break;
-                    case ExceptionMode.ThrowException:
-                        throw new InvalidOperationException(invalid.ErrorText);
                     case ExceptionMode.DisplayError:
                         MessageBox.Show(invalid.ErrorText, invalid.WindowCaption, MessageBoxButton.OK, MessageBoxImage.Error);
                         e.Cancel = true;
@@ -698,19 +681,11 @@ namespace DevExpress.Xpf.Grid
             InitNewRow?.Invoke(this, new InitNewRowEventArgs(owner, e.NewItem, owner.RowHandleOf(e.NewItem)));
         }
 
-        void OnBeginningEdit(object sender, DataGridBeginningEditEventArgs e)
-        {
-            var column = owner.Columns.FirstOrDefault(c => c.DataGridColumn == e.Column);
-            if (column != null) oldValues[e.Column] = GridControl.GetCellValue(e.Row.Item, column.FieldName);
-        }
-
         void OnCellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
             var column = owner.Columns.FirstOrDefault(c => c.DataGridColumn == e.Column);
             object row = e.Row.Item;
             int handle = owner.RowHandleOf(row);
-            object oldValue = null;
-            if (e.Column != null && oldValues.TryGetValue(e.Column, out oldValue)) oldValues.Remove(e.Column);
             if (e.EditAction == DataGridEditAction.Commit && column != null)
             {
                 var box = e.EditingElement as TextBox;
@@ -725,13 +700,10 @@ namespace DevExpress.Xpf.Grid
             }
             var grid = owner;
             var source = owner;
-            bool commit = e.EditAction == DataGridEditAction.Commit;
             grid.Dispatcher.BeginInvoke(new Action(() =>
             {
                 object value = column == null ? null : GridControl.GetCellValue(row, column.FieldName);
                 HiddenEditor?.Invoke(this, new EditorEventArgs(source, row, handle, column, value));
-                if (commit && column != null && !Equals(value, oldValue))
-                    CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(source, row, handle, column, value, oldValue));
             }), DispatcherPriority.Background);
         }
 
