@@ -1,8 +1,9 @@
 // Stand-in for the smart-card readers and cards (Common.SmartCard): a plain stand-in for a device, not the device's
 // library. The readers and the cards in them are held in memory: the warehouse card reader holds the godown's card,
 // and one FPS data card reader per shop of the service stand-in's seed holds that shop's card, whose number is the
-// shop's FPSGSmartCardNo. Every card's PIN is 1234. A card keeps its number, PIN, shop, allocation matrix with the
-// date it was last written, and the inward lines written to it; reads return what was written.
+// shop's FPSGSmartCardNo. Every card's PIN is 1234. A card keeps its number, PIN, shop and allocation matrix with the
+// date it was last written; reads return what was written. Writing a token's inward lines opens both cards and
+// checks there are lines; nothing reads inward back, so the card keeps none.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +20,6 @@ namespace Common.SmartCard
         public int FPSID;
         public List<dbmlSmartCardFPSRCDistributionMatrixView> AllocationMatrix = new List<dbmlSmartCardFPSRCDistributionMatrixView>();
         public string LastAllocationSyncDate = string.Empty;
-        public List<dbmlCategoryWiseCommodityInwardView> Inward = new List<dbmlCategoryWiseCommodityInwardView>();
     }
 
     /// <summary>The readers attached to this machine and the card each holds.</summary>
@@ -122,7 +122,6 @@ namespace Common.SmartCard
             if (card == null)
                 return false;
             objDetails.strSmartCardNo = card.Number;
-            objDetails.ChipSrNo = "CHIP-" + card.Number;
             return true;
         }
     }
@@ -191,7 +190,7 @@ namespace Common.SmartCard
             return true;
         }
 
-        /// <summary>Writes a token's inward lines to the FPS data card, in place of any the card holds for that token.</summary>
+        /// <summary>Writes a token's inward lines to the FPS data card, once the warehouse card and the FPS data card open.</summary>
         public bool UpdateFPSDataCard_CommodityInward(IEnumerable<dbmlCategoryWiseCommodityInwardView> lstInward, UPDATE_HW_DATA objHardware, ref string strErrMsg)
         {
             Card card = OpenBoth(objHardware, ref strErrMsg);
@@ -202,13 +201,6 @@ namespace Common.SmartCard
                 strErrMsg = "No inward to write.";
                 return false;
             }
-            var tokens = lstInward.Select(l => l.GoodsIssueId).Distinct().ToList();
-            card.Inward.RemoveAll(l => tokens.Contains(l.GoodsIssueId));
-            card.Inward.AddRange(lstInward.Select(l => new dbmlCategoryWiseCommodityInwardView
-            {
-                GoodsIssueId = l.GoodsIssueId, FPSId = l.FPSId, TokenNo = l.TokenNo, TokenDate = l.TokenDate,
-                CommodityId = l.CommodityId, CategoryId = l.CategoryId, UOMId = l.UOMId, Quantity = l.Quantity
-            }));
             return true;
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for WPFToolkit.Extended's BusyIndicator (Microsoft.Windows.Controls): shows its content and, while IsBusy,
-// lays a message (BusyContent) over it and blocks input to it.
+// lays a message ("Please wait...") over it and blocks input to it.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
@@ -12,14 +12,13 @@ namespace Microsoft.Windows.Controls
     {
         readonly ContentControl content = new ContentControl { Focusable = false, IsTabStop = false };
         readonly Border overlay = new Border { Background = new SolidColorBrush(Color.FromArgb(0x60, 0xFF, 0xFF, 0xFF)), Visibility = Visibility.Collapsed };
-        readonly ContentPresenter message = new ContentPresenter { HorizontalAlignment = HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Center };
+        readonly ContentPresenter message = new ContentPresenter { Content = "Please wait...", HorizontalAlignment = HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Center };
 
         public BusyIndicator()
         {
             overlay.Child = new Border { Background = Brushes.White, BorderBrush = Brushes.Gray, BorderThickness = new Thickness(1), Padding = new Thickness(12, 8, 12, 8), HorizontalAlignment = HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Center, Child = message };
             Children.Add(content);
             Children.Add(overlay);
-            message.Content = BusyContent;
         }
 
         public object Content { get { return content.Content; } set { content.Content = value; } }
@@ -32,9 +31,5 @@ namespace Microsoft.Windows.Controls
                 b.content.IsEnabled = !(bool)e.NewValue;
             }));
         public bool IsBusy { get { return (bool)GetValue(IsBusyProperty); } set { SetValue(IsBusyProperty, value); } }
-
-        public static readonly DependencyProperty BusyContentProperty = DependencyProperty.Register("BusyContent", typeof(object), typeof(BusyIndicator),
-            new PropertyMetadata("Please wait...", (d, e) => ((BusyIndicator)d).message.Content = e.NewValue));
-        public object BusyContent { get { return GetValue(BusyContentProperty); } set { SetValue(BusyContentProperty, value); } }
     }
 }
