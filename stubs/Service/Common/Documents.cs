@@ -160,9 +160,7 @@ namespace Common.WCFDataServiceRefrence
         public int DocId { get; set; }
         public int WorkFlowId { get; set; }
         public string WorkFlowName { get; set; }
-        public int StatusPropertyId { get; set; }
         public string StatusName { get; set; }
-        public int ActivityPropId { get; set; }
         public string ActivityName { get; set; }
         public int UserId { get; set; }
         public int OfficeId { get; set; }
@@ -180,8 +178,7 @@ namespace Common.WCFDataServiceRefrence
                 return Store.Table<dbmlWorkFlowActivityView>().Select(a => new edmxWorkFlowActivityView
                 {
                     WorkFlowActivityId = a.WorkFlowActivityId, BusinessProcessId = a.BusinessProcessId, DocId = a.DocId, WorkFlowId = a.WorkFlowId,
-                    WorkFlowName = a.WorkFlowName, StatusPropertyId = a.StatusPropertyId, StatusName = a.StatusName, ActivityPropId = a.ActivityPropId,
-                    ActivityName = a.ActivityName, UserId = a.UserId, OfficeId = a.OfficeId, Active = a.Active, Remark = a.Remark, CreateDate = a.CreateDate
+                    WorkFlowName = a.WorkFlowName, StatusName = a.StatusName, ActivityName = a.ActivityName, UserId = a.UserId, OfficeId = a.OfficeId, Active = a.Active, Remark = a.Remark, CreateDate = a.CreateDate
                 }).ToList().AsQueryable();
             }
         }

@@ -9,7 +9,6 @@ namespace Common.SmartePDSService
 {
     public partial class dbmlGOIAllocationDetailView
     {
-        public int GOILinkCommodityAllocationId { get; set; }
         public int GOIAllocationId { get; set; }
         public int? AllocationTypePropertyId { get; set; }
         public int? SchemeCategoryTypeId { get; set; }
@@ -42,7 +41,6 @@ namespace Common.SmartePDSService
                        orderby a.GOIAllocationId, d.SrNo
                        select new dbmlGOIAllocationDetailView
                        {
-                           GOILinkCommodityAllocationId = d.GOILinkCommodityAllocationId,
                            GOIAllocationId = a.GOIAllocationId,
                            AllocationTypePropertyId = a.AllocationTypePropertyId,
                            SchemeCategoryTypeId = a.SchemeCategoryTypeId,

@@ -246,7 +246,6 @@ namespace Common.SmartePDSService
     public partial class dbmlBusinessProcessView
     {
         public int BusinessProcessId { get; set; }
-        public string BusinessProcessName { get; set; }
     }
 
     public partial class returndbmlVendorRegistrationView : ReturnBase

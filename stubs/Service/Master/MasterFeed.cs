@@ -24,7 +24,6 @@ namespace Common.WCFDataServiceRefrence
         public int PropertyId { get; set; }
         public int PropertyTypeId { get; set; }
         public string PropertyName { get; set; }
-        public string PropertyNameHindi { get; set; }
     }
 
     [DataServiceKey("SchemeTypeId")]
@@ -32,7 +31,6 @@ namespace Common.WCFDataServiceRefrence
     {
         public int SchemeTypeId { get; set; }
         public string SchemeTypeName { get; set; }
-        public string SchemeTypeNameHindi { get; set; }
         public int SchemePropertyId { get; set; }
     }
 
@@ -41,7 +39,6 @@ namespace Common.WCFDataServiceRefrence
     {
         public int VendorId { get; set; }
         public string VendorName { get; set; }
-        public string VendorCode { get; set; }
         public int StatusPropertyId { get; set; }
     }
 
@@ -51,7 +48,7 @@ namespace Common.WCFDataServiceRefrence
         {
             get
             {
-                return Store.Table<dbmlProperties>().Select(p => new edmxPropertyView { PropertyId = p.PropertyId, PropertyTypeId = p.PropertyTypeId, PropertyName = p.PropertyName, PropertyNameHindi = p.PropertyNameHindi }).ToList().AsQueryable();
+                return Store.Table<dbmlProperties>().Select(p => new edmxPropertyView { PropertyId = p.PropertyId, PropertyTypeId = p.PropertyTypeId, PropertyName = p.PropertyName }).ToList().AsQueryable();
             }
         }
 
@@ -59,7 +56,7 @@ namespace Common.WCFDataServiceRefrence
         {
             get
             {
-                return Store.Table<dbmlSchemeCategory>().Select(s => new edmxSchemeCategoryView { SchemeTypeId = s.SchemeTypeId, SchemeTypeName = s.SchemeTypeName, SchemeTypeNameHindi = s.SchemeTypeNameHindi, SchemePropertyId = s.SchemePropertyId }).ToList().AsQueryable();
+                return Store.Table<dbmlSchemeCategory>().Select(s => new edmxSchemeCategoryView { SchemeTypeId = s.SchemeTypeId, SchemeTypeName = s.SchemeTypeName, SchemePropertyId = s.SchemePropertyId }).ToList().AsQueryable();
             }
         }
 
@@ -67,7 +64,7 @@ namespace Common.WCFDataServiceRefrence
         {
             get
             {
-                return Store.Table<dbmlVendorRegistrationView>().Select(v => new edmxVendorRegistrationView { VendorId = v.VendorId, VendorName = v.VendorName, VendorCode = v.VendorCode, StatusPropertyId = v.StatusPropertyId }).ToList().AsQueryable();
+                return Store.Table<dbmlVendorRegistrationView>().Select(v => new edmxVendorRegistrationView { VendorId = v.VendorId, VendorName = v.VendorName, StatusPropertyId = v.StatusPropertyId }).ToList().AsQueryable();
             }
         }
     }

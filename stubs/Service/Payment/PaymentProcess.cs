@@ -87,7 +87,6 @@ namespace Common.SmartePDSService
     /// </summary>
     public partial class dbmlPaymentProcessOrderReferenceView : dbmlPaymentProcessDetail
     {
-        public int PaymentProcessOrderReferenceId { get { return Get<int>(); } set { Set(value); } }
         public string OrderNo { get { return Get<string>(); } set { Set(value); } }
         public DateTime? OrderDate { get { return Get<DateTime?>(); } set { Set(value); } }
         public string AuthorityOrderNo { get { return Get<string>(); } set { Set(value); } }
@@ -112,7 +111,6 @@ namespace Common.SmartePDSService
 
     public partial class returndbmlPaymentProcessOrderReference : ReturnBase
     {
-        public ObservableCollection<dbmlPaymentProcessOrderReference> objdbmlPaymentProcessOrderReference { get; set; }
     }
 
     /// <summary>A row of the payment search list: the header with the totals of its lines.</summary>
@@ -246,7 +244,6 @@ namespace Common.SmartePDSService
                     Store.Table<dbmlPaymentProcessDetail>().Where(r => r.PaymentProcessId == paymentProcessId).OrderBy(r => r.SrNo)),
                 objdbmlPaymentProcessOrderReferenceView = new ObservableCollection<dbmlPaymentProcessOrderReferenceView>(references.Select((r, i) => new dbmlPaymentProcessOrderReferenceView
                 {
-                    PaymentProcessOrderReferenceId = r.PaymentProcessOrderReferenceId,
                     PaymentProcessId = r.PaymentProcessId,
                     SrNo = r.SrNo ?? i + 1,
                     GroupId = r.GroupId,
