@@ -1,4 +1,3 @@
-using System.Windows;
 using System.Windows.Controls;
 
 namespace CommodityModule.ChildWindow
@@ -9,16 +8,6 @@ namespace CommodityModule.ChildWindow
         public GoodsIssueinFPSNoPopupView()
         {
             InitializeComponent();
-        }
-
-        public void ShowHandlerDialog()
-        {
-            Visibility = Visibility.Visible;
-        }
-
-        public void HideHandlerDialog()
-        {
-            Visibility = Visibility.Collapsed;
         }
     }
 }

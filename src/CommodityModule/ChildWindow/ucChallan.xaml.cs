@@ -23,7 +23,6 @@ namespace CommodityModule.ChildWindow
         readonly dbmlIssueOrderChallan objGlobaldbmlIssueOrderChallanRow = new dbmlIssueOrderChallan();
         returndbmlIssueOrderForFPS objreturndbmlIssueOrderForFPS;
         int intIssueOrderId;
-        int intBusinessProcessId;
 
         public ucChallan()
         {
@@ -84,12 +83,11 @@ namespace CommodityModule.ChildWindow
         }
         #endregion
 
-        /// <summary>The issue order whose challan this is and its business process. The workflow rows handed over are not
+        /// <summary>The issue order whose challan this is. Its business process and the workflow rows handed over are not
         /// kept: Accept and Submit move the order on after this, so Save reads the order's current step as stored.</summary>
         public void LoadChallanData(int IssueOrderId, int BusinessProcessId, ObservableCollection<dbmlWorkFlowActivityView> WorkFlowActivityView, returndbmlIssueOrderForFPS IssueOrder)
         {
             intIssueOrderId = IssueOrderId;
-            intBusinessProcessId = BusinessProcessId;
             objreturndbmlIssueOrderForFPS = IssueOrder;
             EnableDisableButtons(false, false, false, false);
         }

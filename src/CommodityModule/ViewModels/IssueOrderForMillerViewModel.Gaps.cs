@@ -36,7 +36,6 @@ namespace CommodityModule.ViewModels
         bool IsLoadPreData = true;
         int intPkIssueOrderId = 0;
         int intNavPkIssueOrderId = 0;
-        int intOfficeId = 0;
         string strSubmitOperation = string.Empty;
         bool IsAddHeader = false;
         bool IsEditHeader = false;
@@ -287,7 +286,6 @@ namespace CommodityModule.ViewModels
             }
             if (intNavPkIssueOrderId > 0 && intBusinessProcessId > 0)
             {
-                intOfficeId = SecurityInfoClient.OfficeId;
                 GetIndentToVenderGetByAKcId();
             }
         }

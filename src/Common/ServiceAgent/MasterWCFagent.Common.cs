@@ -34,11 +34,6 @@ namespace Common.ServiceAgent.MasterWCFAgent
             return Call(() => PDSService.ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(BusinessProcessId, WorkFlowId, SecurityInfoClient.OfficeId, SecurityInfoClient.UserId));
         }
 
-        public void ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(int BusinessProcessId, int WorkFlowId, EventHandler<ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserIdCompletedEventArgs> callback)
-        {
-            Raise(callback, () => ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserId(BusinessProcessId, WorkFlowId), (r, e) => new ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserIdCompletedEventArgs(r, e));
-        }
-
         public returndbmlUOM UOMGetAll()
         {
             return Call(() => PDSService.UOMGetAll());
@@ -62,11 +57,6 @@ namespace Common.ServiceAgent.MasterWCFAgent
         public returndbmlCommodityCategory CommodityCategoryGetBySchemeTypeIdsInList(string SchemeTypeIds)
         {
             return Call(() => PDSService.CommodityCategoryGetBySchemeTypeIdsInList(SchemeTypeIds));
-        }
-
-        public void CommodityCategoryGetBySchemeTypeIdsInList(string SchemeTypeIds, EventHandler<CommodityCategoryGetBySchemeTypeIdsInListCompletedEventArgs> callback)
-        {
-            Raise(callback, () => CommodityCategoryGetBySchemeTypeIdsInList(SchemeTypeIds), (r, e) => new CommodityCategoryGetBySchemeTypeIdsInListCompletedEventArgs(r, e));
         }
 
         public returndbmlDistinctSchemeCategory DistinctSchemeCategoryGetBySchemePropertyId(int SchemePropertyId)

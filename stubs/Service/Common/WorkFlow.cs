@@ -45,11 +45,6 @@ namespace Common.SmartePDSService
         public ObservableCollection<dbmlBPWFElementLinkView> objdbmlBPWFElementLinkView { get; set; }
     }
 
-    public class ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserIdCompletedEventArgs : CompletedEventArgs<returndbmlBPWFElementLinkView>
-    {
-        public ElementsRightsViewGetByBPIdWorkFlowIdOfficeIdUserIdCompletedEventArgs(returndbmlBPWFElementLinkView result, Exception error) : base(result, error) { }
-    }
-
     /// <summary>
     /// A document's step in its workflow: which step (WorkFlowId), in which status (StatusPropertyId), by which
     /// activity (ActivityPropId), by whom. The active row is the document's current step.
