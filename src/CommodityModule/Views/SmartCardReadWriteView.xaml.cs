@@ -107,8 +107,6 @@ namespace CommodityModule.Views
                 }
                 switch ((sender as Button).Name)
                 {
-                    // No button in this view is named "btnInward", so this case runs only if such
-                    // a button is added with this handler.
                     case "btnInward":
                         Write_Inward_SmartCard();
                         break;

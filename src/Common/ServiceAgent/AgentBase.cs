@@ -9,8 +9,9 @@ using Common.WCFDataServiceRefrence;
 namespace Common.ServiceAgent
 {
     /// <summary>
-    /// Base of the service agents. Each operation has a synchronous form that returns the answer, and a form with a
-    /// callback that is raised through the UI dispatcher after the caller returns, as a WCF asynchronous call is.
+    /// Base of the service agents. Each operation has the forms its callers use: a synchronous form that returns the
+    /// answer, and a form with a callback that is raised through the UI dispatcher after the caller returns, as a WCF
+    /// asynchronous call is.
     /// What crosses the service boundary is copied both ways, as WCF's serialization does.
     /// </summary>
     public abstract class AgentBase

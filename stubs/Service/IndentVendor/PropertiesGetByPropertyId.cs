@@ -1,5 +1,4 @@
-// Stand-in for the service reference's answer to the property look-up by property id, as the screens' callbacks name
-// it (the indent planner's area declares the same class; one copy stays at merge).
+// Stand-in for the service reference's answer to the property look-up by property id, as the screens' callbacks name it.
 using System;
 
 namespace Common.SmartePDSService
