@@ -114,8 +114,9 @@ namespace Common.SmartePDSService
     {
         /// <summary>1 for a step in use in the office's workflow (IsCheck), 0 for one left out.</summary>
         public int StatusId { get { return IsCheck ? 1 : 0; } }
-        /// <summary>The step the workflow begins on (it has no prior step).</summary>
-        public bool beginWorkFlow { get { return PriorWorkFlowId == null; } }
+        /// <summary>The workflow's last step (no step follows it): a revert from it sends the step chosen to return to
+        /// (NewReleaseOrderViewModel's two-row revert); from an earlier step the one prior step is the only choice.</summary>
+        public bool beginWorkFlow { get { return !Store.Table<dbmlWorkFlow>().Any(w => w.PriorWorkFlowId == WorkFlowId); } }
     }
 
     public static partial class PDSService
