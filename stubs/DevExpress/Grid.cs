@@ -214,7 +214,8 @@ namespace DevExpress.Xpf.Grid
         Binding CellBinding()
         {
             bool edited = !(ReadOnly || AllowEditing == false || (Owner != null && Owner.Grid.IsReadOnly));
-            var binding = new Binding(FieldName ?? "") { Mode = edited ? BindingMode.TwoWay : BindingMode.OneWay, UpdateSourceTrigger = UpdateSourceTrigger.LostFocus, ValidatesOnDataErrors = true };
+            // Converted with the user's culture, as DatePicker (DateEdit) does where no Language is set, not the binding's en-US default.
+            var binding = new Binding(FieldName ?? "") { Mode = edited ? BindingMode.TwoWay : BindingMode.OneWay, UpdateSourceTrigger = UpdateSourceTrigger.LostFocus, ValidatesOnDataErrors = true, ConverterCulture = CultureInfo.CurrentCulture };
             if (!(EditSettings is ComboBoxEditSettings)) binding.Converter = new DisplayTextConverter(this);
             return binding;
         }
@@ -316,6 +317,8 @@ namespace DevExpress.Xpf.Grid
                     SelectedItemChanged?.Invoke(this, new SelectedItemChangedEventArgs(this, old, Grid.SelectedItem));
                 }
             };
+            // The DataGrid's own Delete can't run (CanUserDeleteRows false) yet would mark the key handled: route it on to the KeyDown handlers.
+            Grid.CommandBindings.Add(new CommandBinding(DataGrid.DeleteCommand, null, (s, e) => { if (!Grid.CanUserDeleteRows) { e.ContinueRouting = true; e.Handled = true; } }));
             Grid.CurrentCellChanged += (s, e) => OnCurrentRowMoved();
             Grid.SelectedCellsChanged += (s, e) => OnCurrentRowMoved();
             Loaded += (s, e) => ApplySortAndFilter();
@@ -647,7 +650,7 @@ namespace DevExpress.Xpf.Grid
             syncing = true;
             SetCurrentValue(FocusedRowHandleProperty, owner.RowHandleOf(newRow));
             syncing = false;
-            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(owner, oldRow, newRow == CollectionView.NewItemPlaceholder ? null : newRow));
+            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(owner, oldRow == CollectionView.NewItemPlaceholder ? null : oldRow, newRow == CollectionView.NewItemPlaceholder ? null : newRow));
         }
 
         void OnRowEditEnding(object sender, DataGridRowEditEndingEventArgs e)
