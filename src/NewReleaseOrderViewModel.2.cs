@@ -672,8 +672,8 @@ namespace CommodityModule.ViewModels
                     {
                         if (item.ZZSelect == true)
                         {
-                            // Each ticked indent becomes one monthly line carrying its whole
-                            // pending quantity. IndentVendorDetailId.Value throws when the id is
+                            // Each ticked indent becomes one monthly line carrying its Pending Qty
+                            // as the user left it (all or part). IndentVendorDetailId.Value throws when the id is
                             // null, which ends the step in the catch with the popup still open.
                             listGlobalReleaseOrderMonthlyDetail.Add(new dbmlReleaseOrderMonthlyDetail()
                             {
