@@ -644,7 +644,16 @@ namespace CommodityModule.ViewModels
 
         public DataServiceContext DSClient { get; set; }
         public DataServiceQuery DSQueryVendor { get; set; }
-        public DataServiceQuery DSQueryIndentPlanner { get; set; }
+        private DataServiceQuery _DSQueryIndentPlanner;
+        public DataServiceQuery DSQueryIndentPlanner
+        {
+            get { return _DSQueryIndentPlanner; }
+            set
+            {
+                _DSQueryIndentPlanner = value;
+                RaisePropertyChanged("DSQueryIndentPlanner");
+            }
+        }
  
         private ObservableCollection<dbmlWorkFlow> _objdbmlWorkFlow;
         public ObservableCollection<dbmlWorkFlow> objdbmlWorkFlow
