@@ -385,6 +385,7 @@ namespace CommodityModule.ViewModels
                                             commonStatic.MessageBoxInformation("This commodity not in good issue.");
                                             return;
                                         }
+                                        rowGoodsIssueLoadingDetail.UOMId = listGoodsIssueLoadingSummary.Where(a => a.CommodityId == rowGoodsIssueLoadingDetail.CommodityId).FirstOrDefault().UOMId;
                                         decPlanForThisToken = listGoodsIssueLoadingSummary.Where(a => a.CommodityId == rowGoodsIssueLoadingDetail.CommodityId).FirstOrDefault().PlanForThisToken;
 
                                         if (listGoodsIssueLoadingDetail != null && listGoodsIssueLoadingDetail.Count != 0)
@@ -401,7 +402,6 @@ namespace CommodityModule.ViewModels
                                             rowGoodsIssueLoadingDetail.FirstWeight = 0;
 
                                         }
-                                        rowGoodsIssueLoadingDetail.UOMId = listGoodsIssueLoadingSummary.Where(a => a.CommodityId == rowGoodsIssueLoadingDetail.CommodityId).FirstOrDefault().UOMId;
 
                                     }
                                     break;
