@@ -306,13 +306,13 @@ namespace CommodityModule.ViewModels
                 if (returnObject.objdbmlGoodsIssue.Count > 0)
                 {
                     objreturndbmlGoodsIssue = returnObject;
-                    // isBusy is set before the screen is filled from the result. Resetting it is
-                    // left to the code that fills the screen.
+                    // isBusy shows while the screen is filled from the result.
                     isBusy = true;
                     SetSearchedDocument();
                     SetIssueOrderSummary();
+                    isBusy = false;
 
-                    IsEditHeader = true;
+                    IsEditHeader = false;
                     IsAddHeader = false;
                 }
                 else
