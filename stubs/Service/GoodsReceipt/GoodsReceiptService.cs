@@ -158,10 +158,11 @@ namespace Common.SmartePDSService
         }
 
         /// <summary>
-        /// Stores the lines, unloadings and lots sent with a receipt: new ones (key 0) get the next key. A new unloading
-        /// that comes with no lot (the screen makes lots for a one-line receipt only) is credited to the receipt's lines
-        /// of its commodity in turn, as the screen spreads what it received: each line takes up to what it received less
-        /// the lots it already holds.
+        /// Stores the lines, unloadings and lots sent with a receipt: new ones (key 0) get the next key. An unloading sent
+        /// whose lots don't add up to its net weight (a new one with no lot, or an edited one of a receipt of two or more
+        /// lines, whose lots the screen leaves as they were) has its lots credited again to the receipt's lines of its
+        /// commodity in turn, as the screen spreads what it received: each line takes up to what it received less the
+        /// lots of other unloadings it holds.
         /// </summary>
         private static void SaveGoodsReceiptChildren(int goodsReceiptId, returndbmlGoodsReceipt receipt)
         {
@@ -197,8 +198,10 @@ namespace Common.SmartePDSService
             }
 
             var lots = Store.Table<dbmlGoodsReceiptROWiseDetail>();
-            foreach (var unloading in Store.Table<dbmlGoodsReceiptUnloading>().Where(u => newUnloadingIds.Contains(u.UnloadingId) && !lots.Any(l => l.UnloadingId == u.UnloadingId)).ToList())
+            foreach (var unloading in (receipt.objdbmlGoodsReceiptUnloading ?? new ObservableCollection<dbmlGoodsReceiptUnloading>())
+                         .Where(u => lots.Where(l => l.UnloadingId == u.UnloadingId).Sum(l => l.ReceivedQuantity) != u.NetWeight).ToList())
             {
+                lots.RemoveAll(l => l.UnloadingId == unloading.UnloadingId);
                 decimal rest = unloading.NetWeight;
                 foreach (var line in Store.Table<dbmlGoodsReceiptIndentWiseView>().Where(l => l.GoodsReceiptId == goodsReceiptId && l.CommodityId == unloading.CommodityId).OrderBy(l => l.GoodsReceiptDetailId).ToList())
                 {
