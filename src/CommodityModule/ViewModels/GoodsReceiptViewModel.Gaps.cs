@@ -162,6 +162,7 @@ namespace CommodityModule.ViewModels
                             ClearAll();
                             DisableControls();
                             intPKGoodsReceiptId = 0;
+                            GoodsIssueGetOpenToken();
                             commonStatic.MessageBoxInformation("Delete Successfully!");
                         }
                         else
