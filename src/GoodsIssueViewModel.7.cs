@@ -306,13 +306,13 @@ namespace CommodityModule.ViewModels
                 if (returnObject.objdbmlGoodsIssue.Count > 0)
                 {
                     objreturndbmlGoodsIssue = returnObject;
-                    // isBusy is set before the screen is filled from the result. Resetting it is
-                    // left to the code that fills the screen.
+                    // isBusy shows while the screen is filled from the result.
                     isBusy = true;
                     SetSearchedDocument();
                     SetIssueOrderSummary();
+                    isBusy = false;
 
-                    IsEditHeader = true;
+                    IsEditHeader = false;
                     IsAddHeader = false;
                 }
                 else
@@ -385,6 +385,7 @@ namespace CommodityModule.ViewModels
                                             commonStatic.MessageBoxInformation("This commodity not in good issue.");
                                             return;
                                         }
+                                        rowGoodsIssueLoadingDetail.UOMId = listGoodsIssueLoadingSummary.Where(a => a.CommodityId == rowGoodsIssueLoadingDetail.CommodityId).FirstOrDefault().UOMId;
                                         decPlanForThisToken = listGoodsIssueLoadingSummary.Where(a => a.CommodityId == rowGoodsIssueLoadingDetail.CommodityId).FirstOrDefault().PlanForThisToken;
 
                                         if (listGoodsIssueLoadingDetail != null && listGoodsIssueLoadingDetail.Count != 0)
@@ -401,7 +402,6 @@ namespace CommodityModule.ViewModels
                                             rowGoodsIssueLoadingDetail.FirstWeight = 0;
 
                                         }
-                                        rowGoodsIssueLoadingDetail.UOMId = listGoodsIssueLoadingSummary.Where(a => a.CommodityId == rowGoodsIssueLoadingDetail.CommodityId).FirstOrDefault().UOMId;
 
                                     }
                                     break;
