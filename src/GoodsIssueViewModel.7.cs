@@ -306,7 +306,7 @@ namespace CommodityModule.ViewModels
                 if (returnObject.objdbmlGoodsIssue.Count > 0)
                 {
                     objreturndbmlGoodsIssue = returnObject;
-                    // isBusy shows while the screen is filled from the result.
+                    // isBusy is set while the screen is filled from the result, and cleared after.
                     isBusy = true;
                     SetSearchedDocument();
                     SetIssueOrderSummary();

@@ -162,6 +162,7 @@ namespace CommodityModule.ViewModels
                             ClearAll();
                             DisableControls();
                             intPKGoodsReceiptId = 0;
+                            AgentCommodity.GetDataServiceClient(); // a new context: the old one keeps the tokens as it first read them
                             GoodsIssueGetOpenToken();
                             commonStatic.MessageBoxInformation("Delete Successfully!");
                         }
