@@ -310,11 +310,11 @@ namespace DevExpress.Xpf.Grid
             Grid.SelectionChanged += (s, e) =>
             {
                 if (e.OriginalSource != Grid) return;
-                object old = SelectedItem;
-                if (!ReferenceEquals(old, Grid.SelectedItem))
+                object old = SelectedItem, row = Grid.SelectedItem == CollectionView.NewItemPlaceholder ? null : Grid.SelectedItem;
+                if (!ReferenceEquals(old, row))
                 {
-                    SetCurrentValue(SelectedItemProperty, Grid.SelectedItem);
-                    SelectedItemChanged?.Invoke(this, new SelectedItemChangedEventArgs(this, old, Grid.SelectedItem));
+                    SetCurrentValue(SelectedItemProperty, row);
+                    SelectedItemChanged?.Invoke(this, new SelectedItemChangedEventArgs(this, old, row));
                 }
             };
             // The DataGrid's own Delete can't run (CanUserDeleteRows false) yet would mark the key handled: route it on to the KeyDown handlers.
@@ -393,7 +393,8 @@ namespace DevExpress.Xpf.Grid
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) =>
             {
                 var g = (GridControl)d;
-                if (!ReferenceEquals(g.Grid.SelectedItem, e.NewValue)) g.Grid.SelectedItem = e.NewValue;
+                // The new-row line stays selected while SelectedItem hands it on as null.
+                if (!ReferenceEquals(g.Grid.SelectedItem, e.NewValue) && (e.NewValue != null || g.Grid.SelectedItem != CollectionView.NewItemPlaceholder)) g.Grid.SelectedItem = e.NewValue;
             }));
         public object SelectedItem { get { return GetValue(SelectedItemProperty); } set { SetValue(SelectedItemProperty, value); } }
 
