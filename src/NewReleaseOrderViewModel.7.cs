@@ -111,9 +111,7 @@ namespace CommodityModule.ViewModels
                     {
                         if (e.Key == Key.Delete)
                         {
-                            // Both selections are required because the rebuilt view is filtered by
-                            // the selected detail line's id.
-                            if (rowReleaseOrderMonthlyDetail != null && rowReleaseOrderDetail != null)
+                            if (rowReleaseOrderMonthlyDetail != null)
                             {
                                 if (IsAddHeader || IsEditHeader)
                                 {
@@ -131,15 +129,9 @@ namespace CommodityModule.ViewModels
                                             listGlobalReleaseOrderMonthlyDetail.Remove(objdbmlReleaseOrderMonthlyDetail);
                                         }
 
-                                        // The visible monthly grid is rebuilt from the global
-                                        // list. It is filtered to the currently selected detail
-                                        // line, so lines belonging to other detail lines stay
-                                        // hidden but are kept.
-                                        ObservableCollection<dbmlReleaseOrderMonthlyDetail> objdbmlReleaseOrderMonthlyDetailView =
-                                            new ObservableCollection<dbmlReleaseOrderMonthlyDetail>(listGlobalReleaseOrderMonthlyDetail
-                                                                                                    .Where(t => t.ReleaseOrderDetailId == rowReleaseOrderDetail.ReleaseOrderDetailId));
-
-                                        GeneralColl<dbmlReleaseOrderMonthlyDetail>.CopyCollection(objdbmlReleaseOrderMonthlyDetailView,
+                                        // The visible monthly grid, which Save sends, is rebuilt from
+                                        // the whole remaining global list, as the pending-indent popup's Done does.
+                                        GeneralColl<dbmlReleaseOrderMonthlyDetail>.CopyCollection(listGlobalReleaseOrderMonthlyDetail,
                                                                                                    listReleaseOrderMonthlyDetail);
                                     }
                                 }
