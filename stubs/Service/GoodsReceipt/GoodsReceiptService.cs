@@ -160,9 +160,10 @@ namespace Common.SmartePDSService
         /// <summary>
         /// Stores the lines, unloadings and lots sent with a receipt: new ones (key 0) get the next key. Where an unloading
         /// sent has lots that don't add up to its net weight (a new one with no lot, or an edited one of a receipt of two or
-        /// more lines, whose lots the screen leaves as they were), every unloading of the receipt of its commodity has its
-        /// lots credited again, in order, to the receipt's lines of that commodity in turn, as the screen spreads what it
-        /// received: each line takes up to what it received less the lots already credited to it.
+        /// more lines, whose lots the screen leaves as they were), or a line's lots don't add up to what it received (after
+        /// an unloading is deleted), every unloading of the receipt of that commodity has its lots credited again, in order,
+        /// to the receipt's lines of that commodity in turn, as the screen spreads what it received: each line takes up to
+        /// what it received less the lots already credited to it.
         /// </summary>
         private static void SaveGoodsReceiptChildren(int goodsReceiptId, returndbmlGoodsReceipt receipt)
         {
@@ -199,7 +200,9 @@ namespace Common.SmartePDSService
 
             var lots = Store.Table<dbmlGoodsReceiptROWiseDetail>();
             var commodityIds = (receipt.objdbmlGoodsReceiptUnloading ?? new ObservableCollection<dbmlGoodsReceiptUnloading>())
-                .Where(u => lots.Where(l => l.UnloadingId == u.UnloadingId).Sum(l => l.ReceivedQuantity) != u.NetWeight).Select(u => u.CommodityId).ToList();
+                .Where(u => lots.Where(l => l.UnloadingId == u.UnloadingId).Sum(l => l.ReceivedQuantity) != u.NetWeight).Select(u => u.CommodityId)
+                .Concat(Store.Table<dbmlGoodsReceiptIndentWiseView>().Where(d => d.GoodsReceiptId == goodsReceiptId
+                    && lots.Where(l => l.GoodsReceiptDetailId == d.GoodsReceiptDetailId).Sum(l => l.ReceivedQuantity) != d.ReceivedQuantity).Select(d => d.CommodityId)).ToList();
             var unloadings = Store.Table<dbmlGoodsReceiptUnloading>().Where(u => u.GoodsReceiptId == goodsReceiptId && commodityIds.Contains(u.CommodityId)).OrderBy(u => u.UnloadingId).ToList();
             lots.RemoveAll(l => unloadings.Any(u => u.UnloadingId == l.UnloadingId));
             foreach (var unloading in unloadings)
