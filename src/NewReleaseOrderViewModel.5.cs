@@ -362,9 +362,10 @@ namespace CommodityModule.ViewModels
                     objucButtonControl.EnableDisableActions("editcancel");
                     GeneralColl<dbmlReleaseOrder>.CopyObject(rowGlobalReleaseOrder, rowReleaseOrder);
                     GeneralColl<dbmlReleaseOrderDetail>.CopyCollection(listGlobalReleaseOrderDetail, listReleaseOrderDetail);
-                    // The monthly rows are restored into the global list, which
-                    // RefreshIndentDetail filters from, not into the visible list.
+                    // The monthly rows are restored into the global list and into the visible
+                    // list, which Save sends.
                     GeneralColl<dbmlReleaseOrderMonthlyDetail>.CopyCollection(listTempReleaseOrderMonthlyDetail, listGlobalReleaseOrderMonthlyDetail);
+                    GeneralColl<dbmlReleaseOrderMonthlyDetail>.CopyCollection(listTempReleaseOrderMonthlyDetail, listReleaseOrderMonthlyDetail);
                 }
             }
             catch (Exception Ex)
