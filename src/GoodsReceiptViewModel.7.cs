@@ -442,11 +442,13 @@ namespace CommodityModule.ViewModels
                                             decimal decUnLoadingNetWeight;
                                             // The combined balance of the commodity's orders is
                                             // compared with the total net weight including the row
-                                            // being saved. Receiving more than the balance needs a
-                                            // second confirmation.
+                                            // being saved, which on Edit is already in the list.
+                                            // Receiving more than the balance needs a second
+                                            // confirmation.
                                             decRemBalance = Convert.ToDecimal(listGoodsReceiptIndentWiseView.Where(r => r.CommodityId == rowGoodsReceiptUnloading.CommodityId).Sum(r => r.ZZBalanceQuantity));
                                             decUnLoadingNetWeight = listGoodsReceiptUnloading.Where(r => r.CommodityId == rowGoodsReceiptUnloading.CommodityId).Sum(r => r.NetWeight);
-                                            decUnLoadingNetWeight = decUnLoadingNetWeight + rowGoodsReceiptUnloading.NetWeight;
+                                            if (IsAddUnLoadingDetail)
+                                                decUnLoadingNetWeight = decUnLoadingNetWeight + rowGoodsReceiptUnloading.NetWeight;
                                             if (decRemBalance < decUnLoadingNetWeight)
                                             {
                                                 if (commonStatic.MessageBoxConfirmation("Do you want to proceed") == MessageBoxResult.Yes)
