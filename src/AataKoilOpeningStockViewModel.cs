@@ -299,7 +299,7 @@ namespace CommodityModule.ViewModels
             {
                 objdbmlSchemeCategoryView = objCat.objdbmlSchemeCategoryView;
             }
-            else
+            else if (objCat != null)
             {
                 commonStatic.MessageBoxError(objCat.objdbmlStatus.Status);
             }
@@ -449,6 +449,8 @@ namespace CommodityModule.ViewModels
                                     }
                                     else
                                     {
+                                        objListdbmlAataKoilOpeningStock = new ObservableCollection<dbmlAataKoilOpeningStock>();
+                                        objrowdbmlAataKoilOpeningStock = null;
                                         commonStatic.MessageBoxInformation("Record not found");
                                     }
                                 }
@@ -456,8 +458,8 @@ namespace CommodityModule.ViewModels
                             }
                             else
                             {
-                                // The grid is cleared only when the shop is not found. When the
-                                // stock lookup finds no rows, the previous list stays shown.
+                                // The grid is cleared when the shop is not found, as it is when
+                                // the stock lookup finds no rows.
                                 objListdbmlAataKoilOpeningStock = new ObservableCollection<dbmlAataKoilOpeningStock>();
                                 commonStatic.MessageBoxInformation("FPS not found !");
                             }
