@@ -305,13 +305,14 @@ namespace CommodityModule.Views
                         if (objdbmlReturnMessage == null || objdbmlReturnMessage.objdbmlStatus.StatusId != 1 || objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.Count <= 0)
                         {
                             Loding.WaitClass.closePleaseWait();
-                            commonStatic.MessageBoxError(objdbmlReturnMessage.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objdbmlReturnMessage == null ? "Record Not Found." : objdbmlReturnMessage.objdbmlStatus.Status);
                             return;
                         }
                         // The shop card must carry the smart card number the service has on record
                         // for this shop. Otherwise the grid stays empty and the read is reported
                         // as a mismatch.
-                        if (objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.FirstOrDefault().FPSGSmartCardNo.Trim()
+                        if (objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.FirstOrDefault().FPSGSmartCardNo != null
+                            && objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.FirstOrDefault().FPSGSmartCardNo.Trim()
                         == objBasicCardDetails.strSmartCardNo.Trim())
                         {
                             txtFPSNo.Text = objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.FirstOrDefault().ShopNo;
@@ -403,10 +404,24 @@ namespace CommodityModule.Views
                         // from the card on this path.
                         var objdbmlReturnMessage = AgentCommodity.CategoryWiseCommodityInwardGetByGoodIssueId(
                             0,intFPSNo,DateTime.Now.Date.Month,DateTime.Now.Date.Year);
-                        // No please-wait is closed before this prompt, and choosing No leaves it
-                        // open.
+                        if (objdbmlReturnMessage == null || objdbmlReturnMessage.objdbmlStatus.StatusId != 1 || objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.Count <= 0)
+                        {
+                            Loding.WaitClass.closePleaseWait();
+                            commonStatic.MessageBoxError(objdbmlReturnMessage == null ? "Record Not Found." : objdbmlReturnMessage.objdbmlStatus.Status);
+                            return;
+                        }
+                        if (objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.FirstOrDefault().FPSGSmartCardNo == null
+                            || objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.FirstOrDefault().FPSGSmartCardNo.Trim() != objBasicCardDetails.strSmartCardNo.Trim())
+                        {
+                            Loding.WaitClass.closePleaseWait();
+                            commonStatic.MessageBoxInformation("Smart Card no. " + objBasicCardDetails.strSmartCardNo + "  not match.");
+                            return;
+                        }
+                        // The please-wait is closed before this prompt and reopened for the write.
+                        Loding.WaitClass.closePleaseWait();
                         if (commonStatic.MessageBoxConfirmation("Do You Want Write Allocation Matrix ?") == MessageBoxResult.Yes)
                         {
+                            Loding.WaitClass.showPleaseWait(intImageId);
                             if (!objFPSData.UpdateFPSDataCard_ALLOCATIONMATRIXnLastSyncDate(
                                 objdbmlReturnMessage.objdbmlSmartCardFPSRCDistributionMatrixView,
                                 objUpdateHardware, ref strErrMsg))
@@ -439,6 +454,7 @@ namespace CommodityModule.Views
                         this.intFPSNo = objSyncDate.FPSID;
                         intCardMonth = objSyncDate.ALLOCATIONMATRIX_DATA.FirstOrDefault().intMonth;
                         strLastSyncDate = objSyncDate.LAST_ALLOCATION_SYNC_DATE;
+                        int intCardYear = 0;
                         if (strLastSyncDate.Trim() != string.Empty && strLastSyncDate.Length >= 8)
                         {
                             string strDate = strLastSyncDate.Substring(0, 2);
@@ -446,6 +462,7 @@ namespace CommodityModule.Views
                             string strYear = strLastSyncDate.Substring(4, 4);
                             dtFPSDataSynchronizeMonth.DateTime = new DateTime(Convert.ToInt32(strYear), Convert.ToInt32(strMonth), Convert.ToInt32(strDate));
                             intCardMonth = Convert.ToInt32(strMonth);
+                            intCardYear = Convert.ToInt32(strYear);
                         }
                         else
                         {
@@ -458,10 +475,11 @@ namespace CommodityModule.Views
                         if (objdbmlReturnMessage == null || objdbmlReturnMessage.objdbmlStatus.StatusId != 1 || objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.Count <= 0)
                         {
                             Loding.WaitClass.closePleaseWait();
-                            commonStatic.MessageBoxError(objdbmlReturnMessage.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objdbmlReturnMessage == null ? "Record Not Found." : objdbmlReturnMessage.objdbmlStatus.Status);
                             return;
                         }
-                        if (objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.FirstOrDefault().FPSGSmartCardNo.Trim()
+                        if (objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.FirstOrDefault().FPSGSmartCardNo != null
+                            && objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.FirstOrDefault().FPSGSmartCardNo.Trim()
                             == objBasicCardDetails.strSmartCardNo.Trim())
                         {
                             txtFPSNo.Text = objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.FirstOrDefault().ShopNo;
@@ -471,11 +489,12 @@ namespace CommodityModule.Views
 
                             // Reached when the card carries no month or the current calendar month
                             // is past the card's month, e.g. card month 7 and system month 8.
-                            // Because the comparison ignores the year, a card month of 12 read in
-                            // January does not take this branch. The matrix shown in the grid and
+                            // A card month ahead of the system month from an earlier sync year,
+                            // e.g. 12 read in January, also takes this branch. The matrix shown in the grid and
                             // offered for writing is the one fetched for the current month and
                             // year.
-                            if (intCardMonth == 0 || intSystemMonth > intCardMonth)
+                            if (intCardMonth == 0 || intSystemMonth > intCardMonth
+                                || (intCardYear != 0 && intCardYear < DateTime.Now.Date.Year && intSystemMonth < intCardMonth))
                             {
                                 Loding.WaitClass.closePleaseWait();
                                 if (commonStatic.MessageBoxConfirmation("Do You Want Write Allocation Matrix ?") == MessageBoxResult.Yes)
@@ -494,10 +513,10 @@ namespace CommodityModule.Views
                                     commonStatic.MessageBoxInformation("Godown Card Allocation Matrix Write Successfully");
                                 }
                             }
-                            // Not an else-if: when the branch above runs, the card month stays
-                            // below the system month, so both prompts cannot appear in one pass.
-                            // When the card month is ahead of the system month, neither branch
-                            // runs and nothing is written.
+                            // Not an else-if: when the branch above runs, the card month differs
+                            // from the system month, so both prompts cannot appear in one pass.
+                            // When the card month is ahead of the system month in the same year,
+                            // neither branch runs and nothing is written.
                             if (intSystemMonth == intCardMonth)
                             {
                                 Loding.WaitClass.closePleaseWait();
@@ -509,8 +528,8 @@ namespace CommodityModule.Views
                                     // position. -99 marks the first difference and ends both
                                     // loops. Rows are matched by order, not by key. If the server
                                     // holds more rows than the card, the extra rows find no
-                                    // partner and count as matching. Example: server rows A,B,C
-                                    // against card rows A,B give no mismatch.
+                                    // partner in the loop, so a differing row count is marked
+                                    // as a mismatch after it.
                                     int intMatch = 1;
                                     int intCardListCounter = 0;
                                     foreach (var objServerRow in objdbmlReturnMessage.objdbmlSmartCardFPSRCDistributionMatrixView)
@@ -545,6 +564,10 @@ namespace CommodityModule.Views
                                         }
                                         intMatch = intMatch + 1;
                                     }
+                                    if (objdbmlReturnMessage.objdbmlSmartCardFPSRCDistributionMatrixView.Count != objSyncDate.ALLOCATIONMATRIX_DATA.Count)
+                                    {
+                                        intMatch = -99;
+                                    }
                                     // A mismatch means the card holds a different matrix for this
                                     // month, so the current month's server matrix is written over
                                     // it.
@@ -565,14 +588,14 @@ namespace CommodityModule.Views
                                     {
                                         // When the card already matches this month, the next
                                         // month's matrix is fetched and written instead. The month
-                                        // is passed as Month + 1 with the year unchanged, so in
-                                        // December the call asks for month 13.
+                                        // and year are taken from the date one month ahead, so in
+                                        // December the call asks for January of the next year.
                                         objdbmlReturnMessage = AgentCommodity.CategoryWiseCommodityInwardGetByGoodIssueId(
-                                            0, intFPSNo, DateTime.Now.Date.Month + 1, DateTime.Now.Date.Year);
+                                            0, intFPSNo, DateTime.Now.Date.AddMonths(1).Month, DateTime.Now.Date.AddMonths(1).Year);
                                         if (objdbmlReturnMessage == null || objdbmlReturnMessage.objdbmlStatus.StatusId != 1 || objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.Count <= 0)
                                         {
                                             Loding.WaitClass.closePleaseWait();
-                                            commonStatic.MessageBoxError(objdbmlReturnMessage.objdbmlStatus.Status);
+                                            commonStatic.MessageBoxError(objdbmlReturnMessage == null ? "Record Not Found." : objdbmlReturnMessage.objdbmlStatus.Status);
                                             return;
                                         }
                                         if (objdbmlReturnMessage.objdbmlFPSSmartCardDetailsView.FirstOrDefault().FPSGSmartCardNo.Trim()
