@@ -489,9 +489,9 @@ namespace CommodityModule.ViewModels
                             // comparison, so 10.4 and 10 compare as equal.
                             decLoadingQuantity = Convert.ToInt32(listGoodsIssueLoadingSummary.Where(itm => itm.CommodityDetailId == item.CommodityDetailId).FirstOrDefault().LoadingQuantity);
 
-                            // Only the first category row for the commodity is compared here, not
-                            // the sum of its rows.
-                            decCategoryQuantityTotal = Convert.ToInt32(listGoodsIssueCommodityCategoryWise.Where(itm => itm.CommodityId == item.CommodityDetailId).FirstOrDefault().LoadingQuantity);
+                            // The commodity's category rows are added up, as the category-wise
+                            // save does, since one commodity can have rows for several categories.
+                            decCategoryQuantityTotal = Convert.ToInt32(listGoodsIssueCommodityCategoryWise.Where(itm => itm.CommodityId == item.CommodityDetailId).Sum(b => b.LoadingQuantity));
 
                             // Each commodity whose values differ adds one to intCommodityCount.
                             if (decCategoryQuantityTotal != decLoadingQuantity)
@@ -506,6 +506,8 @@ namespace CommodityModule.ViewModels
                             // quantities can be corrected.
                             EnableDisableCategoryWiseButtonControl(true, false, false);
                             strResult = strResult + "Indent marking is not ok.\n";
+                            blnValidate = false;
+                            commonStatic.MessageBoxInformation(strResult);
                         }
 
                         // The view switches to tab index 1 whenever the check runs, whether or not
@@ -521,7 +523,7 @@ namespace CommodityModule.ViewModels
             }
             catch (Exception ex)
             {
-                // The method returns false only when an exception is caught; the exception message
+                // The method also returns false when an exception is caught; the exception message
                 // is shown to the user.
                 blnValidate = false;
                 commonStatic.MessageBoxInformation(ex.Message);
