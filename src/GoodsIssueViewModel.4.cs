@@ -323,11 +323,18 @@ namespace CommodityModule.ViewModels
                         strValidationMessage += "Goods Issue Loading Detail -> Please enter bag size.\n";
                     }
 
-                    if (rowGoodsIssueLoadingDetail.SecondWeight == 0)
+                    // The second weight is taken on the edit that follows the first weighing.
+                    if (IsEditLoadingDetail && rowGoodsIssueLoadingDetail.SecondWeight == 0)
                     {
                         strValidationMessage += "Goods Issue Loading Detail -> Please enter second weight.\n";
                     }
                 }
+            }
+
+            if (strValidationMessage != string.Empty)
+            {
+                blnReturn = false;
+                commonStatic.MessageBoxError(strValidationMessage);
             }
 
             return blnReturn;
@@ -385,7 +392,7 @@ namespace CommodityModule.ViewModels
             else
             {
                 isBusy = false;
-                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
             }
 
             // Button actions are refreshed for the workflow whether or not the element links were
