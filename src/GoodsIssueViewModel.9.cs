@@ -48,7 +48,8 @@ namespace CommodityModule.ViewModels
         }
         void UOMGetAllCompleted(object sender, UOMGetAllCompletedEventArgs e)
         {
-
+            try
+            {
             // StatusId 1 marks success. On success the unit list is replaced by the returned
             // units.
             if (e.Result.objdbmlStatus.StatusId == 1)
@@ -59,6 +60,13 @@ namespace CommodityModule.ViewModels
             else
             {
                 commonStatic.MessageBoxError(e.Result.objdbmlStatus.Status);
+            }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandleClass.MessageBoxExceptionHandle(MethodInfo.GetCurrentMethod().ReflectedType.Assembly.GetName().Name,
+                        MethodInfo.GetCurrentMethod().ReflectedType.Name.ToString(),
+                        MethodInfo.GetCurrentMethod().Name, ex.Message.ToString());
             }
 
         }
