@@ -498,7 +498,7 @@ namespace CommodityModule.ViewModels
                     stkPanelMDM = Visibility.Collapsed;
                     stkPanelICDS = Visibility.Collapsed;
                     listSearch = new ObservableCollection<dbmlGoodsIssueSearchOptionView>();
-                    SearchByDocumentMonth = null;
+                    SearchByDocumentMonth = DateTime.Now;
                 }
             }
         }
