@@ -311,8 +311,8 @@ namespace CommodityModule.ViewModels
         /// <summary>
         /// Reloads the element rights for the document's current workflow step, because rights can
         /// change when the step changes. StatusId 1 is treated as success. On any other result the
-        /// old rights are kept and the error is shown. If the call returns null, the else branch
-        /// dereferences it.
+        /// old rights are kept and the error is shown. If the call returns null, a general error
+        /// is shown.
         /// </summary>
         private void RefreshWorkFlowElementLink()
         {
@@ -325,7 +325,7 @@ namespace CommodityModule.ViewModels
             else
             {
                 isBusy = false;
-                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkViewLocal.objdbmlStatus.Status);
+                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkViewLocal != null ? objreturndbmlBPWFElementLinkViewLocal.objdbmlStatus.Status : "Unable to load element rights.");
             }
             objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
         }
