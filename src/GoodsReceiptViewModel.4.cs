@@ -162,9 +162,13 @@ namespace CommodityModule.ViewModels
                             objdbmlWorkFlowActivityView_Pending.OfficeId = SecurityInfoClient.OfficeId;
                             objdbmlWorkFlowActivityView_Pending.ActivityPropId = CommonHardCodeFunctions.GetPendingActivityId();
                             // WorkFlowId.Value needs a selected workflow. For Revert the check
-                            // above ensures one. For Reject from the Create step nothing checks
-                            // it, so a null WorkFlowId here throws and ends up in the catch
-                            // handler.
+                            // above ensures one. For Reject from the Create step it is checked
+                            // here, before anything is sent.
+                            if (WorkFlowId == null)
+                            {
+                                commonStatic.MessageBoxInformation("Select WorkFlow");
+                                return;
+                            }
                             objdbmlWorkFlowActivityView_Pending.WorkFlowId = WorkFlowId.Value;
                             objdbmlWorkFlowActivityView_Pending.StatusWorkflowId = WorkFlowId;
                             if (ActionId == CommonHardCodeFunctions.GetRevertStatus())
