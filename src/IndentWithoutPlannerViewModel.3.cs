@@ -87,7 +87,7 @@ namespace CommodityModule.ViewModels
             else
             {
                 isBusy = false;
-                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
             }
             
             // Buttons are refreshed from the first workflow activity whether or not the rights
