@@ -57,14 +57,22 @@ namespace CommodityModule.ViewModels
         private void PropertiesGetByPropertyIdCompleted(object sender, PropertiesGetByPropertyIdCompletedEventArgs e)
         {
 
-            returndbmlProperties objreturndbmlProperties = e.Result;
-
-            // There is no error message or exception handling here. On a failed status the
-            // property list keeps its previous contents.
-            if (objreturndbmlProperties.objdbmlStatus.StatusId == (int)clsEnumCommon.ServiceStatus.Succeeded)
+            try
             {
+                returndbmlProperties objreturndbmlProperties = e.Result;
 
-                objdbmlPropertyList = objreturndbmlProperties.objdbmlProperties;
+                // There is no error message for a failed status. On a failed status the
+                // property list keeps its previous contents.
+                if (objreturndbmlProperties.objdbmlStatus.StatusId == (int)clsEnumCommon.ServiceStatus.Succeeded)
+                {
+
+                    objdbmlPropertyList = objreturndbmlProperties.objdbmlProperties;
+
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
 
             }
 
@@ -106,14 +114,22 @@ namespace CommodityModule.ViewModels
         private void GodownGetAllCompleted(object sender, GodownGetAllCompletedEventArgs e)
         {
 
-            returndbmlGodown objreturndbmlGodown = e.Result;
-
-            // Same as the property callback: a failed status is ignored silently and the list
-            // keeps its old contents.
-            if (objreturndbmlGodown.objdbmlStatus.StatusId == (int)clsEnumCommon.ServiceStatus.Succeeded)
+            try
             {
+                returndbmlGodown objreturndbmlGodown = e.Result;
 
-                objdbmlGodownList = objreturndbmlGodown.objdbmlGodown;
+                // Same as the property callback: a failed status is ignored silently and the list
+                // keeps its old contents.
+                if (objreturndbmlGodown.objdbmlStatus.StatusId == (int)clsEnumCommon.ServiceStatus.Succeeded)
+                {
+
+                    objdbmlGodownList = objreturndbmlGodown.objdbmlGodown;
+
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandleClass.MessageBoxExceptionHandle(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), System.Reflection.MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
 
             }
 
@@ -208,24 +224,23 @@ namespace CommodityModule.ViewModels
                  // A missing or empty DocId means no existing document and becomes 0. Any other
                  // value must be numeric or Convert.ToInt32 throws.
                  intNavFPSHeaderId = String.IsNullOrEmpty(navigationContext.Parameters["DocId"]) ? 0 : Convert.ToInt32(navigationContext.Parameters["DocId"]);
-                 // Sets CurrentItem from the id parsed by Convert.ToInt32, not the TryParse
-                 // result, so a non-numeric id throws here and is not treated as 0. FirstOrDefault
-                 // yields null when no business process matches, and the title code below then
-                 // dereferences it.
-                 CurrentItem = commonStatic.dbmlBusinessProcessList.FirstOrDefault(item => item.BusinessProcessId == Convert.ToInt32(id));
+                 // Sets CurrentItem from the TryParse result, so a non-numeric id is treated as 0.
+                 // FirstOrDefault yields null when no business process matches, and the title code
+                 // below then keeps the title from the navigation parameters.
+                 CurrentItem = commonStatic.dbmlBusinessProcessList.FirstOrDefault(item => item.BusinessProcessId == iValue);
 
                 RaisePropertyChanged("CurrentItem");
                 ViewTitle = Convert.ToString(navigationContext.Parameters["ViewTitleHin"]) + "  " + Convert.ToString(navigationContext.Parameters["ViewTitleEng"]);
 
                 // The title uses both languages only when both are present. Otherwise it falls
-                // back to Hindi, then English, then the process name. This overrides the title
-                // built from the navigation parameters just above.
-                if (!string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(CurrentItem.ViewTitle))
+                // back to Hindi, then English, then the process name. When a business process was
+                // found, this overrides the title built from the navigation parameters just above.
+                if (CurrentItem != null && !string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(CurrentItem.ViewTitle))
                 {
                     ViewTitle = Convert.ToString(CurrentItem.ViewTitleHindi) + " / " + Convert.ToString(CurrentItem.ViewTitle);
 
                 }
-                else
+                else if (CurrentItem != null)
                 {
                     ViewTitle = (!string.IsNullOrEmpty(CurrentItem.ViewTitleHindi)) ? Convert.ToString(CurrentItem.ViewTitleHindi) : (!string.IsNullOrEmpty(CurrentItem.ViewTitle)) ? Convert.ToString(CurrentItem.ViewTitle) : CurrentItem.BusinessProcessName;
                 }
