@@ -421,7 +421,7 @@ namespace CommodityModule.ViewModels
             else
             {
                 isBusy = false;
-                commonStatic.MessageBoxError(Returndbmlbpwfelementlinkview.objdbmlStatus.Status);
+                commonStatic.MessageBoxError(Returndbmlbpwfelementlinkview != null ? Returndbmlbpwfelementlinkview.objdbmlStatus.Status : "Unable to load element rights.");
             }
 
             // Buttons are refreshed for the current workflow whether or not the element links
