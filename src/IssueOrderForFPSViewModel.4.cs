@@ -280,7 +280,9 @@ namespace CommodityModule.ViewModels
             EnableControl = false;
             objucChallan.IsEnabledBtnEditChallan = false;
             objucChallan.EnabledChllanControl = false;
+            objucChallan.IsEnabled = false;
             EnabledIssueOrderControl = false;
+            IsEnableIssueOrderMain = false;
             IsEnabledBtnEditIssueOrder = false;
             IsEnabledBtnSaveIssueOrder = false;
             IsEnabledBtnCancelIssueOrder = false;
