@@ -418,7 +418,7 @@ namespace CommodityModule.ViewModels
                     if (!CheckValidateChallanIssueOrderSubmitDoc())
                     { 
                     }
-                    else if ((ActionId == CommonHardCodeFunctions.GetRevertStatus()) && (WorkFlowId == null || WorkFlowId == 0))
+                    else if ((ActionId == CommonHardCodeFunctions.GetRevertStatus() || ActionId == CommonHardCodeFunctions.GetRejectStatus()) && (WorkFlowId == null || WorkFlowId == 0))
                     {
                         commonStatic.MessageBoxInformation("Select WorkFlow");
                     }
@@ -449,8 +449,8 @@ namespace CommodityModule.ViewModels
                             objWFNextActivity.AuditId = 0;
                             objWFNextActivity.OfficeId = SecurityInfoClient.OfficeId;
                             objWFNextActivity.ActivityPropId = CommonHardCodeFunctions.GetPendingActivityId();
-                            // The cast assumes a workflow was chosen. The revert path checks this
-                            // above; the reject path does not.
+                            // The cast assumes a workflow was chosen. The revert and reject paths
+                            // check this above.
                             objWFNextActivity.WorkFlowId = (int)WorkFlowId;
                             objWFNextActivity.StatusWorkflowId = WorkFlowId;
                             if (ActionId == CommonHardCodeFunctions.GetRevertStatus())
