@@ -142,11 +142,11 @@ namespace CommodityModule.ViewModels
                                         objDbmlIssurOrderForFpsIndent.ApprovedQuantity = Convert.ToDecimal(objDbmlIssurOrderForFpsIndent.IndentQuantity);
                                         objDbmlIssurOrderForFpsIndent.IssuedQuantity = objDbmlIssurOrderForFpsIndent.IndentQuantity;
                                         objDbmlIssurOrderForFpsIndent.Rate = Convert.ToDecimal(objRDFPQ.objdbmlFPSQuotaOpStockEarIssue.FirstOrDefault().Rate);
-                                        // When opening stock exceeds the quota, the subtraction
-                                        // above goes negative. In that case every quantity is
-                                        // forced to zero instead. A stock exactly equal to the
-                                        // quota gives zero through the formula already.
-                                        if (objDbmlIssurOrderForFpsIndent.OpeningStock > objDbmlIssurOrderForFpsIndent.Quota)
+                                        // When earlier issues plus opening stock exceed the quota,
+                                        // the subtraction above goes negative. In that case every
+                                        // quantity is forced to zero instead. A total exactly equal
+                                        // to the quota gives zero through the formula already.
+                                        if ((objDbmlIssurOrderForFpsIndent.AllreadyLifted + objDbmlIssurOrderForFpsIndent.OpeningStock) > objDbmlIssurOrderForFpsIndent.Quota)
                                         {
                                             objDbmlIssurOrderForFpsIndent.EligibleQuantity = 0;
                                             objDbmlIssurOrderForFpsIndent.IssuedQuantity = 0;
@@ -238,14 +238,20 @@ namespace CommodityModule.ViewModels
                                 Convert.ToInt32(objdbmlIssueOrderForFPSRow.SchemeId), objDbmlIssurOrderForFpsIndent.CategoryId,
                                 MOnth, Convert.ToDateTime(objDbmlIssurOrderForFpsIndent.Month), objdbmlIssueOrderForFPSRow.IssueOrderId);
 
-                                // Unlike the first branch, this branch does not check the service
-                                // status or the result count before reading the first record's
-                                // rebate and margin.
-                                decimal.TryParse(Convert.ToString(objRDFPQ.objdbmlFPSQuotaOpStockEarIssue.FirstOrDefault().Rebate), out decimalRebate);
+                                // When the service returns no usable record, the rates cached by
+                                // the last service fetch are used instead.
+                                var rowQuota = (objRDFPQ != null && objRDFPQ.objdbmlStatus != null && objRDFPQ.objdbmlStatus.StatusId == 1 && objRDFPQ.objdbmlFPSQuotaOpStockEarIssue != null) ? objRDFPQ.objdbmlFPSQuotaOpStockEarIssue.FirstOrDefault() : null;
+                                if (rowQuota != null)
+                                    decimal.TryParse(Convert.ToString(rowQuota.Rebate), out decimalRebate);
+                                else
+                                    decimal.TryParse(Convert.ToString(decRebateFromFunCall), out decimalRebate);
                                 decimal Rebate = decimalEQ / 100 * decimalRebate;
                                 objDbmlIssurOrderForFpsIndent.Rebate = Rebate;
                                 decimal FPSMargib = 0;
-                                decimal.TryParse(Convert.ToString(objRDFPQ.objdbmlFPSQuotaOpStockEarIssue.FirstOrDefault().FPSMargin), out FPSMargib);
+                                if (rowQuota != null)
+                                    decimal.TryParse(Convert.ToString(rowQuota.FPSMargin), out FPSMargib);
+                                else
+                                    decimal.TryParse(Convert.ToString(decFPSMarginFromFunCall), out FPSMargib);
                                 decimal decFPSMargin = decimalEQ / 100 * FPSMargib;
                                 objDbmlIssurOrderForFpsIndent.FPSMargin = decFPSMargin;
                                 decimal Amout = 0;
