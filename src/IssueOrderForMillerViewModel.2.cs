@@ -458,7 +458,7 @@ namespace CommodityModule.ViewModels
             else
             {
                 isBusy = false;
-                commonStatic.MessageBoxError(objlist.objdbmlStatus.Status);
+                commonStatic.MessageBoxError(objlist != null ? objlist.objdbmlStatus.Status : "Unable to load element rights.");
             }
      
           // Button actions are set up for the workflow whether or not the element rights loaded.
