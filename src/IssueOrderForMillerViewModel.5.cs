@@ -153,10 +153,12 @@ namespace CommodityModule.ViewModels
                             objdbmlWorkFlowActivityViewrow2.OfficeId = SecurityInfoClient.OfficeId;
                             objdbmlWorkFlowActivityViewrow2.ActivityPropId = CommonHardCodeFunctions.GetPendingActivityId();
 
-                            // The pending row moves the document to the chosen step. The cast
-                            // throws if WorkFlowId is null, which the revert check above only
-                            // prevents for revert.
-                            objdbmlWorkFlowActivityViewrow2.WorkFlowId = (int)WorkFlowId;
+                            // The pending row moves the document to the chosen step. With no
+                            // step chosen it keeps the step copied from the current row.
+                            if (WorkFlowId != null)
+                            {
+                                objdbmlWorkFlowActivityViewrow2.WorkFlowId = (int)WorkFlowId;
+                            }
                             objdbmlWorkFlowActivityViewrow2.StatusWorkflowId = WorkFlowId;
                             // A reverted document gets its own pending status, so the target step
                             // can tell a returned document from one that was moved forward.
