@@ -1506,6 +1506,8 @@ namespace CommodityModule.ViewModels
                 // This branch reads objdbmlBPWFElementLinkView, so the caller must load the rights
                 // for the current step first.
                 dbmlWorkFlow objdmbWorkFlow = objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId).FirstOrDefault();
+                AllowGridEditQty = true;
+                blnIsVisibleEdit = true;
                 if (objdbmlWorkFlowActivityView.FirstOrDefault().UserId == SecurityInfoClient.UserId)
                 {
                     // An approved document keeps its quantities read-only and hides the edit
@@ -1681,6 +1683,7 @@ namespace CommodityModule.ViewModels
             objdbmlGOIAllocationRow.DocumentDate = Agent.GetServerDate();
             GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string>("txEditFileNo", "NewGOIAllocationViewModel");
             AllowGridEdit = true;
+            blnIsVisibleEdit = true;
         }
 
         private void BindCategory()
