@@ -170,9 +170,9 @@ namespace CommodityModule.ViewModels
                     objucAttachment.EnabledControl = true;
                 }
 
-                // After a save the document number, not IndentPlannerId, becomes the key used for
-                // the workflow and attachment controls, and it must parse as an int.
-                intPKIndentPlannerId = Convert.ToInt32(objreturndbmlIndentPlanner.objdbmlIndentPlanner.FirstOrDefault().DocumentNo);
+                // After a save the IndentPlannerId becomes the key used for the workflow and
+                // attachment controls.
+                intPKIndentPlannerId = Convert.ToInt32(objreturndbmlIndentPlanner.objdbmlIndentPlanner.FirstOrDefault().IndentPlannerId);
 
                 objdbmlWorkFlowActivityView = objreturndbmlIndentPlanner.objdbmlWorkFlowActivityView;
 
