@@ -399,8 +399,9 @@ namespace CommodityModule.ViewModels
                             commonStatic.MessageBoxInformation("Stock tally date must not be greater than plan date.");
                             return;
                         }
-                        // SrNo numbering starts at 1 on each call. Rows are appended to the
-                        // current summary list, which oncmdAdd empties before a new plan starts.
+                        // SrNo numbering starts at 1 on each call. The summary list is emptied
+                        // first, so only rows of the picked month are shown.
+                        objdbmlIndentPlannerCommoditySummaryList.Clear();
                         int rowCounter = 1;
                         returnGOILinkCommodityAllocation Objreturn = AgentCommodity.GOIAllocationDetailViewGetByMonthSchemeIdAllocationTypeId(Convert.ToDateTime(objdbmlIndentPlannerRow.PlannerMonth), intSchemeId, CommonHardCodeFunctions.GetGOIAllocationTypeId());
 
