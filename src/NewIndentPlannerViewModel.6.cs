@@ -161,9 +161,9 @@ namespace CommodityModule.ViewModels
                     {
                         drow.SrNo = serial;
                         serial++;
-                        // Every row, not just the new one, gets the scheme of the first scheme
-                        // category. This is skipped when that collection is null or empty.
-                        if (objdbmlSchemeCategory != null && objdbmlSchemeCategory.Count > 0)
+                        // Rows with no scheme yet, such as the new one, get the scheme of the first
+                        // scheme category. This is skipped when that collection is null or empty.
+                        if (drow.SchemeId == null && objdbmlSchemeCategory != null && objdbmlSchemeCategory.Count > 0)
                         {
                             drow.SchemeId = objdbmlSchemeCategory.FirstOrDefault().SchemeTypeId;
                         }
