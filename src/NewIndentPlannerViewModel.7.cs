@@ -81,14 +81,14 @@ namespace CommodityModule.ViewModels
         #region GodownGetAll
 
         /// <summary>
-        /// Unlike the other loaders, this handler and the properties handler have no null check or
-        /// try/catch, so a null reply throws out of the callback. A non-success status leaves the
+        /// Unlike the other loaders, this handler and the properties handler have no try/catch; a
+        /// failed call or null reply is skipped. A non-success status leaves the
         /// previous list in place.
         /// </summary>
         void GodownGetAllCompleted(object sender, GodownGetAllCompletedEventArgs e)
         {
-            var result = e.Result;
-            if (result.objdbmlStatus.StatusId == 1)
+            var result = (e.Error == null && !e.Cancelled) ? e.Result : null;
+            if (result != null && result.objdbmlStatus != null && result.objdbmlStatus.StatusId == 1)
             {
                 objdbmlGodownList = result.objdbmlGodown;
             }
@@ -102,8 +102,8 @@ namespace CommodityModule.ViewModels
         /// </summary>
         void PropertiesGetByPropertyIdCompleted(object sender, PropertiesGetByPropertyIdCompletedEventArgs e)
         {
-            var result = e.Result;
-            if (result.objdbmlStatus.StatusId == 1)
+            var result = (e.Error == null && !e.Cancelled) ? e.Result : null;
+            if (result != null && result.objdbmlStatus != null && result.objdbmlStatus.StatusId == 1)
             {
                 objdbmlPropertyList = result.objdbmlProperties;
             }
@@ -337,17 +337,17 @@ namespace CommodityModule.ViewModels
                 CurrentItem = commonStatic.dbmlBusinessProcessList.FirstOrDefault(item => item.BusinessProcessId == Convert.ToInt32(id));
                 RaisePropertyChanged("CurrentItem");
                 // This title from the navigation parameters is a fallback only; it is overwritten
-                // below from CurrentItem. That step also fails if no business process in the list
+                // below from CurrentItem. That step is skipped if no business process in the list
                 // matches the id.
                 ViewTitle = Convert.ToString(navigationContext.Parameters[Constants.AppConstants.ViewTitleHin]) + "  " + Convert.ToString(navigationContext.Parameters[Constants.AppConstants.ViewTitleEng]);
-                if (!string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(CurrentItem.ViewTitle))
+                if (CurrentItem != null && !string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(CurrentItem.ViewTitle))
                 {
                     // When both titles exist they are joined, for example "HindiTitle" + spliter +
                     // "EnglishTitle". Otherwise the Hindi title, then the English title, then the
                     // business process name is used.
                     ViewTitle = Convert.ToString(CurrentItem.ViewTitleHindi) + Constants.AppConstants.HindiEnglishSpliter + Convert.ToString(CurrentItem.ViewTitle);
                 }
-                else
+                else if (CurrentItem != null)
                 {
                     ViewTitle = !string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) ? Convert.ToString(CurrentItem.ViewTitleHindi) :
                         (!string.IsNullOrEmpty(CurrentItem.ViewTitle) ? Convert.ToString(CurrentItem.ViewTitle) : CurrentItem.BusinessProcessName);
