@@ -499,19 +499,28 @@ namespace CommodityModule.ViewModels
         #region GodownGetAllCompleted(object sender, GodownGetAllCompletedEventArgs e)
 
         /// <summary>
-        /// There is no try/catch here, so a null result or status throws back to the service
-        /// callback's caller.
+        /// A null result or status throws, and the catch block reports the error.
         /// </summary>
         private void GodownGetAllCompleted(object sender, GodownGetAllCompletedEventArgs e)
         {
-            returndbmlGodown objreturndbmlGodown = e.Result;
-            if (objreturndbmlGodown.objdbmlStatus.StatusId == 1)
+            try
             {
-                listGodown = objreturndbmlGodown.objdbmlGodown;
+                returndbmlGodown objreturndbmlGodown = e.Result;
+                if (objreturndbmlGodown.objdbmlStatus.StatusId == 1)
+                {
+                    listGodown = objreturndbmlGodown.objdbmlGodown;
+                }
+                else
+                {
+                    commonStatic.MessageBoxError(e.Result.objdbmlStatus.Status);
+                }
             }
-            else
+            catch (Exception ExceptionObj)
             {
-                commonStatic.MessageBoxError(e.Result.objdbmlStatus.Status);
+                ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name,
+                                                               MethodBase.GetCurrentMethod().ReflectedType.Name,
+                                                               MethodBase.GetCurrentMethod().Name,
+                                                               ExceptionObj.Message.ToString());
             }
         }
 
@@ -520,17 +529,27 @@ namespace CommodityModule.ViewModels
         #region UOMGetAllCompleted(object sender, UOMGetAllCompletedEventArgs e)
 
         /// <summary>
-        /// As with godowns, a null result here is not caught inside this method.
+        /// As with godowns, a null result here is reported by the catch block.
         /// </summary>
         private void UOMGetAllCompleted(object sender, UOMGetAllCompletedEventArgs e)
         {
-            if (e.Result.objdbmlStatus.StatusId == 1)
+            try
             {
-                listUOM = e.Result.objdbmlUOM;
+                if (e.Result.objdbmlStatus.StatusId == 1)
+                {
+                    listUOM = e.Result.objdbmlUOM;
+                }
+                else
+                {
+                    commonStatic.MessageBoxError(e.Result.objdbmlStatus.Status);
+                }
             }
-            else
+            catch (Exception ExceptionObj)
             {
-                commonStatic.MessageBoxError(e.Result.objdbmlStatus.Status);
+                ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name,
+                                                               MethodBase.GetCurrentMethod().ReflectedType.Name,
+                                                               MethodBase.GetCurrentMethod().Name,
+                                                               ExceptionObj.Message.ToString());
             }
         }
 
@@ -694,8 +713,8 @@ namespace CommodityModule.ViewModels
         }
 
         /// <summary>
-        /// When confirmation is enabled, a dialog is raised, but the callback continues with true
-        /// whatever the user answers. When it is disabled, navigation proceeds at once.
+        /// When confirmation is enabled, a dialog is raised, and the callback continues with the
+        /// user's answer. When it is disabled, navigation proceeds at once.
         /// </summary>
         public void ConfirmNavigationRequest(NavigationContext navigationContext, Action<bool> continuationCallback)
         {
@@ -706,7 +725,7 @@ namespace CommodityModule.ViewModels
                     Content = "Proceed with navigation?",
                     Title = "Confirm Navigation"
                 },
-                                                   c => continuationCallback(true));
+                                                   c => continuationCallback(c.Confirmed));
             }
             else
             {
