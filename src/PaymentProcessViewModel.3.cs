@@ -143,6 +143,7 @@ namespace CommodityModule.ViewModels
                             {
                                 intPkPaymentProcessId = (int)dg.GetFocusedRowCellValue("PaymentProcessId");
                                 PaymentProcessGetByPaymentProcessId();
+                                ShowSearchWindow(false);
                             }
                             else
                                 ShowSearchWindow(true);
@@ -158,6 +159,7 @@ namespace CommodityModule.ViewModels
                             if ((dg.View.FocusedRowHandle >= 0) && (dg.GetFocusedRowCellValue("PaymentProcessId") != null))
                             {
                                 intPkPaymentProcessId = (int)dg.GetFocusedRowCellValue("PaymentProcessId");
+                                ShowPopUpWindow(false);
                             }
                             else
                                 ShowPopUpWindow(true);
@@ -171,10 +173,12 @@ namespace CommodityModule.ViewModels
                         ShowPopUpWindow(false);
                     }
                 }
-                // Both windows are hidden after every double click, whatever the branches above
-                // did.
-                ShowSearchWindow(false);
-                ShowPopUpWindow(false);
+                // Both windows are hidden when the double click carries no source object.
+                if (obj == null)
+                {
+                    ShowSearchWindow(false);
+                    ShowPopUpWindow(false);
+                }
 
             }
             catch (Exception er)
@@ -280,7 +284,7 @@ namespace CommodityModule.ViewModels
             else
             {
                 isBusy = false;
-                commonStatic.MessageBoxError(objretdbmlBPWFElementLinkView.objdbmlStatus.Status);
+                commonStatic.MessageBoxError(objretdbmlBPWFElementLinkView != null ? objretdbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
 
             }
 
