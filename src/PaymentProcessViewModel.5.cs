@@ -228,6 +228,7 @@ namespace CommodityModule.ViewModels
                             GroupId = row.GroupId,
                             CommodityId = row.CommodityId,
                             CategoryMCId = row.CategoryMCId,
+                            Month = row.Month,
                             PraposalAmount = row.PraposalAmount,
                             PaymentAmount = row.PaymentAmount,
                             AdjustmentAmount = row.AdjustmentAmount,
