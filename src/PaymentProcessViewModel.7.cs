@@ -61,13 +61,14 @@ namespace CommodityModule.ViewModels
 
                     // A two-row submit, made of a closed submit row and an active pending row for
                     // the chosen workflow, happens on revert. It also happens when the action is
-                    // not a reject and the current workflow id differs from the matching row in
-                    // objdbmlWorkFlow. Any other case writes a single active submit row. The
+                    // not a reject, a workflow is chosen, and the current workflow id differs from
+                    // the chosen workflow's row in objdbmlWorkFlow. Any other case writes a single active submit row. The
                     // Where(...).FirstOrDefault() assumes a matching workflow exists; if none
                     // does, the null dereference is caught below and shown as a message.
                     if ((ActionId != CommonHardCodeFunctions.GetRejectStatus()
+                        && WorkFlowId != null
                         && objdbmlWorkFlowActivityView.FirstOrDefault<dbmlWorkFlowActivityView>().WorkFlowId != objdbmlWorkFlow.Where
-                        (a => a.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault<dbmlWorkFlowActivityView>().WorkFlowId).FirstOrDefault<dbmlWorkFlow>().WorkFlowId)
+                        (a => a.WorkFlowId == WorkFlowId).FirstOrDefault<dbmlWorkFlow>().WorkFlowId)
                         || ActionId == CommonHardCodeFunctions.GetRevertStatus())
                     {
                         //Submit Entry
