@@ -761,7 +761,8 @@ namespace CommodityModule.ViewModels
                         SetFocusedGridColumnPayOrder("PraposalAmount");
                         return;
                     }
-                    if (row.PraposalAmount < row.PraposalAmount)
+                    // The order amount is held against what the commodity's detail lines propose.
+                    if (row.PraposalAmount > listPaymentProcessDetail.Where(p => p.CommodityId == row.CommodityId).Sum(p => p.PraposalAmount))
                     {
                         commonStatic.MessageBoxInformation("Payment Order Amount does not be greater than Praposal Amount .");
                         obj.IsValid = false;
