@@ -477,7 +477,7 @@ namespace CommodityModule.ViewModels
                         else
                         {
                             isBusy = false;
-                            commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                         }
                     }
                     // The stored goods issue is loaded only when the screen was opened with a

@@ -559,7 +559,7 @@ namespace CommodityModule.ViewModels
                         }
                         else
                         {
-                            commonStatic.MessageBoxError(objdbmlBPWFElementLinkView.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objdbmlBPWFElementLinkView != null ? objdbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                         }
                         // Printing is offered only when the loaded issue has at least one goods
                         // issue row.

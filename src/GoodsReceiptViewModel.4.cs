@@ -493,7 +493,7 @@ namespace CommodityModule.ViewModels
                         }
                         else
                         {
-                            commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                         }
                     }
                     // A positive header id means the screen was opened by navigation with a source

@@ -181,7 +181,7 @@ namespace CommodityModule.ViewModels
                         }
                         else
                         {
-                            commonStatic.MessageBoxError(returnbmlbpwfelementlinkview.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(returnbmlbpwfelementlinkview != null ? returnbmlbpwfelementlinkview.objdbmlStatus.Status : "Unable to load element rights.");
                         }
 
                     }

@@ -223,7 +223,7 @@ namespace CommodityModule.ViewModels
                     else
                     {
                         this.isBusy = false;
-                        commonStatic.MessageBoxError(objIndentVendorActions.objdbmlStatus.Status);
+                        commonStatic.MessageBoxError(objIndentVendorActions != null ? objIndentVendorActions.objdbmlStatus.Status : "Unable to load element rights.");
                     }
                     
                     // The document fields are set first, and the categories are bound after them.
@@ -443,7 +443,7 @@ namespace CommodityModule.ViewModels
                         else
                         {
                             this.isBusy = false;
-                            commonStatic.MessageBoxError(objBpwfElementLink.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objBpwfElementLink != null ? objBpwfElementLink.objdbmlStatus.Status : "Unable to load element rights.");
                         }
                        
                     }

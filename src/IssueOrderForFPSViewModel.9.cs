@@ -46,7 +46,7 @@ namespace CommodityModule.ViewModels
                         }
                         else
                         {
-                            commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                         }
                     }
                     // A positive id means the screen was opened on an existing order. The workflow
@@ -283,7 +283,7 @@ namespace CommodityModule.ViewModels
                     }
                     else
                     {
-                        commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                        commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                     }
                 }
                 SetSearchedDocument();

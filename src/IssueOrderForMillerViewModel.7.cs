@@ -133,7 +133,7 @@ namespace CommodityModule.ViewModels
                     }
                     else
                     {
-                        commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                        commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                     }
                 }
 

@@ -1213,7 +1213,7 @@ namespace CommodityModule.ViewModels
             }
             else
             {
-                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
             }
             objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
         }
@@ -2708,7 +2708,7 @@ namespace CommodityModule.ViewModels
                     else
                     {
                         isBusy = false;
-                        commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                        commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                     }
                     SetSearchedDocument();
                     BindCategory();
@@ -2980,7 +2980,7 @@ namespace CommodityModule.ViewModels
                         else
                         {
                             isBusy = false;
-                            commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                         }
                     }
                     if (intNavGOIAllcocationId > 0)

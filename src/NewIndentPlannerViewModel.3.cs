@@ -264,7 +264,7 @@ namespace CommodityModule.ViewModels
             }
             else
             {
-                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
             }
             // Button rights are refreshed from the current workflow step even when the rights
             // lookup failed.

@@ -391,7 +391,7 @@ namespace CommodityModule.ViewModels
                     else
                     {
                         this.isBusy = false;
-                        commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                        commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                     }
                     // The document is shown and categories are bound even when rights could not be
                     // loaded.
@@ -456,7 +456,7 @@ namespace CommodityModule.ViewModels
                         else
                         {
                             this.isBusy = false;
-                            commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                         }
                     }
                 }

@@ -1686,7 +1686,7 @@ namespace CommodityModule.ViewModels
             }
             else
             {
-                commonStatic.MessageBoxError(objReturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                commonStatic.MessageBoxError(objReturndbmlBPWFElementLinkView != null ? objReturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
             }
             objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
         }
@@ -2768,7 +2768,7 @@ namespace CommodityModule.ViewModels
                         else
                         {
                             isBusy = false;
-                            commonStatic.MessageBoxError(objReturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objReturndbmlBPWFElementLinkView != null ? objReturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                         }
                     }
                     SetSearchedDocument();
@@ -2907,7 +2907,7 @@ namespace CommodityModule.ViewModels
                         else
                         {
                             isBusy = false;
-                            commonStatic.MessageBoxError(objReturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objReturndbmlBPWFElementLinkView != null ? objReturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                         }
                     }
                     // A document id passed in navigation is loaded only after the workflow steps

@@ -158,7 +158,7 @@ namespace CommodityModule.ViewModels
             {
                 // On failure the error is shown and the earlier rights list is left in place. The
                 // button state is still refreshed below.
-                commonStatic.MessageBoxError(objdbmlBPWFElementLinkViewMsg.objdbmlStatus.Status);
+                commonStatic.MessageBoxError(objdbmlBPWFElementLinkViewMsg != null ? objdbmlBPWFElementLinkViewMsg.objdbmlStatus.Status : "Unable to load element rights.");
             }
 
             objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
