@@ -356,6 +356,8 @@ namespace CommodityModule.ViewModels
         }
         private void PropertiesGetByPropertyTypeIdAllocatioTypeCompleted(object sender, PropertiesGetByPropertyTypeIdCompletedEventArgs e)
         {
+            try
+            {
             returndbmlProperties objReturndbmlProperties = e.Result;
             if (objReturndbmlProperties.objdbmlStatus.StatusId == 1)
             {
@@ -365,11 +367,16 @@ namespace CommodityModule.ViewModels
             {
                 commonStatic.MessageBoxError(e.Result.objdbmlStatus.Status);
             }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodInfo.GetCurrentMethod().ReflectedType.Name.ToString(), MethodInfo.GetCurrentMethod().Name, ex.Message.ToString());
+            }
         }
         private void UOMGetAllCompleted(object sender, UOMGetAllCompletedEventArgs e)
         {
             // A failed unit-of-measure load is silent and leaves the previous list in place.
-            if (e.Result.objdbmlStatus.StatusId == 1)
+            if (e.Error == null && e.Result != null && e.Result.objdbmlStatus.StatusId == 1)
             {
                 objdbmlUOMList = e.Result.objdbmlUOM;
             }

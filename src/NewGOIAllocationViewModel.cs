@@ -2845,7 +2845,7 @@ namespace CommodityModule.ViewModels
 
         private void UOMGetAllCompleted(object sender, UOMGetAllCompletedEventArgs e)
         {
-            if (e.Result.objdbmlStatus.StatusId == 1)
+            if (e.Error == null && e.Result != null && e.Result.objdbmlStatus.StatusId == 1)
             {
                 objdbmlUOMList = e.Result.objdbmlUOM;
             }

@@ -3060,8 +3060,8 @@ namespace CommodityModule.ViewModels
 
         private void PropertiesGetByPropertyIdCompleted(object sender, PropertiesGetByPropertyIdCompletedEventArgs e)
         {
-            returndbmlProperties objReturndbmlProperties = e.Result;
-            if (objReturndbmlProperties.objdbmlStatus.StatusId == 1)
+            returndbmlProperties objReturndbmlProperties = e.Error == null ? e.Result : null;
+            if (objReturndbmlProperties != null && objReturndbmlProperties.objdbmlStatus.StatusId == 1)
             {
                 objdbmlPropertyList = objReturndbmlProperties.objdbmlProperties;
             }
@@ -3089,8 +3089,8 @@ namespace CommodityModule.ViewModels
 
         private void GodownGetAllCompleted(object sender, GodownGetAllCompletedEventArgs e)
         {
-            returndbmlGodown objReturndbmlGodown = e.Result;
-            if (objReturndbmlGodown.objdbmlStatus.StatusId == 1)
+            returndbmlGodown objReturndbmlGodown = e.Error == null ? e.Result : null;
+            if (objReturndbmlGodown != null && objReturndbmlGodown.objdbmlStatus.StatusId == 1)
             {
                 objdbmlGodownList = objReturndbmlGodown.objdbmlGodown;
             }
