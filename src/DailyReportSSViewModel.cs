@@ -58,11 +58,11 @@ namespace CommodityModule.ViewModels
                     System.Convert.ToString(navigationContext.Parameters["ViewTitleEng"]);
                 // The title prefers "Hindi / English". If only one of the two is set, that one is
                 // used, and if neither is set the process name is used.
-                if (!string.IsNullOrEmpty(this.CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(this.CurrentItem.ViewTitle))
+                if (this.CurrentItem != null && !string.IsNullOrEmpty(this.CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(this.CurrentItem.ViewTitle))
                     ViewTitle = System.Convert.ToString(this.CurrentItem.ViewTitleHindi)
                         + " / " +
                         System.Convert.ToString(this.CurrentItem.ViewTitle);
-                else
+                else if (this.CurrentItem != null)
                     ViewTitle = !string.IsNullOrEmpty(this.CurrentItem.ViewTitleHindi)
                         ? System.Convert.ToString(this.CurrentItem.ViewTitleHindi)
                         : !string.IsNullOrEmpty(this.CurrentItem.ViewTitle)

@@ -92,11 +92,11 @@ namespace CommodityModule.ViewModels
                 
                 // The title shows both names when both exist, else whichever one exists, else the
                 // process name; the title set from parameters above is always replaced.
-                if (!string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(CurrentItem.ViewTitle))
+                if (CurrentItem != null && !string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(CurrentItem.ViewTitle))
                 {
                     ViewTitle = Convert.ToString(CurrentItem.ViewTitleHindi) + " / " + Convert.ToString(CurrentItem.ViewTitle);
                 }
-                else { ViewTitle = string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) ? string.IsNullOrEmpty(CurrentItem.ViewTitle) ? CurrentItem.BusinessProcessName
+                else if (CurrentItem != null) { ViewTitle = string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) ? string.IsNullOrEmpty(CurrentItem.ViewTitle) ? CurrentItem.BusinessProcessName
                     : Convert.ToString(CurrentItem.ViewTitle) : Convert.ToString(CurrentItem.ViewTitleHindi); }
                 InitializeCommands();
                 // An existing document is reloaded only when a document id was passed and the

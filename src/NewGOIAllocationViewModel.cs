@@ -3185,11 +3185,11 @@ namespace CommodityModule.ViewModels
                 ViewTitle = Convert.ToString(navigationContext.Parameters["ViewTitleHin"]) + "  " +Convert.ToString(navigationContext.Parameters["ViewTitleEng"]); 
                 // The title shows both language titles as "Hindi / English" when both exist. It
                 // falls back to whichever one exists, and then to the business process name.
-                if (!string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(CurrentItem.ViewTitle))
+                if (CurrentItem != null && !string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(CurrentItem.ViewTitle))
                 {
                     ViewTitle = Convert.ToString(CurrentItem.ViewTitleHindi) + " / " + Convert.ToString(CurrentItem.ViewTitle);
                 }
-                else
+                else if (CurrentItem != null)
                 {
                     ViewTitle = (!string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) ? Convert.ToString(CurrentItem.ViewTitleHindi) : (!string.IsNullOrEmpty(CurrentItem.ViewTitle) ? Convert.ToString(CurrentItem.ViewTitle) : CurrentItem.BusinessProcessName));
                 }

@@ -3166,8 +3166,8 @@ namespace CommodityModule.ViewModels
                 // A positive value is opened once the controls and workflow are ready.
                 intNavFPSHeaderId = string.IsNullOrEmpty(navigationContext.Parameters["DocId"]) ? 0 : Convert.ToInt32(navigationContext.Parameters["DocId"]);
 
-                // CurrentItem must exist in the business process list, because the title code
-                // below dereferences it.
+                // When the business process is not in the list, the title from the navigation
+                // parameters is kept.
                 base.CurrentItem = commonStatic.dbmlBusinessProcessList.FirstOrDefault(item => item.BusinessProcessId == Convert.ToInt32(id));
                 base.RaisePropertyChanged("CurrentItem");
 
@@ -3175,11 +3175,11 @@ namespace CommodityModule.ViewModels
                 // The title is "Hindi / English" when both are set, otherwise whichever one is
                 // set, and otherwise the business process name. The parameter-based title above is
                 // always replaced.
-                if (!string.IsNullOrEmpty(base.CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(base.CurrentItem.ViewTitle))
+                if (base.CurrentItem != null && !string.IsNullOrEmpty(base.CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(base.CurrentItem.ViewTitle))
                 {
                     ViewTitle = Convert.ToString(base.CurrentItem.ViewTitleHindi) + " / " + Convert.ToString(base.CurrentItem.ViewTitle);
                 }
-                else
+                else if (base.CurrentItem != null)
                 {
                     ViewTitle = !string.IsNullOrEmpty(base.CurrentItem.ViewTitleHindi) ? Convert.ToString(base.CurrentItem.ViewTitleHindi)
                         : !string.IsNullOrEmpty(base.CurrentItem.ViewTitle) ? Convert.ToString(base.CurrentItem.ViewTitle)
