@@ -1574,7 +1574,7 @@ namespace CommodityModule.ViewModels
                 {
                     objucAttachment.EnabledControl = true;
                 }
-                intPKGOIAllcocationId = objreturndbmlGOIAllocation.objdbmlGOIAllocation.FirstOrDefault().DocumentNo.Value;
+                intPKGOIAllcocationId = objreturndbmlGOIAllocation.objdbmlGOIAllocation.FirstOrDefault().GOIAllocationId;
                 objdbmlWorkFlowActivityView = objreturndbmlGOIAllocation.objdbmlWorkFlowActivityView;
                 objucWorkFlow.SetWorkFlowByBPIdDocIdWorkFlowIdDocStatusIdUserId(intBusinessProcessId, intPKGOIAllcocationId, objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId, objdbmlWorkFlowActivityView.FirstOrDefault().StatusPropertyId, objdbmlWorkFlowActivityView.FirstOrDefault().UserId);
                 objucButtonControl.EnableDisableActions("accept");
