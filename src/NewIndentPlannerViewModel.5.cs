@@ -470,9 +470,9 @@ namespace CommodityModule.ViewModels
                      GeneralColl<dbmlWorkFlowActivityView>.CopyObject(objdbmlWorkFlowActivityView.FirstOrDefault(), objCurrentRow);
                      GeneralColl<dbmlWorkFlowActivityView>.CopyObject(objdbmlWorkFlowActivityView.FirstOrDefault(), objNewRow);
 
-                     // Two rows are written unless the action is Reject taken at the first
-                     // workflow step (Sequence 1). Revert always takes the two-row path, even at
-                     // the first step.
+                     // Two rows are written for an action other than Reject on a step after the
+                     // first (Sequence 1), and for Revert on any step. A Reject, or another action
+                     // on the first step, is written as one active row.
                      if ((ActionId != CommonHardCodeFunctions.GetRejectStatus() &&
                          objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId != objdbmlWorkFlow.Where(itm => itm.Sequence == 1).FirstOrDefault().WorkFlowId) ||
                          ActionId == CommonHardCodeFunctions.GetRevertStatus())
