@@ -299,7 +299,7 @@ namespace CommodityModule.ViewModels
             {
                 objdbmlSchemeCategoryView = objCat.objdbmlSchemeCategoryView;
             }
-            else
+            else if (objCat != null)
             {
                 commonStatic.MessageBoxError(objCat.objdbmlStatus.Status);
             }
@@ -364,11 +364,11 @@ namespace CommodityModule.ViewModels
                 this.CurrentItem = commonStatic.dbmlBusinessProcessList.FirstOrDefault(item => item.BusinessProcessId == Convert.ToInt32(id));
                 // The title combines both names when both are present, falls back to whichever is
                 // present, and finally falls back to the process name.
-                if (!string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(CurrentItem.ViewTitle))
+                if (CurrentItem != null && !string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(CurrentItem.ViewTitle))
                 {
                     ViewTitle = Convert.ToString(CurrentItem.ViewTitleHindi) + " / " + Convert.ToString(CurrentItem.ViewTitle);
                 }
-                else
+                else if (CurrentItem != null)
                 {
                     ViewTitle = !string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) ? Convert.ToString(CurrentItem.ViewTitleHindi) :
                                 !string.IsNullOrEmpty(CurrentItem.ViewTitle) ? Convert.ToString(CurrentItem.ViewTitle) : CurrentItem.BusinessProcessName;
@@ -449,6 +449,8 @@ namespace CommodityModule.ViewModels
                                     }
                                     else
                                     {
+                                        objListdbmlAataKoilOpeningStock = new ObservableCollection<dbmlAataKoilOpeningStock>();
+                                        objrowdbmlAataKoilOpeningStock = null;
                                         commonStatic.MessageBoxInformation("Record not found");
                                     }
                                 }
@@ -456,8 +458,8 @@ namespace CommodityModule.ViewModels
                             }
                             else
                             {
-                                // The grid is cleared only when the shop is not found. When the
-                                // stock lookup finds no rows, the previous list stays shown.
+                                // The grid is cleared when the shop is not found, as it is when
+                                // the stock lookup finds no rows.
                                 objListdbmlAataKoilOpeningStock = new ObservableCollection<dbmlAataKoilOpeningStock>();
                                 commonStatic.MessageBoxInformation("FPS not found !");
                             }

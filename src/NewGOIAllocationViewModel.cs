@@ -1213,7 +1213,7 @@ namespace CommodityModule.ViewModels
             }
             else
             {
-                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
             }
             objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
         }
@@ -1506,6 +1506,8 @@ namespace CommodityModule.ViewModels
                 // This branch reads objdbmlBPWFElementLinkView, so the caller must load the rights
                 // for the current step first.
                 dbmlWorkFlow objdmbWorkFlow = objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId).FirstOrDefault();
+                AllowGridEditQty = true;
+                blnIsVisibleEdit = true;
                 if (objdbmlWorkFlowActivityView.FirstOrDefault().UserId == SecurityInfoClient.UserId)
                 {
                     // An approved document keeps its quantities read-only and hides the edit
@@ -1572,7 +1574,7 @@ namespace CommodityModule.ViewModels
                 {
                     objucAttachment.EnabledControl = true;
                 }
-                intPKGOIAllcocationId = objreturndbmlGOIAllocation.objdbmlGOIAllocation.FirstOrDefault().DocumentNo.Value;
+                intPKGOIAllcocationId = objreturndbmlGOIAllocation.objdbmlGOIAllocation.FirstOrDefault().GOIAllocationId;
                 objdbmlWorkFlowActivityView = objreturndbmlGOIAllocation.objdbmlWorkFlowActivityView;
                 objucWorkFlow.SetWorkFlowByBPIdDocIdWorkFlowIdDocStatusIdUserId(intBusinessProcessId, intPKGOIAllcocationId, objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId, objdbmlWorkFlowActivityView.FirstOrDefault().StatusPropertyId, objdbmlWorkFlowActivityView.FirstOrDefault().UserId);
                 objucButtonControl.EnableDisableActions("accept");
@@ -1681,6 +1683,7 @@ namespace CommodityModule.ViewModels
             objdbmlGOIAllocationRow.DocumentDate = Agent.GetServerDate();
             GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string>("txEditFileNo", "NewGOIAllocationViewModel");
             AllowGridEdit = true;
+            blnIsVisibleEdit = true;
         }
 
         private void BindCategory()
@@ -2705,7 +2708,7 @@ namespace CommodityModule.ViewModels
                     else
                     {
                         isBusy = false;
-                        commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                        commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                     }
                     SetSearchedDocument();
                     BindCategory();
@@ -2842,7 +2845,7 @@ namespace CommodityModule.ViewModels
 
         private void UOMGetAllCompleted(object sender, UOMGetAllCompletedEventArgs e)
         {
-            if (e.Result.objdbmlStatus.StatusId == 1)
+            if (e.Error == null && e.Result != null && e.Result.objdbmlStatus.StatusId == 1)
             {
                 objdbmlUOMList = e.Result.objdbmlUOM;
             }
@@ -2977,7 +2980,7 @@ namespace CommodityModule.ViewModels
                         else
                         {
                             isBusy = false;
-                            commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                         }
                     }
                     if (intNavGOIAllcocationId > 0)
@@ -3182,11 +3185,11 @@ namespace CommodityModule.ViewModels
                 ViewTitle = Convert.ToString(navigationContext.Parameters["ViewTitleHin"]) + "  " +Convert.ToString(navigationContext.Parameters["ViewTitleEng"]); 
                 // The title shows both language titles as "Hindi / English" when both exist. It
                 // falls back to whichever one exists, and then to the business process name.
-                if (!string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(CurrentItem.ViewTitle))
+                if (CurrentItem != null && !string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(CurrentItem.ViewTitle))
                 {
                     ViewTitle = Convert.ToString(CurrentItem.ViewTitleHindi) + " / " + Convert.ToString(CurrentItem.ViewTitle);
                 }
-                else
+                else if (CurrentItem != null)
                 {
                     ViewTitle = (!string.IsNullOrEmpty(CurrentItem.ViewTitleHindi) ? Convert.ToString(CurrentItem.ViewTitleHindi) : (!string.IsNullOrEmpty(CurrentItem.ViewTitle) ? Convert.ToString(CurrentItem.ViewTitle) : CurrentItem.BusinessProcessName));
                 }

@@ -1686,7 +1686,7 @@ namespace CommodityModule.ViewModels
             }
             else
             {
-                commonStatic.MessageBoxError(objReturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                commonStatic.MessageBoxError(objReturndbmlBPWFElementLinkView != null ? objReturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
             }
             objucButtonControl.EnableDisableActionsPageLoad(intBusinessProcessId, objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId);
         }
@@ -1791,6 +1791,7 @@ namespace CommodityModule.ViewModels
             }
             catch (Exception ex)
             {
+                isBusy = false;
                 ExceptionHandleClass.MessageBoxExceptionHandle(Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().ReflectedType.Name.ToString(), MethodBase.GetCurrentMethod().Name, ex.Message.ToString());
             }
         }
@@ -2768,7 +2769,7 @@ namespace CommodityModule.ViewModels
                         else
                         {
                             isBusy = false;
-                            commonStatic.MessageBoxError(objReturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objReturndbmlBPWFElementLinkView != null ? objReturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                         }
                     }
                     SetSearchedDocument();
@@ -2907,7 +2908,7 @@ namespace CommodityModule.ViewModels
                         else
                         {
                             isBusy = false;
-                            commonStatic.MessageBoxError(objReturndbmlBPWFElementLinkView.objdbmlStatus.Status);
+                            commonStatic.MessageBoxError(objReturndbmlBPWFElementLinkView != null ? objReturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                         }
                     }
                     // A document id passed in navigation is loaded only after the workflow steps
@@ -3060,8 +3061,8 @@ namespace CommodityModule.ViewModels
 
         private void PropertiesGetByPropertyIdCompleted(object sender, PropertiesGetByPropertyIdCompletedEventArgs e)
         {
-            returndbmlProperties objReturndbmlProperties = e.Result;
-            if (objReturndbmlProperties.objdbmlStatus.StatusId == 1)
+            returndbmlProperties objReturndbmlProperties = e.Error == null ? e.Result : null;
+            if (objReturndbmlProperties != null && objReturndbmlProperties.objdbmlStatus.StatusId == 1)
             {
                 objdbmlPropertyList = objReturndbmlProperties.objdbmlProperties;
             }
@@ -3089,8 +3090,8 @@ namespace CommodityModule.ViewModels
 
         private void GodownGetAllCompleted(object sender, GodownGetAllCompletedEventArgs e)
         {
-            returndbmlGodown objReturndbmlGodown = e.Result;
-            if (objReturndbmlGodown.objdbmlStatus.StatusId == 1)
+            returndbmlGodown objReturndbmlGodown = e.Error == null ? e.Result : null;
+            if (objReturndbmlGodown != null && objReturndbmlGodown.objdbmlStatus.StatusId == 1)
             {
                 objdbmlGodownList = objReturndbmlGodown.objdbmlGodown;
             }
@@ -3165,8 +3166,8 @@ namespace CommodityModule.ViewModels
                 // A positive value is opened once the controls and workflow are ready.
                 intNavFPSHeaderId = string.IsNullOrEmpty(navigationContext.Parameters["DocId"]) ? 0 : Convert.ToInt32(navigationContext.Parameters["DocId"]);
 
-                // CurrentItem must exist in the business process list, because the title code
-                // below dereferences it.
+                // When the business process is not in the list, the title from the navigation
+                // parameters is kept.
                 base.CurrentItem = commonStatic.dbmlBusinessProcessList.FirstOrDefault(item => item.BusinessProcessId == Convert.ToInt32(id));
                 base.RaisePropertyChanged("CurrentItem");
 
@@ -3174,11 +3175,11 @@ namespace CommodityModule.ViewModels
                 // The title is "Hindi / English" when both are set, otherwise whichever one is
                 // set, and otherwise the business process name. The parameter-based title above is
                 // always replaced.
-                if (!string.IsNullOrEmpty(base.CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(base.CurrentItem.ViewTitle))
+                if (base.CurrentItem != null && !string.IsNullOrEmpty(base.CurrentItem.ViewTitleHindi) && !string.IsNullOrEmpty(base.CurrentItem.ViewTitle))
                 {
                     ViewTitle = Convert.ToString(base.CurrentItem.ViewTitleHindi) + " / " + Convert.ToString(base.CurrentItem.ViewTitle);
                 }
-                else
+                else if (base.CurrentItem != null)
                 {
                     ViewTitle = !string.IsNullOrEmpty(base.CurrentItem.ViewTitleHindi) ? Convert.ToString(base.CurrentItem.ViewTitleHindi)
                         : !string.IsNullOrEmpty(base.CurrentItem.ViewTitle) ? Convert.ToString(base.CurrentItem.ViewTitle)
