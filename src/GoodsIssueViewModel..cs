@@ -215,8 +215,8 @@ namespace CommodityModule.ViewModels
          #region Search Button
          public System.Windows.Input.ICommand cmdMouseDoubleClickSearch
          {
-             get { return lr; }
-             private set { lr = value; }
+             get { return _cmdMouseDoubleClickSearch; }
+             private set { _cmdMouseDoubleClickSearch = value; }
          }
 
 

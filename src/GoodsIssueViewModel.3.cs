@@ -22,20 +22,20 @@ namespace CommodityModule.ViewModels
         #region Command Property
         public ICommand cmdEditCategoryWise
         {
-            get { return ln; }
-            private set { ln = value; }
+            get { return _cmdEditCategoryWise; }
+            private set { _cmdEditCategoryWise = value; }
         }
 
         public ICommand cmdSaveCategoryWise
         {
-            get { return lo; }
-            private set { lo = value; }
+            get { return _cmdSaveCategoryWise; }
+            private set { _cmdSaveCategoryWise = value; }
         }
 
         public ICommand cmdCancelCategoryWise
         {
-            get { return lp; }
-            private set { lp = value; }
+            get { return _cmdCancelCategoryWise; }
+            private set { _cmdCancelCategoryWise = value; }
         }
         #endregion
 
@@ -538,8 +538,8 @@ namespace CommodityModule.ViewModels
 
         public ICommand cmdSubmitDoc
         {
-            get { return lq; }
-            private set { lq = value; }
+            get { return _cmdSubmitDoc; }
+            private set { _cmdSubmitDoc = value; }
         }
 
         #endregion

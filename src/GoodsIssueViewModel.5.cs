@@ -223,8 +223,8 @@ namespace CommodityModule.ViewModels
         #region Command Section
         public ICommand cmdClosePopUp
         {
-            get { return ls; }
-            private set { ls = value; }
+            get { return _cmdClosePopUp; }
+            private set { _cmdClosePopUp = value; }
         }
         /// <summary>
         /// Only string parameters are handled; any other parameter type, or an unknown button name,
@@ -287,8 +287,8 @@ namespace CommodityModule.ViewModels
 
         public ICommand cmdClosePopUpFPS
         {
-            get { return lt; }
-            private set { lt = value; }
+            get { return _cmdClosePopUpFPS; }
+            private set { _cmdClosePopUpFPS = value; }
         }
         /// <summary>
         /// Closing from the FPS popup also clears all entered data before locking the screen.
@@ -321,8 +321,8 @@ namespace CommodityModule.ViewModels
         }
         public RelayCommand<RoutedEventArgs> cmdGDLoadPopFPSNO
         {
-            get { return lu; }
-            private set { lu = value; }
+            get { return _cmdGDLoadPopFPSNO; }
+            private set { _cmdGDLoadPopFPSNO = value; }
         }
         /// <summary>
         /// Keeps the first popup view raised by the load event; later loads keep the stored
@@ -352,19 +352,19 @@ namespace CommodityModule.ViewModels
         #region Load Command
         public RelayCommand<RoutedEventArgs> cmdGDLoadPop
         {
-            get { return lv; }
-            private set { lv = value; }
+            get { return _cmdGDLoadPop; }
+            private set { _cmdGDLoadPop = value; }
         }
         public RelayCommand<RoutedEventArgs> cmdReportViewerLoad
         {
-            get { return lw; }
-            private set { lw = value; }
+            get { return _cmdReportViewerLoad; }
+            private set { _cmdReportViewerLoad = value; }
         }
 
         public RelayCommand<RoutedEventArgs> cmdCategoryWiseCommodityLoad
         {
-            get { return lx; }
-            private set { lx = value; }
+            get { return _cmdCategoryWiseCommodityLoad; }
+            private set { _cmdCategoryWiseCommodityLoad = value; }
         }
         /// <summary>
         /// Each load event stores at most one view, and only if that view type has not been stored
@@ -460,8 +460,8 @@ namespace CommodityModule.ViewModels
         #region btnFpsNo Command
         public ICommand cmdbtnFPSNo
         {
-            get { return ly; }
-            private set { ly = value; }
+            get { return _cmdbtnFPSNo; }
+            private set { _cmdbtnFPSNo = value; }
         }
         private void oncmdbtnFPSNo(object obj)
         {
@@ -511,8 +511,8 @@ namespace CommodityModule.ViewModels
         #region btnOpenToken Command
         public ICommand cmdOpenTokenNo
         {
-            get { return lz; }
-            private set { lz = value; }
+            get { return _cmdOpenTokenNo; }
+            private set { _cmdOpenTokenNo = value; }
         }
         private void oncmdOpenTokenNo(object obj)
         {
@@ -578,8 +578,8 @@ namespace CommodityModule.ViewModels
         #region TokenNo Teztbox Event-Handling Command
         public RelayCommand<KeyEventArgs> cmdtxtTokenNoKeyDown
         {
-            get { return ma; }
-            private set { ma = value; }
+            get { return _cmdtxtTokenNoKeyDown; }
+            private set { _cmdtxtTokenNoKeyDown = value; }
         }
         /// <summary>
         /// Only Return or Tab commit the token number; other keys are ignored.
@@ -620,8 +620,8 @@ namespace CommodityModule.ViewModels
         #region Mouse Double Click in Grid Command
         public ICommand cmdMouseDoubleClickPopup
         {
-            get { return mb; }
-            private set { mb = value; }
+            get { return _cmdMouseDoubleClickPopup; }
+            private set { _cmdMouseDoubleClickPopup = value; }
         }
 
         #endregion

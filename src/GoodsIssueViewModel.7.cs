@@ -25,11 +25,11 @@ namespace CommodityModule.ViewModels
         {
             get
             {
-                return mc;
+                return _cmdEditValueChanged;
             }
             private set
             {
-                mc = value;
+                _cmdEditValueChanged = value;
             }
         }
 

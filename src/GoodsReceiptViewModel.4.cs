@@ -94,8 +94,8 @@ namespace CommodityModule.ViewModels
         }
         public ICommand cmdSubmitDoc
         {
-            get { return gx; }
-            private set { gx = value; }
+            get { return _cmdSubmitDoc; }
+            private set { _cmdSubmitDoc = value; }
         }
         private void ShowSubmitWindow(bool blnShow)
         {
@@ -262,8 +262,8 @@ namespace CommodityModule.ViewModels
         }
         public RelayCommand<RoutedEventArgs> cmdGDLoadGoodReceiptSearchView
         {
-            get { return gy; }
-            private set { gy = value; }
+            get { return _cmdGDLoadGoodReceiptSearchView; }
+            private set { _cmdGDLoadGoodReceiptSearchView = value; }
         }
         private void oncmdGDLoadGoodReceiptSearchView(RoutedEventArgs obj)
         {
@@ -280,8 +280,8 @@ namespace CommodityModule.ViewModels
         }
         public ICommand cmdClosePopUp
         {
-            get { return gz; }
-            private set { gz = value; }
+            get { return _cmdClosePopUp; }
+            private set { _cmdClosePopUp = value; }
         }
         private void oncmdClosePopUp(object obj)
         {
@@ -362,8 +362,8 @@ namespace CommodityModule.ViewModels
         }
         public RelayCommand<RoutedEventArgs> cmdGDLoadSearchPendingReleaseOrder
         {
-            get { return ha; }
-            private set { ha = value; }
+            get { return _cmdGDLoadSearchPendingReleaseOrder; }
+            private set { _cmdGDLoadSearchPendingReleaseOrder = value; }
         }
         private void oncmdGDLoadSearchPendingReleaseOrder(RoutedEventArgs obj)
         {
@@ -404,8 +404,8 @@ namespace CommodityModule.ViewModels
         }
         public ICommand cmdMouseDoubleClick
         {
-            get { return hb; }
-            private set { hb = value; }
+            get { return _cmdMouseDoubleClick; }
+            private set { _cmdMouseDoubleClick = value; }
         }
         private void oncmdMouseDoubleClick(object obj)
         {

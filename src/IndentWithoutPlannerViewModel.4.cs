@@ -495,12 +495,11 @@ namespace CommodityModule.ViewModels
         }
 
         //Submit,Close Button       
-        System.Windows.Input.ICommand ph;
+        System.Windows.Input.ICommand _cmdSubmitDoc;
         public System.Windows.Input.ICommand cmdSubmitDoc
         {
-            // The submit and close command is stored in ph.
-            get { return ph; }
-            private set { ph = value; }
+            get { return _cmdSubmitDoc; }
+            private set { _cmdSubmitDoc = value; }
         }
 
         private void oncmdChangeStatus(object obj)

@@ -114,8 +114,8 @@ namespace CommodityModule.ViewModels
         #region ReportViewerSetting
         public RelayCommand<RoutedEventArgs> cmdReportViewerLoad
         {
-            get { return su; }
-            private set { su = value; }
+            get { return _cmdReportViewerLoad; }
+            private set { _cmdReportViewerLoad = value; }
         }
         void oncmdReportViewerLoad(RoutedEventArgs obj)
         {
@@ -132,8 +132,8 @@ namespace CommodityModule.ViewModels
 
         public ICommand cmdPrintChallan
         {
-            get { return sv; }
-            private set { sv = value; }
+            get { return _cmdPrintChallan; }
+            private set { _cmdPrintChallan = value; }
         }
         void oncmdPrintChallan(object obj)
         {
@@ -155,8 +155,8 @@ namespace CommodityModule.ViewModels
        
         public ICommand cmdPrintIndent
         {
-            get { return sw; }
-            private set { sw = value; }
+            get { return _cmdPrintIndent; }
+            private set { _cmdPrintIndent = value; }
         }
         void oncmdPrintIndent(object obj)
         {
@@ -191,8 +191,8 @@ namespace CommodityModule.ViewModels
 
         public ICommand cmdPrintIssueOrder
         {
-            get { return sx; }
-            private set { sx = value; }
+            get { return _cmdPrintIssueOrder; }
+            private set { _cmdPrintIssueOrder = value; }
         }
         void oncmdPrintIssueOrder(object obj)
         {

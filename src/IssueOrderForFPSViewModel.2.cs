@@ -283,13 +283,13 @@ namespace CommodityModule.ViewModels
         #region RelayCommands
         public ICommand cmdIndentOperation
         {
-            get { return rf; }
-            private set { rf = value; }
+            get { return _cmdIndentOperation; }
+            private set { _cmdIndentOperation = value; }
         }
         public ICommand cmdDocStatusChange
         {
-            get { return rg; }
-            private set { rg = value; }
+            get { return _cmdDocStatusChange; }
+            private set { _cmdDocStatusChange = value; }
         }
         private void ShowChangeStatusWindow(bool blnShow)
         {
@@ -360,8 +360,8 @@ namespace CommodityModule.ViewModels
         }
         public RelayCommand<object> cmducAttachment
         {
-            get { return rh; }
-            private set { rh = value; }
+            get { return _cmducAttachment; }
+            private set { _cmducAttachment = value; }
         }
         private void oncmducAttachment(object obj)
         {
@@ -419,8 +419,8 @@ namespace CommodityModule.ViewModels
 
         public RelayCommand<object> cmducChallan
         {
-            get { return ri; }
-            private set { ri = value; }
+            get { return _cmducChallan; }
+            private set { _cmducChallan = value; }
         }
         private void oncmducChallan(object obj)
         {
@@ -436,8 +436,8 @@ namespace CommodityModule.ViewModels
         }
         public RelayCommand<RoutedEventArgs> cmducButtonControl
         {
-            get { return rj; }
-            private set { rj = value; }
+            get { return _cmducButtonControl; }
+            private set { _cmducButtonControl = value; }
         }
         private void oncmducButtonControl(RoutedEventArgs obj)
         {
@@ -464,8 +464,8 @@ namespace CommodityModule.ViewModels
 
         public RelayCommand<RoutedEventArgs> cmducWorkFlow
         {
-            get { return rk; }
-            private set { rk = value; }
+            get { return _cmducWorkFlow; }
+            private set { _cmducWorkFlow = value; }
         }
         private void oncmducWorkFlow(RoutedEventArgs obj)
         {
@@ -493,14 +493,14 @@ namespace CommodityModule.ViewModels
         #region Search Command
         public RelayCommand<RoutedEventArgs> cmdGDLoadSearch
         {
-            get { return rl; }
-            private set { rl = value; }
+            get { return _cmdGDLoadSearch; }
+            private set { _cmdGDLoadSearch = value; }
         }
 
         public ICommand cmdMouseDoubleClickSearch
         {
-            get { return rm; }
-            private set { rm = value; }
+            get { return _cmdMouseDoubleClickSearch; }
+            private set { _cmdMouseDoubleClickSearch = value; }
         }
         private void oncmdGDLoadSearch(RoutedEventArgs obj)
         {
@@ -622,8 +622,8 @@ namespace CommodityModule.ViewModels
         #region Tab Change Event
         public RelayCommand<object> cmdRCTabItemChanged
         {
-            get { return rn; }
-            private set { rn = value; }
+            get { return _cmdRCTabItemChanged; }
+            private set { _cmdRCTabItemChanged = value; }
         }
 
         private void oncmdRCTabItemChanged(object obj)
@@ -756,18 +756,18 @@ namespace CommodityModule.ViewModels
 
         public ICommand cmdEditIssueOrder
         {
-            get { return ro; }
-            private set { ro = value; }
+            get { return _cmdEditIssueOrder; }
+            private set { _cmdEditIssueOrder = value; }
         }
         public ICommand cmdSaveIssueOrder
         {
-            get { return rp; }
-            private set { rp = value; }
+            get { return _cmdSaveIssueOrder; }
+            private set { _cmdSaveIssueOrder = value; }
         }
         public ICommand cmdCancelIssueOrder
         {
-            get { return rq; }
-            private set { rq = value; }
+            get { return _cmdCancelIssueOrder; }
+            private set { _cmdCancelIssueOrder = value; }
         }
 
         private void oncmdEditIssueOrder(object obj)

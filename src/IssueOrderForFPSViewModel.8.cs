@@ -314,10 +314,10 @@ namespace CommodityModule.ViewModels
         #region classical Command
         public ICommand cmdGetData
         {
-            get { return st; }
+            get { return _cmdGetData; }
             private set
             {
-                st = value;
+                _cmdGetData = value;
             }
         }
         #endregion commmand

@@ -423,8 +423,8 @@ namespace CommodityModule.ViewModels
         #region ICommand
         public RelayCommand<RoutedEventArgs> cmdReportViewerLoad
         {
-            get { return wn; }
-            private set { wn = value; }
+            get { return _cmdReportViewerLoad; }
+            private set { _cmdReportViewerLoad = value; }
         }
         private void oncmdReportViewerLoad(RoutedEventArgs obj)
         {
@@ -436,8 +436,8 @@ namespace CommodityModule.ViewModels
         }
         public ICommand cmdPrintChallan
         {
-            get { return wo; }
-            private set { wo = value; }
+            get { return _cmdPrintChallan; }
+            private set { _cmdPrintChallan = value; }
         }
         private void oncmdPrintChallan(object obj)
         {
@@ -467,8 +467,8 @@ namespace CommodityModule.ViewModels
         }
         public ICommand cmdPrintIndent
         {
-            get { return wp; }
-            private set { wp = value; }
+            get { return _cmdPrintIndent; }
+            private set { _cmdPrintIndent = value; }
         }
         private void oncmdPrintIndent(object obj)
         {
@@ -503,8 +503,8 @@ namespace CommodityModule.ViewModels
         }
         public ICommand cmdPrintIssueOrder
         {
-            get { return wq; }
-            private set { wq = value; }
+            get { return _cmdPrintIssueOrder; }
+            private set { _cmdPrintIssueOrder = value; }
         }
         private void oncmdPrintIssueOrder(object obj)
         {

@@ -281,8 +281,8 @@ namespace CommodityModule.ViewModels
 
         public RelayCommand<EditValueChangedEventArgs> cmdEditValueChangedFileNo
         {
-            get { return agv; }
-            private set { agv = value; }
+            get { return _cmdEditValueChangedFileNo; }
+            private set { _cmdEditValueChangedFileNo = value; }
         }
 
         private void oncmdEditValueChangedFileNo(EditValueChangedEventArgs e)
@@ -323,8 +323,8 @@ namespace CommodityModule.ViewModels
 
         public ICommand cmdRefreshMonth
         {
-            get { return agw; }
-            private set { agw = value; }
+            get { return _cmdRefreshMonth; }
+            private set { _cmdRefreshMonth = value; }
         }
         private void oncmdRefreshMonth(object obj)
         {
@@ -354,8 +354,8 @@ namespace CommodityModule.ViewModels
 
         public RelayCommand<EditValueChangedEventArgs> cmdEditValueChangedMonth
         {
-            get { return agx; }
-            private set { agx = value; }
+            get { return _cmdEditValueChangedMonth; }
+            private set { _cmdEditValueChangedMonth = value; }
         }
 
         private void oncmdEditValueChangedMonth(EditValueChangedEventArgs e)

@@ -142,8 +142,8 @@ namespace CommodityModule.ViewModels
         #region RelayCommand
         public RelayCommand<InitNewRowEventArgs> cmdInitNewRow
         {
-            get { return ahb; }
-            private set { ahb = value; }
+            get { return _cmdInitNewRow; }
+            private set { _cmdInitNewRow = value; }
         }
         /// <summary>
         /// Runs when the grid starts a new row.
@@ -181,8 +181,8 @@ namespace CommodityModule.ViewModels
 
         public RelayCommand<KeyEventArgs> cmdPreviewKeyDown
         {
-            get { return ahc; }
-            private set { ahc = value; }
+            get { return _cmdPreviewKeyDown; }
+            private set { _cmdPreviewKeyDown = value; }
         }
         /// <summary>
         /// Runs on key presses in the grid; only Return is acted on.
@@ -219,8 +219,8 @@ namespace CommodityModule.ViewModels
 
         public RelayCommand<EditorEventArgs> cmdHiddenEditor
         {
-            get { return ahd; }
-            private set { ahd = value; }
+            get { return _cmdHiddenEditor; }
+            private set { _cmdHiddenEditor = value; }
         }
         /// <summary>
         /// Runs when a cell editor closes on the detail grid. It fills in a suggested indent

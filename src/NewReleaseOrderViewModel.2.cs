@@ -191,8 +191,8 @@ namespace CommodityModule.ViewModels
         #region Status Change
         public ICommand cmdDocStatusChange
         {
-            get { return ama; }
-            private set { ama = value; }
+            get { return _cmdDocStatusChange; }
+            private set { _cmdDocStatusChange = value; }
         }
         void ShowChangeStatusWindow(bool blnShow)
         {
@@ -279,13 +279,13 @@ namespace CommodityModule.ViewModels
 
         public RelayCommand<RoutedEventArgs> cmducButtonControl
         {
-            get { return amb; }
-            private set { amb = value; }
+            get { return _cmducButtonControl; }
+            private set { _cmducButtonControl = value; }
         }
         public RelayCommand<RoutedEventArgs> cmdLostFocus
         {
-            get { return amc; }
-            private set { amc = value; }
+            get { return _cmdLostFocus; }
+            private set { _cmdLostFocus = value; }
         }
         private void oncmducButtonControl(RoutedEventArgs obj)
         {
@@ -311,8 +311,8 @@ namespace CommodityModule.ViewModels
 
         public RelayCommand<RoutedEventArgs> cmducWorkFlow
         {
-            get { return amd; }
-            private set { amd = value; }
+            get { return _cmducWorkFlow; }
+            private set { _cmducWorkFlow = value; }
         }
         private void oncmducWorkFlow(RoutedEventArgs obj)
         {
@@ -334,8 +334,8 @@ namespace CommodityModule.ViewModels
 
         public RelayCommand<object> cmdRCTabItemChanged
         {
-            get { return ame; }
-            private set { ame = value; }
+            get { return _cmdRCTabItemChanged; }
+            private set { _cmdRCTabItemChanged = value; }
         }
         private void oncmdRCTabItemChanged(object obj)
         {
@@ -364,8 +364,8 @@ namespace CommodityModule.ViewModels
 
         public RelayCommand<object> cmducAttachment
         {
-            get { return amf; }
-            private set { amf = value; }
+            get { return _cmducAttachment; }
+            private set { _cmducAttachment = value; }
         }
         private void oncmducAttachment(object obj)
         {
@@ -509,8 +509,8 @@ namespace CommodityModule.ViewModels
         #region Popup
         public RelayCommand<RoutedEventArgs> cmdGDLoadPop
         {
-            get { return amg; }
-            private set { amg = value; }
+            get { return _cmdGDLoadPop; }
+            private set { _cmdGDLoadPop = value; }
         }
         private void oncmdGDLoadPop(RoutedEventArgs obj)
         {

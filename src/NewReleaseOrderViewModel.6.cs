@@ -21,14 +21,14 @@ namespace CommodityModule.ViewModels
         #region VariableInitialization
 
         //RelayCommand
-        public RelayCommand<DevExpress.Xpf.Grid.InitNewRowEventArgs> cmdInitNewRow { get { return anb; } private set { anb = value; } }
-        public RelayCommand<object> cmdGrdLoaded { get { return anc; } private set { anc = value; } }
-        public RelayCommand<object> cmdGrdIndentDetailLoaded { get { return ane; } private set { ane = value; } }
-        public RelayCommand<DevExpress.Xpf.Grid.GridRowValidationEventArgs> cmdValidateRow { get { return anf; } private set { anf = value; } }
-        public RelayCommand<System.Windows.Input.KeyEventArgs> cmdPreviewKeyDown { get { return ang; } private set { ang = value; } }
-        public RelayCommand<System.Windows.Input.KeyEventArgs> cmdKeyDown { get { return anh; } private set { anh = value; } }
-        public RelayCommand<System.Windows.Input.KeyEventArgs> cmdKeyDownIndentDetail { get { return ani; } private set { ani = value; } }
-        public RelayCommand<System.Windows.RoutedEventArgs> cmdGotFocus { get { return anj; } private set { anj = value; } }
+        public RelayCommand<DevExpress.Xpf.Grid.InitNewRowEventArgs> cmdInitNewRow { get { return _cmdInitNewRow; } private set { _cmdInitNewRow = value; } }
+        public RelayCommand<object> cmdGrdLoaded { get { return _cmdGrdLoaded; } private set { _cmdGrdLoaded = value; } }
+        public RelayCommand<object> cmdGrdIndentDetailLoaded { get { return _cmdGrdIndentDetailLoaded; } private set { _cmdGrdIndentDetailLoaded = value; } }
+        public RelayCommand<DevExpress.Xpf.Grid.GridRowValidationEventArgs> cmdValidateRow { get { return _cmdValidateRow; } private set { _cmdValidateRow = value; } }
+        public RelayCommand<System.Windows.Input.KeyEventArgs> cmdPreviewKeyDown { get { return _cmdPreviewKeyDown; } private set { _cmdPreviewKeyDown = value; } }
+        public RelayCommand<System.Windows.Input.KeyEventArgs> cmdKeyDown { get { return _cmdKeyDown; } private set { _cmdKeyDown = value; } }
+        public RelayCommand<System.Windows.Input.KeyEventArgs> cmdKeyDownIndentDetail { get { return _cmdKeyDownIndentDetail; } private set { _cmdKeyDownIndentDetail = value; } }
+        public RelayCommand<System.Windows.RoutedEventArgs> cmdGotFocus { get { return _cmdGotFocus; } private set { _cmdGotFocus = value; } }
 
         #endregion VariableInitialization
 

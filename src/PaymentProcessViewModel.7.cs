@@ -305,23 +305,23 @@ namespace CommodityModule.ViewModels
         }
 
         #region Pop up window
-        ICommand arg, arh;
-        RelayCommand<RoutedEventArgs> ari;
+        ICommand _cmdOK, _cmdGetGOIAllocation;
+        RelayCommand<RoutedEventArgs> _cmdGDLoadPop;
         public ICommand cmdOK
         {
-            get { return arg; }
-            private set { arg = value; }
+            get { return _cmdOK; }
+            private set { _cmdOK = value; }
         }
         public ICommand cmdGetGOIAllocation
         {
-            get { return arh; }
-            private set { arh = value; }
+            get { return _cmdGetGOIAllocation; }
+            private set { _cmdGetGOIAllocation = value; }
         }
 
         public RelayCommand<RoutedEventArgs> cmdGDLoadPop
         {
-            get { return ari; }
-            private set { ari = value; }
+            get { return _cmdGDLoadPop; }
+            private set { _cmdGDLoadPop = value; }
         }
         private void oncmdGDLoadPop(RoutedEventArgs obj)
         {

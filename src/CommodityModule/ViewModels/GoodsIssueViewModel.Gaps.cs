@@ -22,10 +22,10 @@ namespace CommodityModule.ViewModels
     public partial class GoodsIssueViewModel
     {
         #region Command backing fields
-        ICommand ln, lo, lp, lq, lr, ls, lt, ly, lz, mb;
-        RelayCommand<RoutedEventArgs> lu, lv, lw, lx;
-        RelayCommand<KeyEventArgs> ma;
-        RelayCommand<EditValueChangedEventArgs> mc;
+        ICommand _cmdEditCategoryWise, _cmdSaveCategoryWise, _cmdCancelCategoryWise, _cmdSubmitDoc, _cmdMouseDoubleClickSearch, _cmdClosePopUp, _cmdClosePopUpFPS, _cmdbtnFPSNo, _cmdOpenTokenNo, _cmdMouseDoubleClickPopup;
+        RelayCommand<RoutedEventArgs> _cmdGDLoadPopFPSNO, _cmdGDLoadPop, _cmdReportViewerLoad, _cmdCategoryWiseCommodityLoad;
+        RelayCommand<KeyEventArgs> _cmdtxtTokenNoKeyDown;
+        RelayCommand<EditValueChangedEventArgs> _cmdEditValueChanged;
         #endregion
 
         #region Button bar and document control commands

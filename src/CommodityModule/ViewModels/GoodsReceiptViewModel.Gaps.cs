@@ -19,11 +19,11 @@ namespace CommodityModule.ViewModels
     public partial class GoodsReceiptViewModel
     {
         #region Command backing fields
-        private ICommand gx;
-        private RelayCommand<RoutedEventArgs> gy;
-        private ICommand gz;
-        private RelayCommand<RoutedEventArgs> ha;
-        private ICommand hb;
+        private ICommand _cmdSubmitDoc;
+        private RelayCommand<RoutedEventArgs> _cmdGDLoadGoodReceiptSearchView;
+        private ICommand _cmdClosePopUp;
+        private RelayCommand<RoutedEventArgs> _cmdGDLoadSearchPendingReleaseOrder;
+        private ICommand _cmdMouseDoubleClick;
         #endregion
 
         #region Look-ups

@@ -10,9 +10,9 @@ namespace CommodityModule.ViewModels
     public partial class IssueOrderForFPSViewModel
     {
         #region Command backing fields
-        ICommand rf, rg, rm, ro, rp, rq, st, sv, sw, sx, cmdSubmitDocObj;
-        RelayCommand<object> rh, ri, rn;
-        RelayCommand<RoutedEventArgs> rj, rk, rl, su;
+        ICommand _cmdIndentOperation, _cmdDocStatusChange, _cmdMouseDoubleClickSearch, _cmdEditIssueOrder, _cmdSaveIssueOrder, _cmdCancelIssueOrder, _cmdGetData, _cmdPrintChallan, _cmdPrintIndent, _cmdPrintIssueOrder, cmdSubmitDocObj;
+        RelayCommand<object> _cmducAttachment, _cmducChallan, _cmdRCTabItemChanged;
+        RelayCommand<RoutedEventArgs> _cmducButtonControl, _cmducWorkFlow, _cmdGDLoadSearch, _cmdReportViewerLoad;
         #endregion
 
         private sealed partial class ProductRowMatcher

@@ -83,8 +83,8 @@ namespace CommodityModule.ViewModels
         bool _EnableControl = false;
         string _Remark = string.Empty;
         bool _EnabledWF = false;
-        ICommand wo, wp, wq;
-        RelayCommand<RoutedEventArgs> wn;
+        ICommand _cmdPrintChallan, _cmdPrintIndent, _cmdPrintIssueOrder;
+        RelayCommand<RoutedEventArgs> _cmdReportViewerLoad;
         #endregion
 
         public IssueOrderForMillerViewModel(IDataService dataService, IEventAggregator eventAggregator, IRegionManager regionManager)

@@ -8,12 +8,12 @@ namespace CommodityModule.ViewModels
     /// <summary>The backing fields of the commands whose properties the first commit's pieces write without declaring them.</summary>
     public partial class NewIndentPlannerViewModel
     {
-        private RelayCommand<EditValueChangedEventArgs> agv;
-        private ICommand agw;
-        private RelayCommand<EditValueChangedEventArgs> agx;
-        private RelayCommand<InitNewRowEventArgs> ahb;
-        private RelayCommand<KeyEventArgs> ahc;
-        private RelayCommand<EditorEventArgs> ahd;
+        private RelayCommand<EditValueChangedEventArgs> _cmdEditValueChangedFileNo;
+        private ICommand _cmdRefreshMonth;
+        private RelayCommand<EditValueChangedEventArgs> _cmdEditValueChangedMonth;
+        private RelayCommand<InitNewRowEventArgs> _cmdInitNewRow;
+        private RelayCommand<KeyEventArgs> _cmdPreviewKeyDown;
+        private RelayCommand<EditorEventArgs> _cmdHiddenEditor;
         private ICommand _cmdSubmitDoc;
         private RelayCommand<object> _cmdGrdLoaded;
         private RelayCommand<GridRowValidationEventArgs> _cmdValidateRow;
