@@ -247,8 +247,7 @@ namespace CommodityModule.ViewModels
              {
                  if (obj != null)
                  {
-                     GridControl objGrd = new GridControl();
-                     objGrd = obj as GridControl;
+                     GridControl objGrd = obj as GridControl;
                      Type objType = obj.GetType();
                      if (objType.Name == "GridControl")
                      {

@@ -39,11 +39,9 @@ namespace CommodityModule.ViewModels
             {
                 if (obj != null)
                 {
-                    // The new GridControl is replaced by the cast on the next line; grd is null
-                    // when obj is not a GridControl, and only the type-name check below keeps it
-                    // from being dereferenced.
-                    GridControl grd = new GridControl();
-                    grd = obj as GridControl;
+                    // grd is null when obj is not a GridControl, and only the type-name check
+                    // below keeps it from being dereferenced.
+                    GridControl grd = obj as GridControl;
                     Type type1 = obj.GetType();
                     if (type1.Name == "GridControl")
                     {

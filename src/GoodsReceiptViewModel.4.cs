@@ -413,8 +413,7 @@ namespace CommodityModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl objGridControl = new GridControl();
-                    objGridControl = obj as GridControl;
+                    GridControl objGridControl = obj as GridControl;
                     Type objType = obj.GetType();
 
                     if (objType.Name == "GridControl")

@@ -477,8 +477,7 @@ namespace CommodityModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl objGridControl = new GridControl();
-                    objGridControl = obj as GridControl;
+                    GridControl objGridControl = obj as GridControl;
                     Type type =  obj.GetType();
                     if (type.Name == "GridControl")
                     {

@@ -576,9 +576,7 @@ namespace CommodityModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl objGCSearch = new GridControl();
-
-                    objGCSearch = obj as GridControl;
+                    GridControl objGCSearch = obj as GridControl;
 
                     Type t = obj.GetType();
 

@@ -1094,8 +1094,7 @@ namespace CommodityModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl grd = new GridControl();
-                    grd = obj as GridControl;
+                    GridControl grd = obj as GridControl;
                     System.Type type = obj.GetType();
                     if (type.Name == "GridControl")
                     {

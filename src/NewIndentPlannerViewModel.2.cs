@@ -424,8 +424,7 @@ namespace CommodityModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl grd = new GridControl();
-                    grd = obj as GridControl;
+                    GridControl grd = obj as GridControl;
 
                     Type t = obj.GetType();
                     // The check on the type name allows only a plain GridControl named

@@ -1113,8 +1113,7 @@ namespace CommodityModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl gridctl = new GridControl();
-                    gridctl = obj as GridControl;
+                    GridControl gridctl = obj as GridControl;
 
                     var objtype = obj.GetType();
 

@@ -473,8 +473,7 @@ namespace CommodityModule.ViewModels
             {
                 if (obj != null)
                 {
-                    GridControl sender = new GridControl();
-                    sender = obj as GridControl;
+                    GridControl sender = obj as GridControl;
                     Type objType = obj.GetType();
                     if (objType.Name == "GridControl")
                     {

@@ -128,10 +128,9 @@ namespace CommodityModule.ViewModels
             {
                 if (obj != null)
                 {
-                    // The new GridControl is discarded at once; dg is null when obj is not a
-                    // GridControl. The type-name check that follows guards every use of dg.
-                    GridControl dg = new GridControl();
-                    dg = obj as GridControl;
+                    // dg is null when obj is not a GridControl. The type-name check that follows
+                    // guards every use of dg.
+                    GridControl dg = obj as GridControl;
                     Type trr = obj.GetType();
                     if (trr.Name == "GridControl")
                     {
