@@ -264,7 +264,7 @@ namespace CommodityModule.ViewModels
         /// True only for the workflow step with the highest Sequence. Max throws if objdbmlWorkFlow
         /// is empty.
         /// </summary>
-        private bool rd(dbmlWorkFlow itm) { return itm.Sequence == objdbmlWorkFlow.Max(seq => seq.Sequence); }
+        private bool IsLastWorkFlowStep(dbmlWorkFlow itm) { return itm.Sequence == objdbmlWorkFlow.Max(seq => seq.Sequence); }
 
 
         #endregion
