@@ -187,6 +187,10 @@ namespace Common.SmartePDSService
             return current != null && current.StatusPropertyId == 104 && StepBeside(current.WorkFlowId, 1) == null;
         }
 
+        // The seed rows' document status Open and workflow activity Accept (CommonHardCodeFunctions.GetOpenStatus,
+        // GetAcceptActivityId): a new document opens on its workflow's first step, held by the user who made it.
+        private const int OpenStatus = 101, AcceptActivity = 206;
+
         /// <summary>
         /// For the screens' Insert operations: stores the first workflow rows the screen sent with a new document
         /// (each given the business process and the new document's id), or, when it sent none, opens the

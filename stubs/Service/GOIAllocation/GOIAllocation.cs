@@ -116,10 +116,6 @@ namespace Common.SmartePDSService
 
     public static partial class PDSService
     {
-        // The seed rows' document status Open and workflow activity Accept (CommonHardCodeFunctions.GetOpenStatus,
-        // GetAcceptActivityId): a new allocation opens on its workflow's first step, held by the user who made it.
-        private const int GOIAllocationOpenStatus = 101, GOIAllocationAcceptActivity = 206;
-
         /// <summary>
         /// Stores a new allocation: the header gets the next id and its business process's next document number, each
         /// commodity row gets its own id and the header's id, and the document opens on the first step of its business
@@ -135,7 +131,7 @@ namespace Common.SmartePDSService
             header.DocumentNo = headers.Where(r => r.BusinessProcessId == header.BusinessProcessId).Select(r => r.DocumentNo ?? 0).DefaultIfEmpty(0).Max() + 1;
             headers.Add(header);
             SaveGOIAllocationRows(header.GOIAllocationId, document.objdbmlGOILinkCommodityAllocation);
-            WorkFlowActivityStartDocument(header.BusinessProcessId, header.GOIAllocationId, document.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId, GOIAllocationOpenStatus, GOIAllocationAcceptActivity);
+            WorkFlowActivityStartDocument(header.BusinessProcessId, header.GOIAllocationId, document.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId, OpenStatus, AcceptActivity);
             var answer = GOIAllocationGetByGOIAllocationId(header.GOIAllocationId);
             answer.objPKTable = new dbmlPKTable { PKTableId = header.GOIAllocationId };
             return answer;

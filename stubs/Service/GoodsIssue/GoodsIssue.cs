@@ -176,8 +176,8 @@ namespace Common.SmartePDSService
 
     public static partial class PDSService
     {
-        /// <summary>The status a new token opens in (Open) and the activity that records its making (Edit): the seed's property rows.</summary>
-        private const int GoodsIssueOpenStatus = 101, GoodsIssueEditActivity = 203;
+        /// <summary>The activity that records a new token's making (Edit): the seed's property row. It opens in OpenStatus.</summary>
+        private const int GoodsIssueEditActivity = 203;
 
         /// <summary>
         /// Stores a new token: the header gets the next id, today's token date and the day's next token number, and the
@@ -194,7 +194,7 @@ namespace Common.SmartePDSService
             header.TokenNo = table.Where(g => g.TokenDate == header.TokenDate).Select(g => g.TokenNo).DefaultIfEmpty(0).Max() + 1;
             table.Add(header);
             SaveGoodsIssueChildren(header.GoodsIssueId, document);
-            WorkFlowActivityStartDocument(header.BPId, header.GoodsIssueId, document.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId, GoodsIssueOpenStatus, GoodsIssueEditActivity);
+            WorkFlowActivityStartDocument(header.BPId, header.GoodsIssueId, document.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId, OpenStatus, GoodsIssueEditActivity);
             return new returndbmlGoodsIssue { objdbmlPKTable = new dbmlPKTable { PKTableId = header.GoodsIssueId } };
         }
 

@@ -10,10 +10,6 @@ namespace Common.SmartePDSService
 {
     public static partial class PDSService
     {
-        // The seed rows' document status Open and workflow activity Accept (CommonHardCodeFunctions.GetOpenStatus,
-        // GetAcceptActivityId): a new receipt opens on its workflow's first step, held by the user who made it.
-        private const int GoodsReceiptOpenStatus = 101, GoodsReceiptAcceptActivity = 206;
-
         /// <summary>Stores a new receipt with its lines, unloadings and lots; answers the new key.</summary>
         public static returndbmlGoodsReceipt GoodsReceiptInsert(returndbmlGoodsReceipt receipt)
         {
@@ -24,7 +20,7 @@ namespace Common.SmartePDSService
             Store.Save(header, r => r.GoodsReceiptId);
             SaveGoodsReceiptChildren(header.GoodsReceiptId, receipt);
             WorkFlowActivityStartDocument(header.BPId, header.GoodsReceiptId, receipt.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId,
-                GoodsReceiptOpenStatus, GoodsReceiptAcceptActivity);
+                OpenStatus, AcceptActivity);
             return new returndbmlGoodsReceipt
             {
                 objdbmlGoodsReceipt = new ObservableCollection<dbmlGoodsReceipt> { header },

@@ -110,13 +110,10 @@ namespace Common.SmartePDSService
             SaveIndentPlannerChildren(header.IndentPlannerId, document);
             // The new planner opens on its business process's first step, held by its creator.
             WorkFlowActivityStartDocument(header.BPId.GetValueOrDefault(), header.IndentPlannerId, document.objdbmlWorkFlowActivityView,
-                header.OfficeId, header.CreateId, OpenStatusId, AcceptActivityId);
+                header.OfficeId, header.CreateId, OpenStatus, AcceptActivity);
             return new returndbmlIndentPlanner { objdbmlPKTable = new dbmlPKTable { PKTableId = header.IndentPlannerId } };
         }
 
-        // Document status "open" and activity "accept" (CommonHardCodeFunctions.GetOpenStatus, GetAcceptActivityId).
-        private const int OpenStatusId = 101;
-        private const int AcceptActivityId = 206;
 
         public static returndbmlIndentPlanner IndentPlannerEdit(returndbmlIndentPlanner document)
         {

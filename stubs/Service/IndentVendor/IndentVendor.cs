@@ -70,11 +70,6 @@ namespace Common.SmartePDSService
 
     public static partial class PDSService
     {
-        // The document status "Open" and the activity "Accept": a new indent opens on the first step of its business
-        // process's workflow, held by the user who saved it.
-        private const int IndentVendorOpenStatus = 101;
-        private const int IndentVendorAcceptActivity = 206;
-
         public static returndbmlIndentVendor IndentVendorInsert(returndbmlIndentVendor document)
         {
             var header = document == null || document.objdbmlIndentVendor == null ? null : document.objdbmlIndentVendor.FirstOrDefault();
@@ -85,7 +80,7 @@ namespace Common.SmartePDSService
             Store.Save(header, r => r.IndentVendorId);
             SaveIndentVendorDetails(header.IndentVendorId, document);
             WorkFlowActivityStartDocument(header.BPId ?? 0, header.IndentVendorId, document.objdbmlWorkFlowActivityView,
-                header.OfficeId, header.CreateId, IndentVendorOpenStatus, IndentVendorAcceptActivity);
+                header.OfficeId, header.CreateId, OpenStatus, AcceptActivity);
             return new returndbmlIndentVendor { objdbmlPKTable = new dbmlPKTable { PKTableId = header.IndentVendorId } };
         }
 

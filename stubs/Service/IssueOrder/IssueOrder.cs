@@ -22,9 +22,8 @@ namespace Common.SmartePDSService
             SetShop(header);
             Store.Table<dbmlIssueOrderForFPS>().Add(header);
             SaveIssueOrderChildren(header.IssueOrderId, document);
-            // The new order opens on the first step of its business process's workflow, held open by the user who made it
-            // (status 101 Open, activity 206 Accept of the seeded properties).
-            WorkFlowActivityStartDocument(header.BPId, header.IssueOrderId, document.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId, 101, 206);
+            // The new order opens on the first step of its business process's workflow, held open by the user who made it.
+            WorkFlowActivityStartDocument(header.BPId, header.IssueOrderId, document.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId, OpenStatus, AcceptActivity);
             return new returndbmlIssueOrderForFPS { objdbmlPKTable = new dbmlPKTable { PKTableId = header.IssueOrderId } };
         }
 

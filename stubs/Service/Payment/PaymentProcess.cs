@@ -150,10 +150,6 @@ namespace Common.SmartePDSService
 
     public static partial class PDSService
     {
-        // The seed rows' document status Open and workflow activity Accept (CommonHardCodeFunctions.GetOpenStatus,
-        // GetAcceptActivityId): a new payment opens on its workflow's first step, held by the user who made it.
-        private const int OpenStatus = 101, AcceptActivity = 206;
-
         /// <summary>
         /// Stores a new payment: the header gets the next id and the business process's next document number; its
         /// detail lines and order/reference rows get their ids and the header's id; the document opens on the first

@@ -121,10 +121,6 @@ namespace Common.SmartePDSService
 
     public static partial class PDSService
     {
-        // The seed rows' document status Open and workflow activity Accept (CommonHardCodeFunctions.GetOpenStatus,
-        // GetAcceptActivityId): a new release order opens on its workflow's first step, held by the user who made it.
-        private const int ReleaseOrderOpenStatus = 101, ReleaseOrderAcceptActivity = 206;
-
         /// <summary>
         /// Stores a new release order: the header gets the next id and the business process's next document number; its
         /// detail and monthly detail rows get their ids and the header's id; the document opens on the first step of its
@@ -140,7 +136,7 @@ namespace Common.SmartePDSService
             header.DocumentNo = headers.Where(r => r.BPId == header.BPId).Select(r => r.DocumentNo).DefaultIfEmpty(0).Max() + 1;
             headers.Add(header);
             SaveReleaseOrderLines(header.ReleaseOrderId, order);
-            WorkFlowActivityStartDocument(header.BPId, header.ReleaseOrderId, order.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId, ReleaseOrderOpenStatus, ReleaseOrderAcceptActivity);
+            WorkFlowActivityStartDocument(header.BPId, header.ReleaseOrderId, order.objdbmlWorkFlowActivityView, header.OfficeId, header.CreateId, OpenStatus, AcceptActivity);
             return new returndbmlReleaseOrder { objdbmlPKTable = new dbmlPKTable { PKTableId = header.ReleaseOrderId } };
         }
 
