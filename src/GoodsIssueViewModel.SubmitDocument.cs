@@ -215,8 +215,8 @@ namespace CommodityModule.ViewModels
          #region Search Button
          public System.Windows.Input.ICommand cmdMouseDoubleClickSearch
          {
-             get { return lr; }
-             private set { lr = value; }
+             get { return _cmdMouseDoubleClickSearch; }
+             private set { _cmdMouseDoubleClickSearch = value; }
          }
 
 
@@ -247,8 +247,7 @@ namespace CommodityModule.ViewModels
              {
                  if (obj != null)
                  {
-                     GridControl objGrd = new GridControl();
-                     objGrd = obj as GridControl;
+                     GridControl objGrd = obj as GridControl;
                      Type objType = obj.GetType();
                      if (objType.Name == "GridControl")
                      {
