@@ -348,12 +348,12 @@ namespace CommodityModule.ViewModels {
                 if (listReleaseOrderDetail != null && listReleaseOrderDetail.Count > 0)
                 {
                     // Each pass overwrites both totals. After the loop they hold the sums for the
-                    // last row's IndentId only. For example, with rows for indent 7 of 40 and 60,
-                    // and a last row for indent 7, both totals become 100.
+                    // last row's IndentId only: its Total Qty and its Net Weight. For example, rows
+                    // for indent 7 of 40 and 60 with net weights 40 and 55 give 100 and 95.
                     foreach (var item in listReleaseOrderDetail)
                     {
                         indentQty = listReleaseOrderDetail.Where(b => b.IndentId == item.IndentId).Sum(b => Convert.ToDecimal(b.TotalQty));
-                        RONetWeightQty = Convert.ToDecimal(listReleaseOrderDetail.Where(b => b.IndentId == item.IndentId).Sum(b => b.TotalQty));
+                        RONetWeightQty = Convert.ToDecimal(listReleaseOrderDetail.Where(b => b.IndentId == item.IndentId).Sum(b => b.NetWeight));
                     }
                 }
 
@@ -456,7 +456,7 @@ namespace CommodityModule.ViewModels {
                     foreach (var item in listReleaseOrderDetail)
                     {
                         indentQty = listReleaseOrderDetail.Where(b => b.IndentId == item.IndentId).Sum(b => Convert.ToDecimal(b.TotalQty));
-                        RONetWeightQty = Convert.ToDecimal(listReleaseOrderDetail.Where(b => b.IndentId == item.IndentId).Sum(b => b.TotalQty));
+                        RONetWeightQty = Convert.ToDecimal(listReleaseOrderDetail.Where(b => b.IndentId == item.IndentId).Sum(b => b.NetWeight));
                     }
                 }
 
