@@ -161,7 +161,7 @@ namespace CommodityModule.ViewModels
                                         // tokens already issued. For example, an order of 100 with
                                         // 30 issued elsewhere gives 70: a plan of 70 passes and
                                         // 70.5 fails.
-                                        decimal balance = Convert.ToDecimal(item.OrderQuantity - item.IssuedInOtherToken);
+                                        decimal balance = Convert.ToDecimal(item.OrderQuantity - (item.IssuedInOtherToken ?? 0));
 
                                         // The text is parsed with the current culture's number
                                         // format.

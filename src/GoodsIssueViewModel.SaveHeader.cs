@@ -62,10 +62,9 @@ namespace CommodityModule.ViewModels
 
                         // Remaining plan is the order quantity minus what other tokens have
                         // already issued. For example, with 100 ordered and 30 issued elsewhere,
-                        // 70 remains. The subtraction is done on nullable values, so a null
-                        // IssuedInOtherToken yields null here, and Convert.ToDecimal turns that
-                        // null into 0.
-                        decimal decRemainingPlanQty = Convert.ToDecimal(decTotalPlanQuantityOrderWise - decIssuedInOtherToken);
+                        // 70 remains. A null IssuedInOtherToken counts as nothing issued, as in
+                        // the plan edit handler.
+                        decimal decRemainingPlanQty = Convert.ToDecimal(decTotalPlanQuantityOrderWise - (decIssuedInOtherToken ?? 0));
                         // A zero plan means none was entered, so the plan falls back to the net
                         // weight on the scale (second weight minus first weight). For example,
                         // second 1250 and first 1000 give a plan of 250.
