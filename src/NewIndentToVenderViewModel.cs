@@ -983,8 +983,9 @@ namespace CommodityModule.ViewModels
                     objdbmlWorkFlow = new ObservableCollection<dbmlWorkFlow>();
                 }
 
-                //set navigated document
-                if (intNavFPSHeaderId > 0 && intBusinessProcessId > 0)
+                //set navigated document, once the workflow steps have arrived; until then the
+                //workflow callback loads it
+                if (intNavFPSHeaderId > 0 && intBusinessProcessId > 0 && objdbmlWorkFlow.Count > 0)
                 {
                     intOfficeId = SecurityInfoClient.OfficeId;
                     GetIndentToVenderGetByAKcId();
@@ -999,7 +1000,7 @@ namespace CommodityModule.ViewModels
             AgentCommodity.IndentVendorGetByIndentVendorId(intNavFPSHeaderId, IndentVendorGetByIndentVendorIdCompleted);
             // The pending id is zeroed once the load is requested. This method is reachable from
             // oncmducAttachment, WorkFlowGetByBPIdCompleted and OnNavigatedTo, and only the first
-            // of them actually loads the document.
+            // of them to run actually loads the document.
             intNavFPSHeaderId = 0;
         }
 
@@ -3191,7 +3192,7 @@ namespace CommodityModule.ViewModels
 
                 // This load is attempted here only when the track control already exists, which is
                 // the case when navigating back to a view that has already loaded. A first load
-                // goes through oncmducAttachment instead.
+                // goes through WorkFlowGetByBPIdCompleted instead.
                 if (objucTrack != null && intNavFPSHeaderId > 0)
                 {
                     GetIndentToVenderGetByAKcId();
