@@ -739,8 +739,9 @@ namespace CommodityModule.ViewModels
                 }
                 // This command fires once for each hosted control. The header id is reset to 0
                 // inside the load below, so the receipt is fetched only once, and only when both
-                // ids are positive.
-                if (intNavFPSHeaderId > 0 && intBusinessProcessId > 0)
+                // ids are positive and the workflow steps have arrived; until then the workflow
+                // callback loads it.
+                if (intNavFPSHeaderId > 0 && intBusinessProcessId > 0 && objdbmlWorkFlow.Count > 0)
                 {
                     intOfficeId = SecurityInfoClient.OfficeId;
                     GetIndentToVenderGetByAKcId();

@@ -336,8 +336,9 @@ namespace CommodityModule.ViewModels
                 }
 
                 // Loads the indent passed in by navigation. It needs both a header id and a
-                // business process id.
-                if (intNavFPSHeaderId > 0 && intBusinessProcessId > 0)
+                // business process id, and waits for the workflow steps; until they arrive the
+                // workflow callback loads it.
+                if (intNavFPSHeaderId > 0 && intBusinessProcessId > 0 && objdbmlWorkFlow.Count > 0)
                 {
                     intOfficeId = SecurityInfoClient.OfficeId;
                     GetIndentToVenderGetByAKcId();

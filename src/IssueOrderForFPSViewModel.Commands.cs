@@ -406,10 +406,11 @@ namespace CommodityModule.ViewModels
                 }
 
                 // The order is loaded only when both the navigation order id and the business
-                // process id are positive. With a zero id, this command only registers the
+                // process id are positive and the workflow steps have arrived; until then the
+                // workflow callback loads it. With a zero id, this command only registers the
                 // control.
                 if (intNavPkIssueOrderId > 0
-                    && intBusinessProcessId > 0)
+                    && intBusinessProcessId > 0 && objdbmlWorkFlow.Count > 0)
                 {
                     intOfficeId = SecurityInfoClient.OfficeId;
                     GetIndentToVenderGetByAKcId();

@@ -1014,7 +1014,7 @@ namespace CommodityModule.ViewModels
 
                     // Once the attachment control exists, the workflow steps are fetched one time.
                     // A document passed by navigation is then loaded if it has not been loaded
-                    // already.
+                    // already and the steps have arrived; until then the workflow callback loads it.
                     if (objucAttachment != null)
                     {
                         if (objdbmlWorkFlow == null)
@@ -1022,7 +1022,7 @@ namespace CommodityModule.ViewModels
                             objdbmlWorkFlow = new ObservableCollection<dbmlWorkFlow>();
                             Agent.WorkFlowGetByBPId(intBusinessProcessId, WorkFlowGetByBPIdCompleted);
                         }
-                        if (intNavGOIAllcocationId > 0)
+                        if (intNavGOIAllcocationId > 0 && objdbmlWorkFlow.Count > 0)
                         {
                             GetGOIAllocationDeatilByAckId();
                         }

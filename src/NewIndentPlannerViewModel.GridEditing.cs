@@ -426,7 +426,7 @@ namespace CommodityModule.ViewModels
         #region WorkFlow/BPWFElementLinkView
 
         /// <summary>
-        /// Sets up the workflow used for a new document.
+        /// Sets up the workflow used for a new document, then loads a planner passed by navigation.
         /// </summary>
         void WorkFlowGetByBPIdCompleted(object sender, WorkFlowGetByBPIdCompletedEventArgs e)
         {
@@ -458,6 +458,11 @@ namespace CommodityModule.ViewModels
                             this.isBusy = false;
                             commonStatic.MessageBoxError(objreturndbmlBPWFElementLinkView != null ? objreturndbmlBPWFElementLinkView.objdbmlStatus.Status : "Unable to load element rights.");
                         }
+                    }
+                    // Loaded after the steps, so these rights do not overwrite its current step's.
+                    if (intNavIndentPlannerId > 0)
+                    {
+                        GetIndentPlannerByAckId();
                     }
                 }
                 else

@@ -344,6 +344,7 @@ namespace CommodityModule.ViewModels
                     // the attachment control is attached. The workflow is fetched only once, while
                     // objdbmlWorkFlow is still null. The empty collection is assigned before the
                     // async call, so repeated attach events during the call do not fetch it again.
+                    // Until the steps arrive, the workflow callback loads the planner instead.
                     if (this.objucAttachment != null)
                     {
                         if (objdbmlWorkFlow == null)
@@ -352,7 +353,7 @@ namespace CommodityModule.ViewModels
                             Agent.WorkFlowGetByBPId(intBusinessProcessId, WorkFlowGetByBPIdCompleted);
                         }
 
-                        if(intNavIndentPlannerId>0)
+                        if(intNavIndentPlannerId>0 && objdbmlWorkFlow.Count > 0)
                         {
                             GetIndentPlannerByAckId();
                         }

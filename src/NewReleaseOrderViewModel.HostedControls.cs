@@ -404,8 +404,9 @@ namespace CommodityModule.ViewModels
                             Agent.WorkFlowGetByBPId(intBusinessProcessId, WorkFlowGetByBPIdCompleted);
                         }
                         // An existing order is loaded only when the screen was opened with a
-                        // header id above zero.
-                        if (intNavReleaseOrderHeaderId > 0)
+                        // header id above zero, once the workflow steps have arrived; until then
+                        // the workflow callback loads it.
+                        if (intNavReleaseOrderHeaderId > 0 && objdbmlWorkFlow.Count > 0)
                         {
                             intOfficeId = SecurityInfoClient.OfficeId;
                             GetReleaseOrderDeatilByAckId();

@@ -62,8 +62,9 @@ namespace CommodityModule.ViewModels
                             Agent.WorkFlowGetByBPId(intBusinessProcessId, WorkFlowGetByBPIdCompleted);
                         }
                         // A positive header id means this screen was opened for an existing
-                        // record, so its details are fetched for the current office.
-                        if (intNavPaymentProcessHeaderId > 0)
+                        // record, so its details are fetched for the current office, once the
+                        // workflow steps have arrived; until then the workflow callback loads it.
+                        if (intNavPaymentProcessHeaderId > 0 && objdbmlWorkFlow.Count > 0)
                         {
                             intOfficeId = SecurityInfoClient.OfficeId;
                             GetPaymentProcessDeatilByAckId();

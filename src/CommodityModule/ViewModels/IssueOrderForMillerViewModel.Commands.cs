@@ -284,7 +284,7 @@ namespace CommodityModule.ViewModels
                 Agent.WorkFlowGetByBPId(intBusinessProcessId, WorkFlowGetByBPIdCompleted);
                 objdbmlWorkFlow = new ObservableCollection<dbmlWorkFlow>();
             }
-            if (intNavPkIssueOrderId > 0 && intBusinessProcessId > 0)
+            if (intNavPkIssueOrderId > 0 && intBusinessProcessId > 0 && objdbmlWorkFlow.Count > 0)
             {
                 GetIndentToVenderGetByAKcId();
             }
