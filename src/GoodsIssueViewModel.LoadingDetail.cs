@@ -351,8 +351,14 @@ namespace CommodityModule.ViewModels
                             case "ConnetCOMPort":
                                 // Fixed port settings: COM1, 9600 baud, 8 data bits, no parity,
                                 // one stop bit. Incoming bytes go to DataReceivedHandler. An open
-                                // failure is shown to the user and the screen stays usable.
+                                // failure is shown to the user and the screen stays usable. A port
+                                // still open from an earlier connect is closed first.
+                                if (spWeighBridge != null)
+                                {
+                                    spWeighBridge.Close();
+                                }
                                 SerialPort sptemp = new SerialPort("COM1");
+                                spWeighBridge = sptemp;
                                 try
                                 {
                                     sptemp.BaudRate = Convert.ToInt32(9600);

@@ -109,6 +109,9 @@ namespace CommodityModule.ViewModels
 
         #region SerialPort Variable Declaration
 
+        // The port the last connect opened, closed before the next connect opens COM1 again.
+        SerialPort spWeighBridge;
+
         /// <summary>
         /// Handles a weighbridge reading. It runs on the serial port's worker thread, not the UI
         /// thread, so anything it touches must not need the dispatcher.
@@ -119,18 +122,21 @@ namespace CommodityModule.ViewModels
             {
                 SerialPort sp = (SerialPort)sender;
                 // ReadExisting returns only the bytes buffered so far, so a reading that arrives
-                // in several chunks is cut at the first chunk. The port is closed right after, so
-                // later chunks are never read.
-                string strData = sp.ReadExisting();
+                // in several chunks is joined to the chunks before it until its unit ('k')
+                // arrives. A reading already complete is not joined to.
+                string strData = (strGetWeightFirst.Contains("k") ? "" : strGetWeightFirst) + sp.ReadExisting();
                 strGetWeightFirst = null;
                 strGetWeightSecond = null;
                 // Both first and second weight get the same raw text. Which one is used depends on
                 // the weighing step that opened the port, not on this handler.
                 strGetWeightFirst = strData;
                 strGetWeightSecond = strData;
-                // The port is closed after one read, so each weighing must reopen it before the
-                // next reading can arrive.
-                sp.Close();
+                // The port is closed once the reading is complete, so each weighing must reopen it
+                // before the next reading can arrive.
+                if (strData.Contains("k"))
+                {
+                    sp.Close();
+                }
             }
             catch (Exception EX)
             {

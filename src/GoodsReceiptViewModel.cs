@@ -145,18 +145,21 @@ namespace CommodityModule.ViewModels
             {
                 SerialPort sp = (SerialPort)sender;
                 // ReadExisting returns only what is buffered at this moment, so a reading split
-                // across several events arrives here in part. The text is stored raw and is not
-                // parsed into a number.
-                string indata = sp.ReadExisting();
+                // across several events is joined to the parts before it until its unit ('k')
+                // arrives. The text is stored raw and is not parsed into a number.
+                string indata = (strGetWeightFirst.Contains("k") ? "" : strGetWeightFirst) + sp.ReadExisting();
                 // Both weights are cleared first and then given the same raw text, so whichever
                 // weight field is active picks up the latest reading.
                 this.strGetWeightFirst = null;
                 this.strGetWeightSecond = null;
                 this.strGetWeightFirst = indata;
                 this.strGetWeightSecond = indata;
-                // Closing the port after one read means each weighing needs the port opened again,
-                // and any later data from the scale is dropped.
-                sp.Close();
+                // Closing the port once the reading is complete means each weighing needs the port
+                // opened again, and any later data from the scale is dropped.
+                if (indata.Contains("k"))
+                {
+                    sp.Close();
+                }
             }
             catch (Exception ex)
             {
