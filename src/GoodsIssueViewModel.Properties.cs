@@ -518,12 +518,13 @@ namespace CommodityModule.ViewModels
                     NoOfBags = _objdbmlGoodsIssueLoadingDetailRow.NoOfBags;
                 }
                 // Workflow handling needs both the activity list and the workflow list. If either
-                // is null, only the plan quantity is cleared.
-                if (rowGoodsIssueLoadingDetail != null && objdbmlWorkFlowActivityView != null && objdbmlWorkFlow != null)
+                // is null or the first activity has no matching workflow, only the plan quantity
+                // is cleared.
+                if (rowGoodsIssueLoadingDetail != null && objdbmlWorkFlowActivityView != null && objdbmlWorkFlow != null
+                    && objdbmlWorkFlowActivityView.Count > 0 && objdbmlWorkFlow.Any(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.First().WorkFlowId))
                 {
                     // The workflow type comes from the workflow matching the first activity's
-                    // WorkFlowId. This expects the activity list to be non-empty, a matching
-                    // workflow to exist and its PropertyId to have a value.
+                    // WorkFlowId. This expects its PropertyId to have a value.
                     intWFTypeId = (objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId).FirstOrDefault()).PropertyId.Value;
                     // Only a workflow of the create type allows loading details to be worked on.
                     // Any other type disables the controls.

@@ -531,11 +531,11 @@ namespace CommodityModule.ViewModels
                 // filter() runs before the workflow checks, so the details follow the selection
                 // even when the method returns early below.
                 filter();
-                if (rowGoodsReceiptUnloading != null && objdbmlWorkFlowActivityView != null && objdbmlWorkFlow != null)
+                if (rowGoodsReceiptUnloading != null && objdbmlWorkFlowActivityView != null && objdbmlWorkFlow != null
+                    && objdbmlWorkFlowActivityView.Count > 0 && objdbmlWorkFlow.Any(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.First().WorkFlowId))
                 {
-                    // This expects the first activity's WorkFlowId to match an entry in
-                    // objdbmlWorkFlow that has a PropertyId. Otherwise FirstOrDefault yields null
-                    // or .Value throws.
+                    // The first activity's WorkFlowId matches an entry in objdbmlWorkFlow, which
+                    // is expected to have a PropertyId.
                     intWFTypeId = objdbmlWorkFlow.Where(itm => itm.WorkFlowId == objdbmlWorkFlowActivityView.FirstOrDefault().WorkFlowId).FirstOrDefault().PropertyId.Value;
                     // The unloading buttons are adjusted only at the create stage of the workflow.
                     // At other stages they keep their current state.
