@@ -620,11 +620,14 @@ namespace CommodityModule.ViewModels
         #region GetServerDateCompleted
 
         /// <summary>
-        /// Keeps the server date for later use.
+        /// Keeps the server date for later use. A failed call keeps the date held before.
         /// </summary>
         private void GetServerDateCompleted(object sender, GetServerDateCompletedEventArgs e)
         {
-            objDateTime = e.Result;
+            if (e.Error == null)
+            {
+                objDateTime = e.Result;
+            }
         }
 
         #endregion
