@@ -81,9 +81,9 @@ namespace CommodityModule.ViewModels
         #region GodownGetAll
 
         /// <summary>
-        /// Unlike the other loaders, this handler and the properties handler have no try/catch; a
-        /// failed call or null reply is skipped. A non-success status leaves the
-        /// previous list in place.
+        /// Unlike the other loaders, this handler and the properties handler have no try/catch. Here
+        /// a failed call or null reply is skipped, and a non-success status leaves the previous
+        /// list in place.
         /// </summary>
         void GodownGetAllCompleted(object sender, GodownGetAllCompletedEventArgs e)
         {
@@ -97,7 +97,7 @@ namespace CommodityModule.ViewModels
         #region PropertiesGetByPropertyId
 
         /// <summary>
-        /// A non-success status is ignored silently here; the property list keeps whatever it held
+        /// A failed call or non-success status is shown; the property list keeps whatever it held
         /// before.
         /// </summary>
         void PropertiesGetByPropertyIdCompleted(object sender, PropertiesGetByPropertyIdCompletedEventArgs e)
@@ -106,6 +106,10 @@ namespace CommodityModule.ViewModels
             if (result != null && result.objdbmlStatus != null && result.objdbmlStatus.StatusId == 1)
             {
                 objdbmlPropertyList = result.objdbmlProperties;
+            }
+            else
+            {
+                commonStatic.MessageBoxError(result != null && result.objdbmlStatus != null ? result.objdbmlStatus.Status : e.Error != null ? e.Error.Message : "Unable to load properties.");
             }
         }
         #endregion
