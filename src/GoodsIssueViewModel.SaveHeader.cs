@@ -247,9 +247,10 @@ namespace CommodityModule.ViewModels
 
             if (commonStatic.MessageBoxConfirmation("Do you want to Save") == MessageBoxResult.Yes)
             {
-                // Only category rows with a positive loading quantity are sent. Every other
-                // collection goes out empty, so this call updates category-wise quantities alone.
-                var objGoodsIssueCommodityCategoryWise = new ObservableCollection<dbmlGoodsIssueCommodityCategoryWise>(listGoodsIssueCommodityCategoryWise.Where(a => a.LoadingQuantity > 0));
+                // Only category rows with a positive loading quantity, or already stored, are sent,
+                // so a stored row set to 0 is stored as 0. Every other collection goes out empty,
+                // so this call updates category-wise quantities alone.
+                var objGoodsIssueCommodityCategoryWise = new ObservableCollection<dbmlGoodsIssueCommodityCategoryWise>(listGoodsIssueCommodityCategoryWise.Where(a => a.LoadingQuantity > 0 || a.GoodsIssueCommodityCategoryWiseId > 0));
                 returnObject.objdbmlGoodsIssue = objGoodsIssue;
                 returnObject.objdbmlGoodsIssueCommodityCategoryWise = objGoodsIssueCommodityCategoryWise;
                 returnObject.objdbmlGoodsIssueLoadingDetail = objGoodsIssueLoadingDetail;
