@@ -308,6 +308,9 @@ namespace CommodityModule.ViewModels
                     objreturndbmlGoodsIssue = returnObject;
                     // isBusy is set while the screen is filled from the result, and cleared after.
                     isBusy = true;
+                    // As when a token is opened from the list, the summary replies fill the
+                    // global lists that Cancel restores from.
+                    blnSearchCategorywise = true;
                     SetSearchedDocument();
                     SetIssueOrderSummary();
                     isBusy = false;
