@@ -62,10 +62,9 @@ namespace CommodityModule.ViewModels
 
                         // Remaining plan is the order quantity minus what other tokens have
                         // already issued. For example, with 100 ordered and 30 issued elsewhere,
-                        // 70 remains. The subtraction is done on nullable values, so a null
-                        // IssuedInOtherToken yields null here, and Convert.ToDecimal turns that
-                        // null into 0.
-                        decimal decRemainingPlanQty = Convert.ToDecimal(decTotalPlanQuantityOrderWise - decIssuedInOtherToken);
+                        // 70 remains. A null IssuedInOtherToken counts as nothing issued, as in
+                        // the plan edit handler.
+                        decimal decRemainingPlanQty = Convert.ToDecimal(decTotalPlanQuantityOrderWise - (decIssuedInOtherToken ?? 0));
                         // A zero plan means none was entered, so the plan falls back to the net
                         // weight on the scale (second weight minus first weight). For example,
                         // second 1250 and first 1000 give a plan of 250.
@@ -248,9 +247,10 @@ namespace CommodityModule.ViewModels
 
             if (commonStatic.MessageBoxConfirmation("Do you want to Save") == MessageBoxResult.Yes)
             {
-                // Only category rows with a positive loading quantity are sent. Every other
-                // collection goes out empty, so this call updates category-wise quantities alone.
-                var objGoodsIssueCommodityCategoryWise = new ObservableCollection<dbmlGoodsIssueCommodityCategoryWise>(listGoodsIssueCommodityCategoryWise.Where(a => a.LoadingQuantity > 0));
+                // Only category rows with a positive loading quantity, or already stored, are sent,
+                // so a stored row set to 0 is stored as 0. Every other collection goes out empty,
+                // so this call updates category-wise quantities alone.
+                var objGoodsIssueCommodityCategoryWise = new ObservableCollection<dbmlGoodsIssueCommodityCategoryWise>(listGoodsIssueCommodityCategoryWise.Where(a => a.LoadingQuantity > 0 || a.GoodsIssueCommodityCategoryWiseId > 0));
                 returnObject.objdbmlGoodsIssue = objGoodsIssue;
                 returnObject.objdbmlGoodsIssueCommodityCategoryWise = objGoodsIssueCommodityCategoryWise;
                 returnObject.objdbmlGoodsIssueLoadingDetail = objGoodsIssueLoadingDetail;
@@ -308,6 +308,9 @@ namespace CommodityModule.ViewModels
                     objreturndbmlGoodsIssue = returnObject;
                     // isBusy is set while the screen is filled from the result, and cleared after.
                     isBusy = true;
+                    // As when a token is opened from the list, the summary replies fill the
+                    // global lists that Cancel restores from.
+                    blnSearchCategorywise = true;
                     SetSearchedDocument();
                     SetIssueOrderSummary();
                     isBusy = false;
