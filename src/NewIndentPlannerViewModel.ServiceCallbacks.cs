@@ -109,7 +109,7 @@ namespace CommodityModule.ViewModels
             }
             else
             {
-                commonStatic.MessageBoxError(result != null && result.objdbmlStatus != null ? result.objdbmlStatus.Status : e.Error != null ? e.Error.Message : "Unable to load properties.");
+                commonStatic.MessageBoxError(result != null && result.objdbmlStatus != null ? result.objdbmlStatus.Status : "Unable to load properties.");
             }
         }
         #endregion
